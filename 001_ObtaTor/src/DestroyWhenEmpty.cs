@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyWhenEmpty : MonoBehaviour
+{
+	/// <summary>
+	/// Unity calls this every frame while the component is enabled.
+	/// </summary>
+	private void Update()
+	{
+	}
+}

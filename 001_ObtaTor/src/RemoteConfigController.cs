@@ -1,0 +1,65 @@
+using Esper.ESave;
+using UnityEngine;
+
+public class RemoteConfigController : MonoBehaviour
+{
+    [SerializeField]
+    public MonsterBucket[] bucketMonsters;
+
+    private Data data;
+
+    /// <summary>
+    /// Only the index of the active monster bucket is kept in the save.
+    /// </summary>
+    private struct Data
+    {
+        public int currentBucketMonster;
+    }
+
+    public bool loadMonsterBuckets => false;
+
+    /// <summary>
+    /// Save key; renaming it drops the stored bucket index.
+    /// </summary>
+    private const string DATA_KEY = "REMOTE_CONFIG_CONTROLLER_DATA_KEY";
+
+
+
+    /// <summary>
+    /// Always returns 0 in this build.
+    /// </summary>
+    public int environmentReplacement => default(int);
+
+    public void Awake()
+    {
+
+    }
+
+    private void Load()
+    {
+
+    }
+
+    private void Save()
+    {
+
+    }
+
+    /// <summary>
+    /// Index 0 by default, which is the first entry of bucketMonsters.
+    /// </summary>
+    public MonsterBucket GetMonsterBucket(int index = 0)
+    {
+        return null;
+    }
+
+    private void LevelController_OnLevelCompleted()
+    {
+
+    }
+
+    private void LevelController_OnLevelLoaded()
+    {
+
+    }
+}

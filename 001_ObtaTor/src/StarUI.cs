@@ -1,0 +1,176 @@
+using System;
+using UnityEngine;
+using DG.Tweening; 
+
+/// <summary>
+/// A reward star that shrinks away after spawning, then flies toward the viewport centre if
+/// flyTarget is set, or drifts upward and is destroyed otherwise.
+/// </summary>
+public class StarUI : MonoBehaviour
+{
+    public bool flying = false;
+
+    public float flyAcceleration;
+    float flySpeed = 10f;
+
+    public Vector3 targetFlyPosition;
+
+    public const float FLY_CAM_Z_DISTANCE_UI = 27f;
+
+    Vector3 originalScale;
+    Camera cam;
+
+    float flyCamZDistance;
+
+    public Transform flyTarget = null;
+
+    float rotDirection;
+    float rotSpeedY;
+    float rotSpeedZ;
+    float rotY;
+    float rotZ;
+
+    public Action OnReachUI;
+
+    public Transform visual;
+
+    Vector2 offset;
+    
+    protected void Awake()
+    {        
+        originalScale = visual.localScale;
+    }
+
+    /// <summary>
+    /// Multiplies rather than sets, so repeated calls compound. The final scale-in uses this value.
+    /// </summary>
+    public void SetTargetScale(float scale = 1f)
+    {
+        originalScale *= scale;
+    }
+
+    protected void Update()
+    {
+        UpdateFlying();
+    }
+
+
+    void UpdateFlying()
+    {
+        if (flying)
+        {            
+            if (flyTarget != null)
+            {
+                // The target is recomputed every frame with a fresh random jitter of ±70, so the
+                // path wobbles. flyTarget is only checked for null; its position is never used.
+                targetFlyPosition = cam.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, flyCamZDistance));
+
+
+                Vector2 offset = new Vector2(UnityEngine.Random.Range(-70f, 70f), UnityEngine.Random.Range(-70f, 70f));
+                targetFlyPosition += new Vector3(offset.x, offset.y, 0f);
+
+                transform.position = Vector3.MoveTowards(
+                    transform.position, 
+                    targetFlyPosition,
+                    flySpeed * Time.deltaTime);
+
+                // Speed grows linearly, so arrival time shortens as flyAcceleration rises.
+                flySpeed += flyAcceleration * Time.deltaTime;
+
+                rotZ += rotSpeedZ * rotDirection * Time.deltaTime;
+                rotY += rotSpeedY * rotDirection * Time.deltaTime;
+
+                transform.eulerAngles = new Vector3(0f, rotY, rotZ);
+                
+
+                // The arrival radius is rerolled each frame between 40 and 60. Clearing flyTarget
+                // afterwards routes later frames to the drift branch.
+                if (Vector3.Distance(transform.position, targetFlyPosition) <= UnityEngine.Random.Range(40f, 60f))
+                {
+                    OnReachedUI();
+                    flyTarget = null;
+                }
+            }
+            else
+            {                
+                // The goal moves with the star each frame, 80 sideways and 500 up. The remaining
+                // distance therefore stays near 506 and the ≤5 check never passes, so this branch
+                // only ends when OnReachedUI's tween destroys the object.
+                transform.position = Vector3.MoveTowards(
+                    transform.position, 
+                    new Vector3(transform.position.x + rotDirection * 80f, transform.position.y + 500f) ,
+                    flySpeed * Time.deltaTime);
+
+                flySpeed += flyAcceleration * Time.deltaTime;
+                
+                rotZ += rotSpeedZ * rotDirection * Time.deltaTime;
+                rotY += rotSpeedY * rotDirection * Time.deltaTime;
+
+                transform.eulerAngles = new Vector3(0f, rotY, rotZ);
+                
+
+                if (Vector3.Distance(transform.position, new Vector3(transform.position.x + rotDirection * 80f, transform.position.y + 500f)) <= 5)
+                {                
+                    Destroy(gameObject);
+                }
+            }
+        }
+    }
+
+    void OnReachedUI()
+    {
+        // Resets rotation and scale, then grows back to originalScale at a jittered spot, and
+        // destroys the star once the tween ends.
+        transform.rotation = Quaternion.identity;
+        transform.localScale = Vector3.zero;
+
+        offset = new Vector2(UnityEngine.Random.Range(-70f, 70f), UnityEngine.Random.Range(-70f, 70f));
+        transform.position += new Vector3(offset.x, offset.y);
+        
+        
+        transform.DOScale(originalScale, 0.8f).SetEase(Ease.OutBack)
+            .SetLink(gameObject)
+            .OnComplete(() =>
+            {
+                Destroy(gameObject);    
+            });
+
+        if (OnReachUI != null)
+        {
+            OnReachUI();
+        }        
+    }    
+
+    /// <summary>
+    /// Randomises speed, camera depth (12 to 42 around 27), spin direction and spin rates. Flight
+    /// only begins after the 0.3 s delay plus the 0.5 s shrink.
+    /// </summary>
+    public void AnimateSpawnUI()
+    {
+        flySpeed = UnityEngine.Random.Range(12f, 16f);
+
+        cam = Camera.main;
+
+        flyCamZDistance = FLY_CAM_Z_DISTANCE_UI - UnityEngine.Random.Range(-15f, 15f);
+
+        // The int overload of Range excludes its upper bound, so the result is 0 or 1, which gives
+        // an even split between 1 and -1.
+        rotDirection = UnityEngine.Random.Range(0, 2) == 0f ? 1f : -1f;
+        rotSpeedY = UnityEngine.Random.Range(5f, 10f);
+        rotSpeedZ = UnityEngine.Random.Range(10f, 25f);
+        rotY = 0f;
+        rotZ = 0f;
+
+        transform.DOScale(0f, 0.5f)
+            .SetEase(Ease.InOutSine)
+            .SetDelay(0.3f)
+            .SetLink(gameObject)
+            .OnComplete(OnFinishUISpawn);
+            
+    }
+
+    void OnFinishUISpawn()
+    {
+        flying = true;
+    }
+}
