@@ -1,0 +1,214 @@
+// Stand-in for DOTween's TweenSettingsExtensions (DG.Tweening): chained settings (SetEase, SetDelay, SetLoops,
+// SetRelative, SetAutoKill, SetUpdate, SetLink), callbacks (OnStart, OnPlay, OnUpdate, OnComplete, OnKill,
+// OnStepComplete) and Sequence building (Append, Join, Insert, Prepend, intervals and callbacks). A null tween is
+// handed back unchanged.
+using UnityEngine;
+
+namespace DG.Tweening
+{
+	public static class TweenSettingsExtensions
+	{
+		// ---- settings ----
+
+		public static T SetEase<T>(this T t, Ease ease) where T : Tween
+		{
+			if (t == null) return t;
+			t.ease = ease == Ease.Unset ? Ease.OutQuad : ease;
+			t.customEase = null;
+			t.easeParamsSet = false;
+			return t;
+		}
+
+		/// <summary>With an overshoot for the Back eases (or an amplitude for the Elastic ones).</summary>
+		public static T SetEase<T>(this T t, Ease ease, float overshoot) where T : Tween
+		{
+			if (t == null) return t;
+			t.SetEase(ease);
+			t.overshootOrAmplitude = overshoot;
+			t.period = 0f;
+			t.easeParamsSet = true;
+			return t;
+		}
+
+		/// <summary>With the amplitude and period (fraction of the duration) of the Elastic eases.</summary>
+		public static T SetEase<T>(this T t, Ease ease, float amplitude, float period) where T : Tween
+		{
+			if (t == null) return t;
+			t.SetEase(ease);
+			t.overshootOrAmplitude = amplitude;
+			t.period = period;
+			t.easeParamsSet = true;
+			return t;
+		}
+
+		/// <summary>Waits this long (seconds) before starting. Ignored once the tween is inside a sequence.</summary>
+		public static T SetDelay<T>(this T t, float delay) where T : Tween
+		{
+			if (t == null || t.parent != null) return t;
+			t.delay = delay < 0f ? 0f : delay;
+			return t;
+		}
+
+		/// <summary>Plays the tween this many times (-1: forever), restarting each time.</summary>
+		public static T SetLoops<T>(this T t, int loops) where T : Tween
+		{
+			if (t == null || t.parent != null) return t;
+			t.loops = loops == 0 ? 1 : (loops < 0 ? -1 : loops);
+			return t;
+		}
+
+		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
+		{
+			if (t == null || t.parent != null) return t;
+			t.SetLoops(loops);
+			t.loopType = loopType;
+			return t;
+		}
+
+		/// <summary>The end value counts from the start value (read when the tween starts).</summary>
+		public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween
+		{
+			if (t == null || t.startupDone) return t;
+			t.isRelative = isRelative;
+			return t;
+		}
+
+		/// <summary>Whether the tween is killed when it completes (default true).</summary>
+		public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween
+		{
+			if (t == null) return t;
+			t.autoKill = autoKillOnCompletion;
+			return t;
+		}
+
+		/// <summary>true: the tween runs on unscaled time (ignores Time.timeScale).</summary>
+		public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
+		{
+			if (t == null) return t;
+			t.isIndependentUpdate = isIndependentUpdate;
+			return t;
+		}
+
+		/// <summary>The update loop is recorded; all of them advance once per frame here.</summary>
+		public static T SetUpdate<T>(this T t, UpdateType updateType, bool isIndependentUpdate = false) where T : Tween
+		{
+			if (t == null) return t;
+			t.updateType = updateType;
+			t.isIndependentUpdate = isIndependentUpdate;
+			return t;
+		}
+
+		/// <summary>Kills the tween when the GameObject is destroyed.</summary>
+		public static T SetLink<T>(this T t, GameObject gameObject) where T : Tween
+		{
+			if (t == null || ReferenceEquals(gameObject, null)) return t;
+			t.link = gameObject;
+			t.hasLink = true;
+			return t;
+		}
+
+		// ---- callbacks ----
+
+		/// <summary>Called the first time the tween starts playing, after its delay.</summary>
+		public static T OnStart<T>(this T t, TweenCallback action) where T : Tween
+		{
+			if (t != null) t.onStart = action;
+			return t;
+		}
+
+		/// <summary>Called when the tween starts playing after its delay, and each time it resumes from a pause.</summary>
+		public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween
+		{
+			if (t != null) t.onPlay = action;
+			return t;
+		}
+
+		/// <summary>Called each frame the tween advances.</summary>
+		public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
+		{
+			if (t != null) t.onUpdate = action;
+			return t;
+		}
+
+		/// <summary>Called when the tween reaches its end (all loops).</summary>
+		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
+		{
+			if (t != null) t.onComplete = action;
+			return t;
+		}
+
+		/// <summary>Called when the tween is killed (also by autoKill after completing).</summary>
+		public static T OnKill<T>(this T t, TweenCallback action) where T : Tween
+		{
+			if (t != null) t.onKill = action;
+			return t;
+		}
+
+		/// <summary>Called at the end of each loop.</summary>
+		public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween
+		{
+			if (t != null) t.onStepComplete = action;
+			return t;
+		}
+
+		// ---- sequences (content can be added until the sequence starts playing) ----
+
+		/// <summary>Adds a tween at the end of the sequence.</summary>
+		public static Sequence Append(this Sequence s, Tween t)
+		{
+			if (s != null) s.DoAppend(t);
+			return s;
+		}
+
+		/// <summary>Adds a tween at the start, moving everything else later.</summary>
+		public static Sequence Prepend(this Sequence s, Tween t)
+		{
+			if (s != null) s.DoPrepend(t);
+			return s;
+		}
+
+		/// <summary>Adds a tween at the same time as the last appended or inserted one.</summary>
+		public static Sequence Join(this Sequence s, Tween t)
+		{
+			if (s != null) s.DoJoin(t);
+			return s;
+		}
+
+		/// <summary>Adds a tween at a time (seconds) in the sequence.</summary>
+		public static Sequence Insert(this Sequence s, float atPosition, Tween t)
+		{
+			if (s != null) s.DoInsert(atPosition, t);
+			return s;
+		}
+
+		public static Sequence AppendInterval(this Sequence s, float interval)
+		{
+			if (s != null) s.DoAppendInterval(interval);
+			return s;
+		}
+
+		public static Sequence PrependInterval(this Sequence s, float interval)
+		{
+			if (s != null) s.DoPrependInterval(interval);
+			return s;
+		}
+
+		public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
+		{
+			if (s != null) s.DoInsertCallback(s.LoopDuration, callback);
+			return s;
+		}
+
+		public static Sequence PrependCallback(this Sequence s, TweenCallback callback)
+		{
+			if (s != null) s.DoPrependCallback(callback);
+			return s;
+		}
+
+		public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback)
+		{
+			if (s != null) s.DoInsertCallback(atPosition, callback);
+			return s;
+		}
+	}
+}

@@ -1,0 +1,104 @@
+// Stand-in for Lean Touch's LeanFinger (namespace Lean.Touch): one finger on the screen, with its screen positions
+// (start, last, current), age and state, and rays / world points through a camera (Camera.main by default).
+using UnityEngine;
+
+namespace Lean.Touch
+{
+	public class LeanFinger
+	{
+		/// <summary>Which finger this is (0 for the one the host feeds).</summary>
+		public int Index;
+
+		/// <summary>Seconds since the finger went down.</summary>
+		public float Age;
+
+		/// <summary>True while the finger touches the screen this frame.</summary>
+		public bool Set;
+
+		/// <summary>Whether it touched the screen the frame before.</summary>
+		public bool LastSet;
+
+		/// <summary>Where the finger went down.</summary>
+		public Vector2 StartScreenPosition;
+
+		/// <summary>Where it was the frame before.</summary>
+		public Vector2 LastScreenPosition;
+
+		/// <summary>Where it is now.</summary>
+		public Vector2 ScreenPosition;
+
+		/// <summary>True on the frame the finger went down.</summary>
+		public bool Down
+		{
+			get { return Set && !LastSet; }
+		}
+
+		/// <summary>True on the frame the finger was released.</summary>
+		public bool Up
+		{
+			get { return !Set && LastSet; }
+		}
+
+		/// <summary>How far it moved on screen since the frame before.</summary>
+		public Vector2 ScreenDelta
+		{
+			get { return new Vector2(ScreenPosition.x - LastScreenPosition.x, ScreenPosition.y - LastScreenPosition.y); }
+		}
+
+		/// <summary>
+		/// The start point in the world on the plane through the world origin that faces the main camera
+		/// (at that plane's depth from the camera).
+		/// </summary>
+		public Vector3 StartWorldPosition
+		{
+			get
+			{
+				Camera camera = Camera.main;
+				if (camera == null)
+				{
+					Debug.LogError("LeanFinger.StartWorldPosition: no camera");
+					return default(Vector3);
+				}
+				Vector3 p = camera.transform.position;
+				Vector3 f = camera.transform.forward;
+				float depth = -(p.x * f.x + p.y * f.y + p.z * f.z);
+				return GetWorldAt(StartScreenPosition, depth, camera);
+			}
+		}
+
+		/// <summary>The ray from the camera (Camera.main by default) through the current screen position.</summary>
+		public Ray GetRay(Camera camera = null)
+		{
+			if (camera == null) camera = Camera.main;
+			if (camera == null)
+			{
+				Debug.LogError("LeanFinger.GetRay: no camera");
+				return default(Ray);
+			}
+			return camera.ScreenPointToRay(new Vector3(ScreenPosition.x, ScreenPosition.y, 0f));
+		}
+
+		/// <summary>The world point at a depth (distance along the camera's view) under the current position.</summary>
+		public Vector3 GetWorldPosition(float distance, Camera camera = null)
+		{
+			return GetWorldAt(ScreenPosition, distance, camera);
+		}
+
+		/// <summary>The world point at a depth under the position of the frame before.</summary>
+		public Vector3 GetLastWorldPosition(float distance, Camera camera = null)
+		{
+			return GetWorldAt(LastScreenPosition, distance, camera);
+		}
+
+		static Vector3 GetWorldAt(Vector2 screen, float distance, Camera camera)
+		{
+			if (camera == null) camera = Camera.main;
+			if (camera == null)
+			{
+				Debug.LogError("LeanFinger: no camera");
+				return default(Vector3);
+			}
+			return camera.ScreenToWorldPoint(new Vector3(screen.x, screen.y, distance));
+		}
+	}
+}

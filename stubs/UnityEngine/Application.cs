@@ -1,0 +1,148 @@
+// Stand-in for Unity's Application (UnityEngine), RuntimePlatform and SystemLanguage: the running player. A release
+// build playing on the desktop (not the editor, not a phone); persistentDataPath is the folder the host gives
+// EngineLoop.Reset. Quit() saves PlayerPrefs, sends OnApplicationQuit to the scripts of active objects and raises EngineLoop.QuitRequested.
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+
+namespace UnityEngine
+{
+	public static class Application
+	{
+		private static string s_PersistentDataPath;
+
+		public static string persistentDataPath
+		{
+			get
+			{
+				if (s_PersistentDataPath == null)
+				{
+					s_PersistentDataPath = Path.Combine(Path.GetTempPath(), "UnityStandIn", "persistent");
+					Directory.CreateDirectory(s_PersistentDataPath);
+				}
+				return s_PersistentDataPath;
+			}
+		}
+
+		public static bool isEditor
+		{
+			get { return false; }
+		}
+
+		public static bool isPlaying
+		{
+			get { return true; }
+		}
+
+		public static bool isMobilePlatform
+		{
+			get { return false; }
+		}
+
+		public static RuntimePlatform platform
+		{
+			get
+			{
+				if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
+				{
+					return RuntimePlatform.WindowsPlayer;
+				}
+				if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX))
+				{
+					return RuntimePlatform.OSXPlayer;
+				}
+				return RuntimePlatform.LinuxPlayer;
+			}
+		}
+
+		/// <summary>Asked-for frame rate; the host's EngineLoop.FrameTime decides the real one.</summary>
+		public static int targetFrameRate { get; set; } = -1;
+
+		public static SystemLanguage systemLanguage
+		{
+			get { return SystemLanguage.English; }
+		}
+
+		public static void Quit()
+		{
+			PlayerPrefs.Save();
+			foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>())
+			{
+				if (!mb.m_Destroyed)
+				{
+					Messages.Send(mb, "OnApplicationQuit");
+				}
+			}
+			EngineLoop.QuitRequested = true;
+		}
+
+		internal static void Reset(string persistentDataPath)
+		{
+			s_PersistentDataPath = persistentDataPath;
+			if (!string.IsNullOrEmpty(persistentDataPath))
+			{
+				Directory.CreateDirectory(persistentDataPath);
+			}
+			targetFrameRate = -1;
+		}
+	}
+
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		WindowsEditor = 7,
+		IPhonePlayer = 8,
+		Android = 11,
+		LinuxPlayer = 13,
+		LinuxEditor = 16
+	}
+
+	public enum SystemLanguage
+	{
+		Afrikaans = 0,
+		Arabic = 1,
+		Basque = 2,
+		Belarusian = 3,
+		Bulgarian = 4,
+		Catalan = 5,
+		Chinese = 6,
+		Czech = 7,
+		Danish = 8,
+		Dutch = 9,
+		English = 10,
+		Estonian = 11,
+		Faroese = 12,
+		Finnish = 13,
+		French = 14,
+		German = 15,
+		Greek = 16,
+		Hebrew = 17,
+		Icelandic = 19,
+		Indonesian = 20,
+		Italian = 21,
+		Japanese = 22,
+		Korean = 23,
+		Latvian = 24,
+		Lithuanian = 25,
+		Norwegian = 26,
+		Polish = 27,
+		Portuguese = 28,
+		Romanian = 29,
+		Russian = 30,
+		SerboCroatian = 31,
+		Slovak = 32,
+		Slovenian = 33,
+		Spanish = 34,
+		Swedish = 35,
+		Thai = 36,
+		Turkish = 37,
+		Ukrainian = 38,
+		Vietnamese = 39,
+		ChineseSimplified = 40,
+		ChineseTraditional = 41,
+		Unknown = 42,
+		Hungarian = 18
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for Unity's Assert (UnityEngine.Assertions): a release player strips assertions, so the checks do nothing.
+// The game names the namespace only.
+namespace UnityEngine.Assertions
+{
+	public static class Assert
+	{
+		public static void IsTrue(bool condition)
+		{
+		}
+	}
+}

@@ -1,0 +1,68 @@
+// Stand-in for Unity's Random (UnityEngine.Random): one seeded System.Random behind Range (int: max exclusive,
+// float: max inclusive), value (0..1 inclusive), points in/on the unit circle and sphere, and random rotations.
+using System;
+
+namespace UnityEngine
+{
+	public static class Random
+	{
+		static System.Random generator = new System.Random();
+
+		public static void InitState(int seed) { generator = new System.Random(seed); }
+
+		// 0..1, both ends included.
+		public static float value { get { return generator.Next(0, 0x1000001) / (float)0x1000000; } }
+
+		// Float range: min..max, both ends included.
+		public static float Range(float minInclusive, float maxInclusive)
+		{
+			return minInclusive + (maxInclusive - minInclusive) * value;
+		}
+
+		// Int range: min included, max excluded; equal ends give min; when min > max the result lies in (max, min].
+		public static int Range(int minInclusive, int maxExclusive)
+		{
+			if (minInclusive < maxExclusive) return (int)(minInclusive + (long)(generator.NextDouble() * ((long)maxExclusive - minInclusive)));
+			if (minInclusive > maxExclusive) return (int)(minInclusive - (long)(generator.NextDouble() * ((long)minInclusive - maxExclusive)));
+			return minInclusive;
+		}
+
+		public static Vector2 insideUnitCircle
+		{
+			get
+			{
+				float angle = (float)(generator.NextDouble() * 2.0 * Math.PI);
+				float radius = MathF.Sqrt(value);
+				return new Vector2(MathF.Cos(angle) * radius, MathF.Sin(angle) * radius);
+			}
+		}
+
+		public static Vector3 onUnitSphere
+		{
+			get
+			{
+				float zc = Range(-1f, 1f);
+				float angle = (float)(generator.NextDouble() * 2.0 * Math.PI);
+				float rc = MathF.Sqrt(MathF.Max(0f, 1f - zc * zc));
+				return new Vector3(rc * MathF.Cos(angle), rc * MathF.Sin(angle), zc);
+			}
+		}
+
+		public static Vector3 insideUnitSphere
+		{
+			get { return onUnitSphere * MathF.Cbrt(value); }
+		}
+
+		public static Quaternion rotation
+		{
+			get
+			{
+				// Uniform rotation from three uniform numbers (Shoemake).
+				float u1 = value, u2 = (float)(generator.NextDouble() * 2.0 * Math.PI), u3 = (float)(generator.NextDouble() * 2.0 * Math.PI);
+				float s1 = MathF.Sqrt(1f - u1), s2 = MathF.Sqrt(u1);
+				return new Quaternion(s1 * MathF.Sin(u2), s1 * MathF.Cos(u2), s2 * MathF.Sin(u3), s2 * MathF.Cos(u3));
+			}
+		}
+		public static Quaternion rotationUniform { get { return rotation; } }
+	}
+}
