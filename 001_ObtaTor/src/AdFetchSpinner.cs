@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,6 +11,43 @@ public class AdFetchSpinner : MonoBehaviour
 	{
 		this.CheckAdAvailable(false);
 		this.UpdateLabelTimer();
+		this.CheckTimeout();
+	}
+
+	/// <summary>
+	/// Waits, counting down, until the rewarded ad is ready, then hides and calls showAd(ok, bad)
+	/// once. Without an ad id there is nothing to wait for and the ad is asked for at once.
+	/// </summary>
+	public void Show(Action<Action, Action> showAd, Action ok, Action bad)
+	{
+		this.showAd = showAd;
+		this.onOK = ok;
+		this.onBad = bad;
+		this.adAvailable = false;
+		base.gameObject.SetActive(true);
+		if (this.adId == null)
+		{
+			this.OnAdBecameAvailable();
+			return;
+		}
+		this.Activate();
+	}
+
+	/// <summary>
+	/// When the countdown has run out with no ad, the spinner hides and the bad callback runs.
+	/// </summary>
+	private void CheckTimeout()
+	{
+		if (this.counterTimer >= 0f || this.showAd == null)
+		{
+			return;
+		}
+		this.showAd = null;
+		base.gameObject.SetActive(false);
+		if (this.onBad != null)
+		{
+			this.onBad();
+		}
 	}
 
 	public void Activate()
@@ -67,6 +105,13 @@ public class AdFetchSpinner : MonoBehaviour
 
 	private void OnAdBecameAvailable()
 	{
+		Action<Action, Action> show = this.showAd;
+		this.showAd = null;
+		base.gameObject.SetActive(false);
+		if (show != null)
+		{
+			show(this.onOK, this.onBad);
+		}
 	}
 
 	private const float AD_CHECK_INTERVAL = 0.5f;
@@ -81,4 +126,10 @@ public class AdFetchSpinner : MonoBehaviour
 	private float counterTimer;
 
 	private string adId;
+
+	private Action<Action, Action> showAd;
+
+	private Action onOK;
+
+	private Action onBad;
 }

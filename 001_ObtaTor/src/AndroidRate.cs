@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -31,7 +32,7 @@ public class AndroidRate : UIPanel
 		this.OnCloseButton();
 		GameController.canDoMenu = true;
 		// The flag is set whatever the star count, so any rating counts as answered.
-		GamePrefs.IsPerfectClicked = true;
+		PersistentData.IsPerfectClicked = true;
 		// Fewer than five stars closes the popup without opening the store.
 		if (this.starsSelected < 5)
 		{
@@ -61,11 +62,11 @@ public class AndroidRate : UIPanel
 
 	protected override void HideAnimation(bool with_animation = true)
 	{
-		DUAnimator.KillAllFromTarget(this.rateButton.transform);
+		DOTween.Kill(this.rateButton.transform);
 		this.dua.SetScriptBased(0f, 1f, null, delegate
 		{
 			this.showing = false;
-			NotchSaveCameraView.instance.enablePostprocess = true;
+			StaticHelper.cameraController.enablePostprocess = true;
 			this.gameObject.SetActive(false);
 		});
 		this.dua.PlayReverse(null);
@@ -74,7 +75,7 @@ public class AndroidRate : UIPanel
 	protected override void ShowAnimation(bool with_animation = true)
 	{
 		// Postprocessing is switched back on only when the hide animation finishes.
-		NotchSaveCameraView.instance.enablePostprocess = false;
+		StaticHelper.cameraController.enablePostprocess = false;
 		if (!with_animation)
 		{
 			return;

@@ -6,5 +6,5 @@ public class AnimatorEventListener : MonoBehaviour
 	/// Assigned in the Inspector; PlayParticles is meant to be called from an animation event.
 	/// </summary>
 	public ParticleSystem ps;
-	public void PlayParticles() { }
+	public void PlayParticles() { if (ps != null) ps.Play(); }
 }

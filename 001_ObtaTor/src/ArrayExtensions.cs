@@ -14,7 +14,9 @@ public static class ArrayExtensions
 
     public static T Random<T>(this List<T> arr)
     {
-        return default(T);
+        if (arr == null || arr.Count == 0)
+            return default(T);
+        return arr[UnityEngine.Random.Range(0, arr.Count)];
     }
 
 
@@ -28,4 +30,8 @@ public static class ArrayExtensions
     {
     }
 
+    public static bool IsNullOrEmpty<T>(this T[] arr)
+    {
+        return arr == null || arr.Length == 0;
+    }
 }

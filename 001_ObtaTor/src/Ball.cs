@@ -20,6 +20,19 @@ public class Ball : MonoBehaviour
 
     public bool insideBucket = false;
 
+    public enum BallVelocityChange
+    {
+        None,
+        Bucket
+    }
+
+    /// <summary>
+    /// Set by bucket trigger areas while the ball is inside them.
+    /// </summary>
+    public BallVelocityChange VelocityChange = BallVelocityChange.None;
+
+    public BallStat stat = new BallStat();
+
     private bool selfDestroying = false;
 
     private float lastY;
@@ -54,7 +67,7 @@ public class Ball : MonoBehaviour
         }
 
         // Runs after RandomizeRotation, so this sign replaces the 0..1 direction it stored.
-        rotationDirection = MathExtensions.GetRandomSign();
+        rotationDirection = MiscExtensions.GetRandomSign();
     }
 
     private void OnCollisionEnter(Collision collision)
@@ -84,7 +97,7 @@ public class Ball : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponentInParent<UFOManager>())
+        if (other.GetComponentInParent<Fan>())
         {
             rotenabled = true;
         }
@@ -124,6 +137,37 @@ public class Ball : MonoBehaviour
         rb.velocity = vel;
         RandomizeRotation();
         rotenabled = true;
+    }
+
+    public void SetForce(Vector3 force)
+    {
+        // Reset first, like SetVelocity, then push with a force applied on the next physics step.
+        Reset();
+
+        rb.AddForce(force);
+        RandomizeRotation();
+        rotenabled = true;
+    }
+
+    public void ControlVelocityX(float x)
+    {
+        Vector3 v = rb.velocity;
+        v.x = x;
+        rb.velocity = v;
+    }
+
+    public void ControlVelocityZ(float z)
+    {
+        Vector3 v = rb.velocity;
+        v.z = z;
+        rb.velocity = v;
+    }
+
+    public void DestroyBall()
+    {
+        // A ball already shrinking away is left to its own tween.
+        if (!selfDestroying)
+            Destroy();
     }
 
     private void FixedUpdate()
@@ -171,10 +215,10 @@ public class Ball : MonoBehaviour
 
     private void OnDestroy()
     {
-        if (SceneHandler.isActiveAndLoaded)
+        if (StaticHelper.levelController != null && StaticHelper.levelController.currentLevel != null)
         {
-            // Only reported while SceneHandler says a scene is active and loaded.
-            SceneHandler.instance.activeLevel.RecordBallDestoryed();
+            // Only reported while a level is loaded.
+            StaticHelper.levelController.currentLevel.OnBallDestroyed(this);
         }
 
         transform.DOKill();
@@ -182,10 +226,12 @@ public class Ball : MonoBehaviour
 
     public void UnlockZ()
     {
+        rb.constraints &= ~RigidbodyConstraints.FreezePositionZ;
     }
 
     public void LockZ()
     {
+        rb.constraints |= RigidbodyConstraints.FreezePositionZ;
     }
 
     public void EnteredBucket(BucketBase bucket)

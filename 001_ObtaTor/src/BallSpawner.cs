@@ -12,7 +12,7 @@ public class BallSpawner : MonoBehaviour
 
     private void Spawn()
     {
-        var go = Instantiate(MegaBucketsManager.instance.ballPrefab);
+        var go = Instantiate(StaticHelper.gameController.ballPrefab);
         var ball = go.GetComponent<Ball>();
         // Random offset of up to 0.1 units in X and Y; Z stays at the spawner's.
         ball.transform.position = transform.position + (Vector3)UnityEngine.Random.insideUnitCircle * 0.1f;

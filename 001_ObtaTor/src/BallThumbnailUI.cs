@@ -11,7 +11,7 @@ public class BallThumbnailUI : MonoBehaviour {
 
 	public	void	ApplyBallVisual(BallVisualData visual)
 	{
-		icon.sprite = visual.iconTexture;
-		shadow.sprite = visual.iconShadow;
+		icon.sprite = visual.thumbnail;
+		shadow.sprite = visual.thumbnail;
 	}
 }

@@ -14,7 +14,7 @@ public class BallTrajectoryPreview : MonoBehaviour
 
     private void Start()
     {
-        cannon = MegaBucketsManager.instance.cannon;
+        cannon = FindObjectOfType<Cannon>();
     }
 
     private void Update()
@@ -48,10 +48,10 @@ public class BallTrajectoryPreview : MonoBehaviour
             // sits at this transform.
             go.transform.position = p;
 
-            Vector3 v = cannon.vDirection.normalized;
+            Vector3 v = cannon.aimTransform.forward;
             // t grows by spacing per marker, so spacing 0.1 gives t = 0, 0.1, 0.2.
             float t = i * spacing;
-            p = transform.position + v * t + t * (t - DELTA) * Physics.gravity + Physics.gravity * cannon.rb.gravityScale;
+            p = transform.position + v * t + t * (t - DELTA) * Physics.gravity + Physics.gravity;
         }
     }
 }

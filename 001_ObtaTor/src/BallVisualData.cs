@@ -1,12 +1,20 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DarkTonic.MasterAudio;
 
 [CreateAssetMenu()]
 public class BallVisualData : VisualData {
 	
 	public Texture2D[] textures;
 	public Mesh[] meshes;
+
+	[Header("UI look")]
+	public Texture2D normalTexture;
+	public Vector2[] meshUV0 = new Vector2[0];
+	public Vector2[] meshUV1 = new Vector2[0];
+	/// <summary>
+	/// Tilt of the ball's thumbnail in the customize cells.
+	/// </summary>
+	public float Rotation;
 
 	public Material material;
 	public bool mapMeshToMaterial;
@@ -35,6 +43,6 @@ public class BallVisualData : VisualData {
 	[Button]
 	public void Apply() {
 		Debug.Log("[BallVisualData] Apply()"+id);
-		PlayerPrefsManager.SetBallVisualID( id );
+		StaticHelper.unlockController.SetSelected(this, false);
 	}
 }

@@ -11,6 +11,8 @@ public class BallVisualUI : MonoBehaviour {
 	public	MeshRenderer	mr;
 	public	MeshFilter		mf;
 	bool	rotating = false;
+	public	bool	moving = false;
+	public	bool	shown = false;
 	float	rotationTime = 0f;
 	float	rotationDirection = 0f;
 
@@ -18,11 +20,11 @@ public class BallVisualUI : MonoBehaviour {
 	{
 		if (mr == null || mf == null)
 		{
-			// Needs a MarblePool in the scene whenever either component is missing.
-			MarblePool marbles = GameObject.FindObjectOfType<MarblePool>();
+			// Needs the GameController's ball prefab whenever either component is missing.
+			BallVisual marbles = StaticHelper.gameController.ballPrefab.GetComponentInChildren<BallVisual>(true);
 
-			if (mr == null) mr = CrazyPinball.HandleExport.CreateInstance(marbles.marblePrefab.GetComponent<BallProxy>().mr) as MeshRenderer;
-			if (mf == null) mf = CrazyPinball.HandleExport.CreateInstance(marbles.marblePrefab.GetComponent<BallProxy>().mf) as MeshFilter;
+			if (mr == null) mr = Instantiate(marbles.mr);
+			if (mf == null) mf = Instantiate(marbles.mf);
 		}
 
 		this.mr.gameObject.SetActive(true);
@@ -33,13 +35,12 @@ public class BallVisualUI : MonoBehaviour {
 	{
 		if (mr == null || mf == null)
 		{
-			MarblePool marbles = GameObject.FindObjectOfType<MarblePool>();
+			BallVisual marbles = StaticHelper.gameController.ballPrefab.GetComponentInChildren<BallVisual>(true);
 
-			mr = CrazyPinball.HandleExport.CreateInstance(marbles.marblePrefab.GetComponent<BallProxy>().mr) as MeshRenderer;
-			mf = CrazyPinball.HandleExport.CreateInstance(marbles.marblePrefab.GetComponent<BallProxy>().mf) as MeshFilter;
+			mr = Instantiate(marbles.mr);
+			mf = Instantiate(marbles.mf);
 
-			// Only the renderer is reparented; the filter clone stays wherever CreateInstance puts
-			// it.
+			// Only the renderer is reparented; the filter clone stays where Instantiate puts it.
 			mr.transform.SetParent(this.transform);
 
 			mr.gameObject.SetActive(true);
@@ -48,7 +49,7 @@ public class BallVisualUI : MonoBehaviour {
 
 		// .material and .mesh create per-object copies, so edits do not affect the shared prefab
 		// assets.
-		mr.material.mainTexture	= data.skinTexture;
+		mr.material.mainTexture	= data.textures[0];
 		mr.material.SetTexture("_BumpMap", data.normalTexture);
 		mf.mesh.SetUVs(0, data.meshUV0);
 		mf.mesh.SetUVs(1, data.meshUV1);
@@ -57,7 +58,7 @@ public class BallVisualUI : MonoBehaviour {
 	public void			ApplyBallVisualNonRandom(BallVisualData data, int id)
 	{
 		// id must be a valid index into data.skinTextures.
-		this.mr.material.SetTexture("_MainTex", data.skinTextures[id]);
+		this.mr.material.SetTexture("_MainTex", data.textures[id]);
 		this.mr.material.SetTexture("_BumpMap", data.normalTexture);
 		this.mf.mesh.SetUVs(0, data.meshUV0);
 		this.mf.mesh.SetUVs(1, data.meshUV1);
@@ -86,6 +87,16 @@ public class BallVisualUI : MonoBehaviour {
 	public void	SetRotationDirection(bool positive)
 	{
 		this.rotationDirection = positive ? 1f : -1f;
+	}
+
+	/// <summary>
+	/// Shows the ball and pops it in from zero scale.
+	/// </summary>
+	public void SpawnUI()
+	{
+		this.gameObject.SetActive(true);
+		this.transform.localScale = Vector3.zero;
+		this.transform.DOScale(Vector3.one, 0.25f).SetEase(Ease.OutBack);
 	}
 
 	public void SetRotating(bool rotating, float time = 1f)

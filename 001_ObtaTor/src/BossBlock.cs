@@ -56,7 +56,6 @@ public class BossBlock : MonoBehaviour
 		case State.CURRENT:
 			this.background.color = backgroundAlive;
 			this.iconBackground.color = avatarCircleAlive;
-			CrazyPinball.Effects.ScrollBarAnimation(4f, 5f);
 			chest.SetActive(false);
 			nameLabel.gameObject.SetActive(true);
 			worldLabel.gameObject.SetActive(true);

@@ -30,9 +30,23 @@ public class BossTransition : MonoBehaviour
 
     public void Update()
     {
+        // While the transition shows, the tile pattern scrolls.
+        if (canvas.alpha > 0f)
+        {
+            tileMat.mainTextureOffset += offset * Time.deltaTime;
+        }
     }
 
 	public void PlayAnimation()
 	{
+		// Fades in over the level, holds, then fades out.
+		background.SetActive(true);
+		canvas.gameObject.SetActive(true);
+		canvas.alpha = 0f;
+		StaticHelper.audio.bossTransitionAppear.Play();
+		DOTween.Sequence().Append(canvas.DOFade(1f, 0.3f)).AppendInterval(1.2f).Append(canvas.DOFade(0f, 0.5f)).OnComplete(delegate
+		{
+			background.SetActive(false);
+		});
 	}
 }

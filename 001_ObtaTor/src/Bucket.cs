@@ -22,8 +22,6 @@ public class Bucket : BucketBase
         waterPs.Stop();
 
         LeanTween.scale(filledContainer, Vector3.one * 1.15f, 0.15f).setEase(LeanTweenType.easeSpring);
-
-        GlobalEvent.BucketCompleted?.Invoke(index);
     }
 
     protected virtual void Update()

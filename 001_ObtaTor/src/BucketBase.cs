@@ -13,6 +13,39 @@ public class BucketBase : MonoBehaviour
     public int requiredBalls;
     public Transform visual;
 
+    /// <summary>
+    /// Golden buckets need more balls and switch to their golden look.
+    /// </summary>
+    public bool isGolden;
+
+    /// <summary>
+    /// A golden bucket needs this many times the balls, and a golden ball must count this high.
+    /// </summary>
+    public float goldenBallDamageMultiplier = 2f;
+
+    /// <summary>
+    /// Trigger area that passes balls to this bucket; found among the children when unset.
+    /// </summary>
+    [SerializeField] protected BucketTriggerArea trigger;
+
+    private static VisualPreset defaultMap;
+
+    /// <summary>
+    /// Current theme; its bucket looks colour hit and filled buckets.
+    /// </summary>
+    protected VisualPreset map
+    {
+        get
+        {
+            if (StaticHelper.visualController != null && StaticHelper.visualController.currentVisualPreset != null)
+                return StaticHelper.visualController.currentVisualPreset;
+
+            if (defaultMap == null)
+                defaultMap = ScriptableObject.CreateInstance<VisualPreset>();
+            return defaultMap;
+        }
+    }
+
     public event Action<string> OnUpdatedCount;
     public event Action<bool, BucketBase> OnBallEntered;
 
@@ -23,10 +56,19 @@ public class BucketBase : MonoBehaviour
 
     public virtual void Setup() { }
 
-    protected virtual void Start() { }
+    protected virtual void Start()
+    {
+        if (trigger == null)
+            trigger = GetComponentInChildren<BucketTriggerArea>(true);
+
+        Setup();
+        UpdateCount();
+    }
 
     protected void UpdateCount()
     {
+        // Shows the balls still missing, never below zero.
+        OnUpdatedCount?.Invoke(Mathf.Max(0, requiredBalls - balls.Count).ToString());
     }
 
     public float GetNormalizedProgress()
@@ -52,6 +94,7 @@ public class BucketBase : MonoBehaviour
         balls.Add(ball);
 
         UpdateCount();
+        OnBallEntered?.Invoke(IsFilled(), this);
 
         OnBallEnteredFX(ball);
 
@@ -61,11 +104,22 @@ public class BucketBase : MonoBehaviour
         {
             if (IsFilled())
             {
-                GlobalEvent.BucketCompleted?.Invoke(index);
                 BucketFilled();
             }
         }
 
+    }
+
+    public void TriggerEnterExternal(Ball ball)
+    {
+        OnBallEnter(ball);
+        ball.EnteredBucket(this);
+    }
+
+    public void TriggerExitExternal(Ball ball)
+    {
+        OnBallExit(ball);
+        ball.LeftBucket();
     }
 
     public void OnBallExit(Ball ball)

@@ -11,10 +11,14 @@ public class CameraController : MonoBehaviour
     public float shakeStrength = 0;
     public Camera cam;
     public Camera uiCam;
+    /// <summary>
+    /// Off while a popup covers the screen (AndroidRate); this renderer-less build draws nothing either way.
+    /// </summary>
+    public bool enablePostprocess = true;
     private void Awake()
     {
         Reset();
-        LevelController.onLevelLoaded += LevelController_OnLevelLoaded;
+        LevelController.Instance.OnLevelLoaded += LevelController_OnLevelLoaded;
         
     }
 
@@ -53,6 +57,8 @@ public class CameraController : MonoBehaviour
 
         transform.rotation = Quaternion.Euler(CAM_X_ROTATION, 0, 0);
     }
+
+    public Camera GetOrFindMainCamera() => cam ? cam : (cam = Camera.main);
 
     public void Shake(float strength)
     {

@@ -5,7 +5,7 @@ using Lean.Touch;
 
 [ExecuteInEditMode]
 [SelectionBase]
-public class Cannon : MonoBehaviour
+public class Cannon : Controllable
 {
 	/// <summary>
 	/// Seconds a new ball's collider stays off so it does not hit the cannon as it leaves the
@@ -42,7 +42,7 @@ public class Cannon : MonoBehaviour
         // with no balls shown.
         DOVirtual.DelayedCall(.1f, () =>
         {
-            if (GameController.Instance.isTutorial && LevelController.Instance.CurrentLevelIndex < 3)
+            if (!LevelController.Instance.tutorialEnded && LevelController.Instance.data.levelIndex < 3)
                 balls = 0;
 
             OnUpdatedCount?.Invoke(balls.ToString());
@@ -73,41 +73,41 @@ public class Cannon : MonoBehaviour
         return Time.time - lastShotTime >= DelayBetweenShots() && balls > 0;
     }
 
+    /// <summary>
+    /// Fires one ball from every cannon in the scene that is ready to shoot.
+    /// </summary>
+    public static void FireAllCannons()
+    {
+        foreach (Cannon cannon in FindObjectsOfType<Cannon>())
+        {
+            if (cannon.CanShoot())
+                cannon.Shoot();
+        }
+    }
+
     void Shoot()
     {
-        if (TrajectoryRenderer.Instance == null)
+        if (aimTransform == null)
             return;
-
-        var lightning = LightningManager.Instance;
 
         float inaccuracy = 0f;
         // The inspector inaccuracy is shadowed by zero, so shots always go straight; the force
         // used is twice the field.
         float force = this.force * 2;
 
-        Transform tr = TrajectoryRenderer.Instance.Renderer.aim;
-
-        // An active rocket effect fires from its controller instead, at 1.5 times the force, and
-        // is used up by this shot.
-        if (lightning.IsRocketParticlesActive())
-        {
-            tr = lightning.GetActiveController().transform;
-            force *= 1.5f;
-            lightning.StopParticle();
-        }
+        Transform tr = aimTransform;
 
         Vector3 dir = Quaternion.Euler(UnityEngine.Random.insideUnitSphere * inaccuracy) * tr.forward;
-        Ball ball = BallManager.Instance.Retrieve();
+        Ball ball = GameController.Instance.RetrieveBall();
         ball.transform.position = tr.position;
         ball.transform.rotation = tr.rotation;
         ball.SetForce(dir * force);
         var col = ball.GetComponent<Collider>();
         col.enabled = false;
-        // Only the latest sequence is kept, so a collider whose sequence is killed by a quicker
-        // next shot is never switched back on.
-        shootSequence.Kill();
+        // Each shot keeps its own sequence, so every ball's collider comes back on after the delay
+        // even when the next shot is quicker.
         shootSequence = DOTween.Sequence();
-        shootSequence.AppendInterval(BALL_ACTIVATION_DURATION).AppendCallback(() => col.enabled = true);
+        shootSequence.AppendInterval(BALL_ACTIVATION_DURATION).AppendCallback(() => { if (col) col.enabled = true; });
         ball.gameObject.SetActive(true);
 
         ConsumeBall();
@@ -126,15 +126,14 @@ public class Cannon : MonoBehaviour
     private void ConsumeBall()
     {
         // Unlimited mode, logGestion and tutorial levels 0 to 2 do not use up balls.
-        if (unlimitedBalls || GameController.Instance.logGestion) return;
+        if (unlimitedBalls || (StaticHelper.debugUI != null && StaticHelper.debugUI.values.unlimitedBalls)) return;
             
-        if (GameController.Instance.isTutorial && LevelController.Instance.CurrentLevelIndex < 3)
+        if (!LevelController.Instance.tutorialEnded && LevelController.Instance.data.levelIndex < 3)
             return;
 
         balls--;
 
         OnUpdatedCount?.Invoke(balls.ToString());
-        CanvasController.Instance.UpdateShootCountInfo();
     }
 
     public bool HasBalls()

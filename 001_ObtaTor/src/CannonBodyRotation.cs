@@ -39,6 +39,17 @@ public class CannonBodyRotation : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Turns the body so its forward axis points at target + offset.
+    /// </summary>
+    public void Perform(Vector3 target, Vector3 offset)
+    {
+        Vector3 direction = target + offset - transform.position;
+
+        if (direction != Vector3.zero)
+            transform.rotation = Quaternion.LookRotation(direction);
+    }
+
     public void SetRotation(Quaternion rotation)
     {
         var energyController = FindObjectOfType<EnergyOperationController>();

@@ -11,12 +11,21 @@ public class CannonVisual : MonoBehaviour {
 	/// </summary>
 	private void Awake() {
 		this.cannon = GetComponentInParent<Cannon>();
-		this.animator = cannon.GetComponentInChildren<Animator>();
+		this.animator = cannon != null ? cannon.GetComponentInChildren<Animator>() : GetComponentInChildren<Animator>();
 	}
 
 	public void Start() {
-		ApplyVisualData(LevelController.current.data.cannonVisual);
+		// The customize preview has no Cannon and no level; it applies its look itself.
+		if (cannon == null) return;
+		ApplyVisualData(LevelController.Instance.currentLevel.cannonVisual);
 		cannon.OnShoot += Cannon_OnShoot;
+	}
+
+	/// <summary>
+	/// Plays the shoot animation without a shot, as the customize preview does.
+	/// </summary>
+	public void Fire() {
+		Cannon_OnShoot();
 	}
 
 	private void OnDestroy() {
@@ -39,7 +48,7 @@ public class CannonVisual : MonoBehaviour {
 				if (visual != null) 
 					GameObject.DestroyImmediate(visual);
 				visual = GameObject.Instantiate(data.visualPrefab, transform.position, transform.rotation, transform) as GameObject;
-				this.animator = cannon.GetComponentInChildren<Animator>();
+				this.animator = cannon != null ? cannon.GetComponentInChildren<Animator>() : GetComponentInChildren<Animator>();
 			} else
 				Debug.Log("[CannonVisual] data.visualPrefab==null");
 		}

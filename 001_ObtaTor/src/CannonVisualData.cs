@@ -1,5 +1,4 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
 [CreateAssetMenu()]
 public class CannonVisualData : VisualData {
@@ -12,6 +11,6 @@ public class CannonVisualData : VisualData {
 	[Button]
 	public void Apply() {
 		Debug.Log("[CannonVisualData] Apply()"+id);
-		PlayerPrefsManager.SetCannonVisualID( id );
+		StaticHelper.unlockController.SetSelected(this, false);
 	}
 }

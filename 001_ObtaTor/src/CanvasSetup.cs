@@ -38,7 +38,7 @@ public class CanvasSetup : MonoBehaviour
 						// than once per click.
 						component.onClick.AddListener(delegate()
 						{
-							ChallengeWheel.instance.CloseProps();
+							UIDirector.instance.BackPressed();
 						});
 					}
 				}

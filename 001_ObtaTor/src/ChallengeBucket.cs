@@ -18,7 +18,7 @@ public class ChallengeBucket : BucketBase
     {
         base.Setup();
 
-        if(LevelController.Instance.IsBossMode)
+        if(LevelController.Instance.currentLevel.IsChallenge())
         {
             ChallengeController challengeController = FindObjectOfType<ChallengeController>();
 
@@ -36,13 +36,12 @@ public class ChallengeBucket : BucketBase
 
         // The target is set from the level bucket count and the boss multiplier, then multiplied
         // for golden buckets.
-        data.minBalls = CalculateBallsForMultiplier(LevelController.Instance.LevelData.bucketCount , bossData.ballMultiplier);
+        requiredBalls = CalculateBallsForMultiplier(requiredBalls , bossData.ballMultiplier);
 
-        if(data.isGolden)
-            data.minBalls *= (int)LevelController.Instance.LevelData.goldenBallDamageMultiplier;
+        if(isGolden)
+            requiredBalls *= (int)goldenBallDamageMultiplier;
 
-        if (CanvasController.Instance)
-            CanvasController.Instance.UpdateBucketInfo();
+        UpdateCount();
     }
 
     [Button]
@@ -87,7 +86,7 @@ public class ChallengeBucket : BucketBase
         // The material comes from the kill particles transform here, not the bucket's own.
         CreateMaterialInstance(ballKillParticles.transform);
 
-        if (data.isGolden)
+        if (isGolden)
             mat.SetTexture("_texture", map.buckets.goldenTexture2);
 
         mat.SetColor("_color", map.buckets.filledColor);
@@ -95,12 +94,22 @@ public class ChallengeBucket : BucketBase
         mat.SetColor("_emissive2", map.buckets.filledEmissive);
     }
 
+    private void OnDestroy()
+    {
+        // Setup subscribed in boss mode; a destroyed bucket must not answer later set completions.
+        ChallengeController challengeController = FindObjectOfType<ChallengeController>();
+        if (challengeController != null)
+            challengeController.OnBossSetCompleted -= DisableTriggers;
+    }
+
     private void DisableTriggers()
     {
         if (trigger.killBall)
             trigger.SkipAnimation();
 
-        UIGroupController.Instance.Hide(UIKeys.HUD_CHALLENGE_CONTAINER);
+        var bar = FindObjectOfType<ChallengeProgressBar>();
+        if (bar)
+            bar.Hide(true);
     }
 
     private void CreateMaterialInstance(Transform visualTransform)

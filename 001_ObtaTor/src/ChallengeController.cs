@@ -31,8 +31,19 @@ public class ChallengeController : MonoBehaviour
 
     public event Action OnBossSetCompleted;
 
+    /// <summary>
+    /// The Keys of the loaded level.
+    /// </summary>
+    public List<Key> list = new List<Key>();
+
     private void Awake()
     {
+        // The saved sets and position; lists missing from the save start empty.
+        PersistentData.TryLoadJsonData(DATA_KEY, out data);
+        if (data.currentSetBosses == null) data.currentSetBosses = new List<string>();
+        if (data.recentPickedBosses == null) data.recentPickedBosses = new List<string>();
+        if (data.allPickedBosses == null) data.allPickedBosses = new List<string>();
+
         LevelController.Instance.OnLevelLoaded += LevelController_OnLevelLoaded;
         LevelController.Instance.OnLevelCompleted += LevelController_OnLevelCompleted;
     }
@@ -40,12 +51,12 @@ public class ChallengeController : MonoBehaviour
     public void ApplyBossData(BossData bossData)
     {
         if (bossData == null) return;
-        LevelController.Instance.LevelData.bucketCount = ChallengeBucket.CalculateBallsForMultiplier(1, bossData.ballMultiplier);
+        foreach (ChallengeBucket bucket in FindObjectsOfType<ChallengeBucket>()) bucket.ApplyBossData(bossData);
     }
 
     public void GiveUpChallenge()
     {
-        if (!LevelController.Instance.IsBossMode)
+        if (!LevelController.Instance.currentLevel.IsChallenge())
         {
             Debug.Log("Is not boss fight.");
 
@@ -61,18 +72,14 @@ public class ChallengeController : MonoBehaviour
 
         SaveData();
 
-        var level = LevelController.Instance.LevelData.Clone();
-
-        // The clone falls back to the normal theme so the replay always has a boss theme.
-        if (level.bossFightTheme == null)
-            level.bossFightTheme = level.theme;
-
-        LevelController.Instance.ReplayLevel(level, level.Index + 1);
+        // The boss is left for now and the next normal level starts.
+        LevelController.Instance.GiveUpChallengeLevel();
     }
 
     private void LevelController_OnLevelLoaded()
     {
-        if (LevelController.Instance.IsBossMode)
+        list = new List<Key>(FindObjectsOfType<Key>());
+        if (LevelController.Instance.currentLevel.IsChallenge())
         {
             BossData bossData = GetBossForChallenge();
         }
@@ -80,7 +87,7 @@ public class ChallengeController : MonoBehaviour
 
     private void LevelController_OnLevelCompleted()
     {
-        if(LevelController.Instance.IsBossMode)
+        if(LevelController.Instance.currentLevel.IsChallenge())
         {
             // Must advance the set first so the boss counted is the next one, not the one just
             // beaten.
@@ -136,7 +143,7 @@ public class ChallengeController : MonoBehaviour
 
     public void SaveData()
     {
-        SessionHandler.Set(DATA_KEY, data);
+        PersistentData.SaveJsonData(data, DATA_KEY);
     }
 
     public BossData GetBossForChallenge()

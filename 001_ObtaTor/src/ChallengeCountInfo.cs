@@ -8,9 +8,20 @@ using UnityEngine.UI;
 public class ChallengeCountInfo : CountInfo
 {
     [SerializeField] Image fill;
+    [SerializeField] Text countText;
+    [SerializeField] Image image;
+    [SerializeField] ParticleSystem completeParticles;
+    [SerializeField] float inactiveScale = 1f;
+    private bool rotating;
+
     void Awake()
     {
-        if (LevelController.Instance.IsBossMode)
+        // Follows its bucket's count, if it sits on one.
+        bucket = GetComponentInParent<BucketBase>();
+        if (bucket != null)
+            bucket.OnUpdatedCount += OnBucketCountUpdated;
+
+        if (LevelController.Instance.currentLevel.IsChallenge())
         {
             BossData bossData = FindObjectOfType<ChallengeController>().GetBossForChallenge();
 
@@ -18,8 +29,8 @@ public class ChallengeCountInfo : CountInfo
 
             countText.text = bossData.ballMultiplier + "x";
 
-            image.color = bossData.color;
-            fill.color = bossData.color;
+            image.color = bossData.BossColors.Evaluate(0f);
+            fill.color = bossData.BossColors.Evaluate(0f);
             fill.fillAmount = LevelController.Instance.ProgressValue;
         }
     }
@@ -52,6 +63,9 @@ public class ChallengeCountInfo : CountInfo
 
     private void OnDestroy()
     {
+        if (bucket != null)
+            bucket.OnUpdatedCount -= OnBucketCountUpdated;
+
         if(image.transform.parent != null)
             image.transform.parent.DORotate(Vector3.zero, .15f).SetEase(Ease.OutSine);
     }

@@ -28,7 +28,15 @@ public class ChallengeProgressBar : MonoBehaviour
 
 	public void Init()
 	{
-		goal = ChallengeManager.Instance.CurrentChallenge.Children.Length;
+		// Blobs of an earlier Init are removed first.
+		if (blobs != null)
+		{
+			foreach (GameObject oldBlob in blobs)
+			{
+				UnityEngine.Object.Destroy(oldBlob);
+			}
+		}
+		goal = StaticHelper.challengeController.GetCurrentSetBosses().Length;
 		fill.fillAmount = 0f;
 		blobs = new GameObject[goal];
 		// Integer spacing per blob. With a 720-wide owner and 4 blobs, num is 180 and the blobs
@@ -44,7 +52,7 @@ public class ChallengeProgressBar : MonoBehaviour
 			GameObject gameObject = UnityEngine.Object.Instantiate(pBlob, default(Vector3), default(Quaternion), blobOwner);
 			GameObject blob2 = gameObject;
 			blob2.transform.localPosition = new Vector3((float)(num / 2 + num * i) - 360f, 0f, 0f);
-			if (i < ChallengeManager.Instance.CurrentChallenge.SeenDungeonCount)
+			if (i < StaticHelper.challengeController.data.indexInSet)
 			{
 				// Ends as the number of seen dungeons, capped at goal.
 				last = i + 1;
@@ -92,14 +100,14 @@ public class ChallengeProgressBar : MonoBehaviour
 
 	public void Show(bool with_animation, float delay = 0.5f)
 	{
-		UIHelper.FadeIn(canvas, with_animation);
+		canvas.DOFade(1f, with_animation ? 0.35f : 0f);
 		if (with_animation)
 		{
 			float num = fill.fillAmount;
 			for (int i = last; i <= next; i++)
 			{
 				blobs[i].GetComponent<Animator>().SetTrigger("Active");
-				ExtendedAudioSource.Instance.PlayMenu("ProgressPop");
+				StaticHelper.audio.bossLineStepReached.Play();
 				// Fill target for step i. With goal 4 and i 2 it is 0.5.
 				float to = (float)i / (float)goal;
 				TweenCallback value = delegate
@@ -128,12 +136,12 @@ public class ChallengeProgressBar : MonoBehaviour
 
 	public void Hide(bool with_animation)
 	{
-		UIHelper.FadeOut(canvas, with_animation);
+		canvas.DOFade(0f, with_animation ? 0.35f : 0f);
 	}
 
 	private void PlayProgressAnim()
 	{
-		next = ChallengeManager.Instance.CurrentChallenge.SeenDungeonCount;
+		next = StaticHelper.challengeController.data.indexInSet;
 		TweenCallback value = delegate
 		{
 			fill.DOFillAmount(1f, 0.4f).SetEase(Ease.Linear);
@@ -144,8 +152,8 @@ public class ChallengeProgressBar : MonoBehaviour
 		};
 		float fillDelay = 0f;
 		Sequence sequence = DOTween.Sequence();
-		// The challenge is finished, or every dungeon is seen and there is no reward.
-		if (ChallengeManager.Instance.CurrentChallenge.CompletionStatus == Challenge.Status.FINISHED || (next >= goal && ChallengeManager.Instance.CurrentChallenge.RewardCheck.Reward == null))
+		// Every boss of the set is beaten.
+		if (next >= goal)
 		{
 			fillDelay = 0.5f;
 			if (last > 0)

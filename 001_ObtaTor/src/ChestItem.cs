@@ -48,6 +48,7 @@ public class ChestItem : MonoBehaviour
 
 	private void Awake()
 	{
+		chestRoom = GetComponentInParent<ChestRoom>();
 		rewardPanel.alpha = 0f;
 		rewardPanel.gameObject.SetActive(value: false);
 	}
@@ -70,7 +71,7 @@ public class ChestItem : MonoBehaviour
 	public void OnClick()
 	{
 		// opened is only set true through SetHidden, so locked chests ignore clicks.
-		if (!MainController.uiTouchBlock && !opened)
+		if (chestRoom.IsInteractable() && !opened)
 		{
 			TryOpen();
 			animate();
@@ -84,8 +85,8 @@ public class ChestItem : MonoBehaviour
 		chestAnimator.SetBool("Idle", value: false);
 		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 		// Reward data is loaded before the lock check, so a locked chest already holds its reward.
-		SetupRewardData(RoomManager.Instance.room.GetReward());
-		if (RoomManager.Instance.room.NextChestLocked)
+		SetupRewardData(chestRoom.GetNextChestReward());
+		if (chestRoom.NextChestLocked)
 		{
 			SetLocked();
 		}
@@ -97,9 +98,13 @@ public class ChestItem : MonoBehaviour
 
 	private void TryOpen()
 	{
-		PlayerData.Instance.Keys -= RoomManager.Instance.room.ChestCost;
+		// Without a key the chest stays shut; once opened it takes no further clicks.
+		if (!chestRoom.TryConsumeKey())
+		{
+			return;
+		}
+		opened = true;
 		animate();
-		RoomManager.Instance.room.Open();
 		// Scales up by 1.35 and back, 0.25s each way, then shows the reward.
 		chestObject.transform.DOScale(chestObject.transform.localScale * 1.35f, 0.25f).SetLoops(2, LoopType.Yoyo).SetEase(Ease.InOutSine)
 			.OnComplete(delegate
@@ -111,48 +116,41 @@ public class ChestItem : MonoBehaviour
 	private void SetupRewardData(ChestRoom.ChestReward _reward)
 	{
 		reward = _reward;
-		switch (reward.Type)
+		switch (reward.type)
 		{
-		case ChestRoom.ChestReward.RewardType.GEMS:
-			rewardPanel.gameObject.SetActive(value: true);
-			ballThumbnail.gameObject.SetActive(value: false);
-			ballReward.SetActive(value: false);
-			gemsAmountText.gameObject.SetActive(value: true);
-			gemsAmountText.text = $"+{reward.Amount}";
-			gemsAmountText.transform.GetChild(0).gameObject.SetActive(value: true);
-			break;
-		case ChestRoom.ChestReward.RewardType.COINS:
+		case ChestRoom.RewardType.COINS_SMALL:
+		case ChestRoom.RewardType.COINS_MEDIUM:
+		case ChestRoom.RewardType.COINS_LARGE:
 			rewardPanel.gameObject.SetActive(value: true);
 			ballThumbnail.gameObject.SetActive(value: false);
 			ballReward.SetActive(value: false);
 			gemsAmountText.gameObject.SetActive(value: false);
 			gemsAmountText.transform.GetChild(0).gameObject.SetActive(value: false);
-			// Only the amounts 1, 5 and 10 choose a coin pile. Any other amount leaves the coin
-			// objects as they were.
-			switch (reward.Amount)
+			// The reward size chooses the coin pile.
+			switch (reward.type)
 			{
-			case 1:
+			case ChestRoom.RewardType.COINS_SMALL:
 				coinsSmall.SetActive(value: true);
 				coinsMedium.SetActive(value: false);
 				coinsLarge.SetActive(value: false);
 				break;
-			case 5:
+			case ChestRoom.RewardType.COINS_MEDIUM:
 				coinsLarge.SetActive(value: false);
 				coinsSmall.SetActive(value: false);
 				coinsMedium.SetActive(value: true);
 				break;
-			case 10:
+			case ChestRoom.RewardType.COINS_LARGE:
 				coinsLarge.SetActive(value: true);
 				coinsMedium.SetActive(value: false);
 				coinsSmall.SetActive(value: false);
 				break;
 			}
 			break;
-		case ChestRoom.ChestReward.RewardType.BALL:
+		case ChestRoom.RewardType.BALL:
 			rewardPanel.gameObject.SetActive(value: true);
 			ballThumbnail.gameObject.SetActive(value: true);
 			ballReward.SetActive(value: true);
-			ballThumbnail.SetBall(CustomizationSystem.Instance.BallByVisual(reward.Data.Visual), animate: true, 0.2f, 0.2f);
+			ballThumbnail.ApplyBallVisual(chestRoom.GetBallForReward(reward));
 			gemsAmountText.gameObject.SetActive(value: true);
 			// The text stays active but empty, and its gem icon is turned off.
 			gemsAmountText.text = string.Empty;
@@ -211,31 +209,8 @@ public class ChestItem : MonoBehaviour
 
 	private void OnRewardAnimationFinished()
 	{
-		if (reward.Type == ChestRoom.ChestReward.RewardType.GEMS)
-		{
-			PlayerData.Instance.Gems += reward.Amount;
-		}
-		else if (reward.Type == ChestRoom.ChestReward.RewardType.COINS)
-		{
-			PlayerData.Instance.Coins += reward.Amount;
-		}
-		else if (reward.Type == ChestRoom.ChestReward.RewardType.BALL)
-		{
-			VisualData data = reward.Data;
-			// Ball rewards are marked unlocked and equipped at once.
-			data.Unlocked = true;
-			PlayerData.Instance.SetSkin(data);
-			PlayerData.Instance.Skin = data;
-		}
-		FlyingProperty flyingProperty = new FlyingProperty();
-		// Gem is chosen whenever the gem text overlaps the chest rect. Otherwise coin rewards use
-		// Coin and everything else uses Unknown.
-		flyingProperty.property = (gemsAmountText.transform.IsRectOverlaping(chestObject.GetComponent<RectTransform>(), RoomManager.Instance.room.GetCanvas()) ? PlayerProperty.Gem : ((reward.Type == ChestRoom.ChestReward.RewardType.COINS) ? PlayerProperty.Coin : PlayerProperty.Unknown));
-		flyingProperty.start = chestObject.transform.position;
-		// Balls fly with amount 0.
-		flyingProperty.amount = ((reward.Type == ChestRoom.ChestReward.RewardType.COINS || reward.Type == ChestRoom.ChestReward.RewardType.GEMS) ? reward.Amount : 0);
-		flyingProperty.moveTo = true;
-		MonoSingleton<URoomController>.Instance.PlayFlyingProperties(flyingProperty);
+		// The room pays coins, or unlocks and equips the ball.
+		chestRoom.ClaimChestReward(reward);
 		Hide();
 	}
 

@@ -11,8 +11,10 @@ public class ConstantHover : MonoBehaviour
 	private Vector3 startPos;
 	private void Start()
 	{
+		startPos = transform.localPosition;
 	}
 	private void Update()
 	{
+		transform.localPosition = startPos + Vector3.up * amplitude * Mathf.Sin(Time.time * magnitude + offset);
 	}
 }

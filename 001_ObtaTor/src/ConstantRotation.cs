@@ -8,5 +8,6 @@ public class ConstantRotation : MonoBehaviour
 	public Vector3 rotation;
 	private void Update()
 	{
+		transform.Rotate(rotation * Time.deltaTime);
 	}
 }

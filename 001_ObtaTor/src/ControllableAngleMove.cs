@@ -50,7 +50,7 @@ public class ControllableAngleMove : Controllable
     public override void OnFingerHeld(LeanFinger finger)
     {
         touchCollider.enabled = false;
-		Vector3 worldPos      = transform.position;
+		Vector3 worldPos      = GetWorldPositionOnScenePlane(finger.ScreenPosition, transform.position.z);
 
 		GameInput.Instance.OnMoveUpdate(new Vector2(
 		   finger.LastScreenPosition.x - finger.StartScreenPosition.x,
@@ -108,7 +108,7 @@ public class ControllableAngleMove : Controllable
 		if (Application.isEditor && !Application.isPlaying)
 			OnValidate();
 		
-		GameObject nearestPoint = target.gameObject.GetChildByName("NearestPoint");
+		GameObject nearestPoint = target.transform.FindDeepChild("NearestPoint").gameObject;
 		target.gameObject.SetActive(isActiveAndEnabled);
 		nearestPoint.SetActive(isActiveAndEnabled);
 	}

@@ -14,6 +14,17 @@ public class ControllableMove : Controllable
 
     public float rotation;
 
+    public enum eSideState
+    {
+        left,
+        right
+    }
+
+    /// <summary>
+    /// End of the line that ClampTargetPosition puts the target on.
+    /// </summary>
+    public eSideState sideState;
+
     private Vector2 startWorldOffset;
     private float startRotation, initialRotationOffset;
 
@@ -44,7 +55,7 @@ public class ControllableMove : Controllable
     public override void OnFingerHeld(LeanFinger finger)
     {
         touchCollider.enabled  = false;
-        Vector3 worldPos       = transform.position;
+        Vector3 worldPos       = GetWorldPositionOnScenePlane(finger.ScreenPosition, transform.position.z);
 
         GameInput.Instance.OnMoveUpdate( new Vector2(
                     finger.LastScreenPosition.x - finger.StartScreenPosition.x,

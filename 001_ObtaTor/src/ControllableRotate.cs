@@ -54,7 +54,7 @@ public class ControllableRotate : Controllable
 
     public override void OnFingerHeld(LeanFinger finger)
     {
-        Vector2 touchPos = GetWorldPositionFromFinger(finger);
+        Vector2 touchPos = GetWorldPositionOnScenePlane(finger.ScreenPosition, transform.position.z);
 
         touchVisual.position = new Vector3(touchPos.x, touchPos.y, touchVisual.position.z);
 

@@ -50,7 +50,7 @@ public class ControllableSnappedRotate : Controllable
 
 	public override void OnFingerDown(LeanFinger finger)
 	{
-		Vector2 touchPos = GetWorldPositionFromFinger(finger);
+		Vector2 touchPos = GetWorldPositionOnScenePlane(finger.ScreenPosition, transform.position.z);
 
 		touchVisual.position = new Vector3(touchPos.x, touchPos.y, touchVisual.position.z);
 

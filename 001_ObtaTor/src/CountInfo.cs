@@ -20,9 +20,17 @@ public class CountInfo : MonoBehaviour
 
     private void Awake()
     {
+        bucket = GetComponentInParent<BucketBase>();
+
         // Create must run before the parent is resized so the counter exists when positions are
         // first computed.
         Create();
+
+        // A counter without a bucket shows its cannon's remaining balls.
+        if (bucket != null)
+            bucket.OnUpdatedCount += OnBucketCountUpdated;
+        else if (GetComponentInParent<Cannon>() != null)
+            GetComponentInParent<Cannon>().OnUpdatedCount += OnBucketCountUpdated;
 
         if (transform.parent != null)
         {
@@ -55,10 +63,10 @@ public class CountInfo : MonoBehaviour
 
     protected virtual void Create()
     {
-        rect              = Instantiate<GameObject>(prefab, Canvas.main.AddToGeneratedGroup()).GetComponent<RectTransform>();
+        rect              = Instantiate<GameObject>(prefab, StaticHelper.countInfos).GetComponent<RectTransform>();
         rect.localScale   = new Vector3(1, 1, 1);
 
-        text                = rect.gameObject.GetChildByName("Text").GetComponent<Text>();
+        text                = rect.FindDeepChild("Text").GetComponent<Text>();
 
         if (text != null)
         {
@@ -72,27 +80,14 @@ public class CountInfo : MonoBehaviour
         {
             // Without a bucket the counter sits 0.8 world units in from the left screen corner,
             // overriding the inspector x offset.
-            float value = 0.0f;
-            if (BallController.Instagram != null)
-                value = BallController.Instagram.WorldScreenCorners[0].x + 0.8f;
-            else
-                value = Offset.instance.WorldCorners[0].x + 0.8f;
+            Camera cam = StaticHelper.cameraController.cam;
+            float value = cam.ViewportToWorldPoint(new Vector3(0, 0, transform.position.z - cam.transform.position.z)).x + 0.8f;
 
             worldOffset.x = value;
         }
 
-        checkmark  = rect.gameObject.GetChildByName("Checkmark").transform;
+        checkmark  = rect.FindDeepChild("Checkmark");
         checkmark?.gameObject.SetActive(false);
-
-        // Orientation and resolution changes both move the counter again; OnDestroy removes these
-        // listeners through the same phase key.
-        Canvas.main.OnOrientationChanged.Add(Canvas.main.AddPhaseFn(DeviceOrientation.Unknown, 0, y => {
-            UpdateRectPosition();
-        }), DeviceOrientation.Unknown);
-
-        Canvas.main.OnResolutionChanged.Add(Canvas.main.AddPhaseFn(DeviceOrientation.Unknown, 0, y => {
-            UpdateRectPosition();
-        }), DeviceOrientation.Unknown);
 
         UpdateRectPosition();
     }
@@ -103,11 +98,11 @@ public class CountInfo : MonoBehaviour
         if (rect == null) return;
 
         // The counter is 16 times the canvas size of one unit, so a factor of 2.5 gives 40 by 40.
-        float rectSize = Canvas.main.UnityToCanvasSpaceHorizontalOffset(0.0f);
+        float rectSize = UnityToCanvasSpaceHorizontalOffset(transform.position.z);
         rect.SetWidth(16 * rectSize);
         rect.SetHeight(16 * rectSize);
 
-        rect.SetAnchoredPosition(Canvas.main.WorldSpaceToCanvasPos(worldOffset));
+        rect.SetAnchoredPosition(WorldSpaceToCanvasPos(new Vector3(worldOffset.x, worldOffset.y, transform.position.z)));
 
         if (checkmark != null)
         {
@@ -118,16 +113,34 @@ public class CountInfo : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Canvas units (screen pixels from the screen centre) covered by one world unit at depth z.
+    /// </summary>
+    private float UnityToCanvasSpaceHorizontalOffset(float z)
+    {
+        Camera cam = StaticHelper.cameraController.cam;
+        Vector3 a = cam.WorldToScreenPoint(new Vector3(0f, 0f, z));
+        Vector3 b = cam.WorldToScreenPoint(new Vector3(1f, 0f, z));
+        return Mathf.Abs(b.x - a.x);
+    }
+
+    /// <summary>
+    /// Canvas position, in screen pixels from the screen centre, of a world point.
+    /// </summary>
+    private Vector2 WorldSpaceToCanvasPos(Vector3 world)
+    {
+        Vector3 screen = StaticHelper.cameraController.cam.WorldToScreenPoint(world);
+        return new Vector2(screen.x - Screen.width * 0.5f, screen.y - Screen.height * 0.5f);
+    }
+
     private void OnDestroy()
     {
-        Canvas.main.OnResolutionChanged.Remove(
-            Canvas.main.GetPhaseListener(DeviceOrientation.Unknown, 0), 
-            DeviceOrientation.Unknown
-        );
-        Canvas.main.OnOrientationChanged.Remove(
-            Canvas.main.GetPhaseListener(DeviceOrientation.Unknown, 0),
-            DeviceOrientation.Unknown
-        );
+        if (bucket != null)
+            bucket.OnUpdatedCount -= OnBucketCountUpdated;
+
+        // The counter lives under the shared HUD group, so it goes with its owner.
+        if (rect != null)
+            Destroy(rect.gameObject);
     }
 
     [Button]
@@ -146,10 +159,7 @@ public class CountInfo : MonoBehaviour
                 checkmark.DOScale(new Vector2(1, 1), 1).SetEase(Ease.OutBack);
             };
 
-            CanvasManager.instance.starCounter.OnPull += panelPulled;
-
-            CanvasManager.instance.starCounter.OnPull -= panelPulled;
-            CanvasManager.instance.starCounter.OnPut -= panelPulled;
+            panelPulled(this, System.EventArgs.Empty);
         }
         else
         {

@@ -78,34 +78,10 @@ public partial class CustomizeCell : MonoBehaviour
 	public void SetData(VisualData data)
 	{
 		this.data = data;
-		switch (data.Category)
+		selected = IsSelected();
+		if (data is BallVisualData)
 		{
-		case VisualData.VisualType.ADVENTURE:
-		{
-			AdventureData adventureData = data as AdventureData;
-			Adventure adventure = CustomizationSystem.Instance.AdventureFromVisual(data);
-			// Fixed adventures show a biome thumbnail or a hidden preview. Random ones use the
-			// type thumbnail and fall back to the icon.
-			if (!adventure.IsRandom)
-			{
-				display.sprite = (adventure.HideBg ? ThumbnailPreview.HideOnePreview(CustomizationSystem.Instance.BiomeFromVisual(data)) : adventure.Biomes[0].Thumbnails[adventureData.Index]);
-				shadow.sprite = display.sprite;
-				base.transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
-				break;
-			}
-			display.rectTransform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-			display.transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
-			display.sprite = CustomizationSystem.Instance.GetThumbnail(adventure.Type);
-			if (display.sprite == null)
-			{
-				display.sprite = adventure.Icon;
-			}
-			shadow.sprite = display.sprite;
-			break;
-		}
-		case VisualData.VisualType.BALL:
-		{
-			BallData ballData = data as BallData;
+			BallVisualData ballData = data as BallVisualData;
 			SetBallVisual(!IsUnlocked());
 			// Highlighted balls are shown upright. Other balls are turned by ballData.Rotation.
 			if (state != State.HIGHLIGHTED)
@@ -117,58 +93,6 @@ public partial class CustomizeCell : MonoBehaviour
 				display.rectTransform.rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
 			}
 			display.transform.localScale = new Vector3(1f, 1f, 1f);
-			break;
-		}
-		case VisualData.VisualType.THEME:
-		{
-			ThemeData themeData = data as ThemeData;
-			display.sprite = ThumbnailPreview.HideOnePreview(CustomizationSystem.Instance.ThemeFromVisual(data));
-			// Either branch gives z = 5: -5 × -1 when x is negative, otherwise 5 × 1. This is read
-			// before the mirroring below is applied.
-			display.transform.eulerAngles = ((display.transform.localScale.x < 0f) ? new Vector3(0f, 0f, -5f * Mathf.Sign(display.transform.localScale.x)) : new Vector3(0f, 0f, 5f * Mathf.Sign(display.transform.localScale.x)));
-			// A null Mirrored counts as not mirrored.
-			bool flag2 = CustomizationSystem.Instance.ThemeFromVisual(data).Mirrored.GetValueOrDefault();
-			shadow.sprite = display.sprite;
-			if (flag2)
-			{
-				display.transform.localScale = new Vector3(-1f, 1f, 1f);
-				shadow.transform.localScale = new Vector3(-1f, 1f, 1f);
-			}
-			else
-			{
-				display.transform.localScale = new Vector3(1f, 1f, 1f);
-				shadow.transform.localScale = new Vector3(1f, 1f, 1f);
-			}
-			// Either branch gives z = -5.
-			shadow.transform.eulerAngles = ((display.transform.localScale.x < 0f) ? new Vector3(0f, 0f, 5f * Mathf.Sign(display.transform.localScale.x)) : new Vector3(0f, 0f, -5f * Mathf.Sign(display.transform.localScale.x)));
-			break;
-		}
-		case VisualData.VisualType.THEMEVARIATION:
-		{
-			ThemeVariationData themeVariationData = data as ThemeVariationData;
-			Biome biome = CustomizationSystem.Instance.ThemeVariationFromVisual(data);
-			ExtendedThumbnailPreview component = GetComponent<ExtendedThumbnailPreview>();
-			component.Index = themeVariationData.ThemeIndex;
-			component.VidStyle = themeVariationData.VideoTheme;
-			component.TileStyle = themeVariationData.TileTheme;
-			component.Hide(addtime: false);
-			SpriteRenderer sr = component.GetComponent<SpriteRenderer>();
-			ExtendedThumbnailPreview.GetThumbnail(biome, false, delegate (RenderTexture t)
-			{
-				// ReadPixels copies from RenderTexture.active, so the source is made active only
-				// around the read. The sprite pivot (1,1) is the top-right corner, at 96 pixels
-				// per unit.
-				RenderTexture.active = null;
-				Texture2D spr = new Texture2D(t.width, t.height);
-				spr.filterMode = FilterMode.Point;
-				RenderTexture.active = t;
-				spr.ReadPixels(new Rect(0f, 0f, t.width, t.height), 0, 0);
-				spr.Apply();
-				RenderTexture.active = null;
-				sr.sprite = Sprite.Create(spr, new Rect(0f, 0f, spr.width, spr.height), new Vector2(1f, 1f), 96f);
-			});
-			break;
-		}
 		}
 		// All groups are hidden here, and SetState shows exactly one of them.
 		sSelected.alpha = 0f;
@@ -183,8 +107,8 @@ public partial class CustomizeCell : MonoBehaviour
 		}
 		else if (!IsUnlocked())
 		{
-			// Both branches give LOCKED, and a locked cell stays LOCKED even if selected.
-			newState = ((data.Type != "Molten_Core") ? State.LOCKED : State.LOCKED);
+			// A locked cell stays LOCKED even if selected.
+			newState = State.LOCKED;
 			if (selected)
 			{
 				newState = State.LOCKED;
@@ -195,13 +119,6 @@ public partial class CustomizeCell : MonoBehaviour
 			newState = State.SELECTED;
 		}
 		SetState(newState);
-		// The bool cast is Unity's null check. The name label is only set for the mystery visual's
-		// rarity.
-		if ((bool)CustomizationSystem.Instance.MysteryVisual && data.Rarity == CustomizationSystem.Instance.MysteryVisual.Rarity)
-		{
-			CustomizationSystem.VisualDescription visualDesc = CustomizationSystem.Instance.GetVisualDesc(data);
-			GetComponentInChildren<Text>().text = visualDesc.Name;
-		}
 	}
 
 	/// <summary>
@@ -216,6 +133,7 @@ public partial class CustomizeCell : MonoBehaviour
 			BuildMaterials();
 			base.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
 		}
+		display.sprite = shadow.sprite = ((BallVisualData)data).thumbnail;
 		if (vlocked)
 		{
 			shadow.material = ballSilluette;
@@ -223,18 +141,6 @@ public partial class CustomizeCell : MonoBehaviour
 			display.material = ballSilluette;
 			display.color = silluetteColor;
 			display.transform.localScale = new Vector3(data.Scale, data.Scale, 0f);
-			CustomizationSystem.VisualDescription visualDesc = CustomizationSystem.Instance.GetVisualDesc(data);
-			if (visualDesc.metallic)
-			{
-				ballSilluette.shader = MaterialFactory.BallLocked.shader;
-				ballDefault.shader = MaterialFactory.Metallic.shader;
-				ballSilluette.SetFloat("_Metallic", visualDesc.metval);
-			}
-			else
-			{
-				ballSilluette.shader = MaterialFactory.BallLocked.shader;
-				ballDefault.shader = MaterialFactory.BallShaderUnlocked.shader;
-			}
 			return;
 		}
 		shadow.material = ballDefault;
@@ -242,23 +148,12 @@ public partial class CustomizeCell : MonoBehaviour
 		display.color = Color.white;
 		display.transform.localScale = new Vector3(data.Scale, data.Scale, 0f);
 		display.material = ballDefault;
-		if (BallFactory.isMetallic(data.Visual))
-		{
-			ballSilluette.shader = MaterialFactory.Metallic.shader;
-			ballDefault.shader = MaterialFactory.Metallic.shader;
-			ballSilluette.SetFloat("_Metallic", BallFactory.MetallicValue(data.Visual));
-			ballDefault.SetFloat("_Metallic", BallFactory.MetallicValue(data.Visual));
-		}
-		else
-		{
-			ballSilluette.shader = ballDefault.shader;
-		}
 	}
 
 	public void SetState(State s)
 	{
 		// Only balls show the locked group. Other categories fall back to DEFAULT.
-		if (s == State.LOCKED && data.Category != VisualData.VisualType.BALL)
+		if (s == State.LOCKED && !(data is BallVisualData))
 		{
 			s = State.DEFAULT;
 		}
@@ -284,63 +179,21 @@ public partial class CustomizeCell : MonoBehaviour
 
 	private void InitVisual()
 	{
-		if (data.Category == VisualData.VisualType.BALL)
+		if (data is BallVisualData)
 		{
 			selectedBg.color = selectedBgColorDefault;
 			if (!(state == State.LOCKED))
 			{
 				display.rectTransform.localScale = new Vector3(data.Scale, data.Scale, 0f);
-				// Unlocked balls drop the sprite and are drawn by the material.
-				display.sprite = null;
 			}
 			else
 			{
 				shadow.color = silluetteColor;
-				CustomizationSystem.VisualDescription visualDesc = CustomizationSystem.Instance.GetVisualDesc(data);
-				if (visualDesc.metallic)
-				{
-					ballSilluette.shader = MaterialFactory.BallLocked.shader;
-					ballDefault.shader = MaterialFactory.Metallic.shader;
-					ballSilluette.SetFloat("_Metallic", visualDesc.metval);
-					ballDefault.SetFloat("_Metallic", visualDesc.metval);
-				}
-				else
-				{
-					ballSilluette.shader = MaterialFactory.BallLocked.shader;
-					ballDefault.shader = MaterialFactory.BallShaderUnlocked.shader;
-				}
 			}
 		}
 		else
 		{
 			selectedBg.color = selectedBgColorNoBlink;
-		}
-		switch (state)
-		{
-		case State.SELECTED:
-			switch (data.Category)
-			{
-			case VisualData.VisualType.ADVENTURE:
-				selectedBg.sprite = CustomizationSystem.Instance.adventureSelectedBg.sprite;
-				break;
-			case VisualData.VisualType.BALL:
-				selectedBg.sprite = CustomizationSystem.Instance.ballSelectedBg.sprite;
-				break;
-			case VisualData.VisualType.THEME:
-			case VisualData.VisualType.THEMEVARIATION:
-				selectedBg.sprite = CustomizationSystem.Instance.themeSelectedBg.sprite;
-				break;
-			}
-			break;
-		case State.LOCKED:
-			if (data.Category == VisualData.VisualType.BALL)
-			{
-				// First throws InvalidOperationException when no unlockable matches data.Type.
-				float to = CustomizationSystem.Instance.ballUnlockables[data.Category].First((a) => a.visual == data.Type).Amount / ChallengeManager.Instance.LevelsForGems().value;
-				sLocked.GetComponentInChildren<ProgressBar>().SetFillInstant(to);
-				sLocked.GetComponentInChildren<ProgressBar>(includeInactive: true).SetText(string.Format("{0}/{1}", CustomizationSystem.Instance.ballUnlockables[data.Category].First((a) => a.visual == data.Type).Amount, ChallengeManager.Instance.LevelsForGems()));
-			}
-			break;
 		}
 	}
 
@@ -351,25 +204,12 @@ public partial class CustomizeCell : MonoBehaviour
 	private void PlayUnlockAnimation()
 	{
 		InitVisual();
-		switch (data.Category)
+		if (data is BallVisualData)
 		{
-		case VisualData.VisualType.ADVENTURE:
-			sDefault.alpha = 1f;
-			base.GetComponent<AdventurePreview>().SetMiniPreview(UnlockPageManager.Instance.Pages[UnlockPageType.ADVENTURE].Unlockables[data.Type], iconSFX: true);
-			display.transform.localScale = new Vector3(0f, 0f, 0f);
-			break;
-		case VisualData.VisualType.BALL:
 			sDefault.alpha = 1f;
 			display.rectTransform.rotation = Quaternion.Euler(0f, 0f, 0f);
-			display.rectTransform.DORotate(new Vector3(0f, 0f, (data as BallData).Rotation), 0.5f, RotateMode.FastBeyond360).SetEase(Ease.InOutCubic);
+			display.rectTransform.DORotate(new Vector3(0f, 0f, (data as BallVisualData).Rotation), 0.5f, RotateMode.FastBeyond360).SetEase(Ease.InOutCubic);
 			display.rectTransform.localScale = new Vector3(0f, 0f, 0f);
-			break;
-		case VisualData.VisualType.THEME:
-		case VisualData.VisualType.THEMEVARIATION:
-			sDefault.alpha = 1f;
-			display.rectTransform.localScale = new Vector3(0f, 0f, 0f);
-			ExtendedAudioSource.Instance.PlayMenu("ProgressPop");
-			break;
 		}
 		display.transform.DOScale(new Vector3(data.Scale, data.Scale, data.Scale), 0.5f).SetEase(Ease.OutBack);
 	}
@@ -378,31 +218,22 @@ public partial class CustomizeCell : MonoBehaviour
 	{
 		if (!IsUnlocked())
 		{
-			if (data.Category != VisualData.VisualType.ADVENTURE)
+			if (data is BallVisualData)
 			{
-				CustomizationSystem.VisualDescription visualDesc = CustomizationSystem.Instance.GetVisualDesc(data);
-				// Enum.Parse needs an UnlockPageType member named like the category, and throws
-				// ArgumentException otherwise. GameObject.Find looks the controller up by name.
-				GameObject.Find("UCustomizationController").GetComponentInChildren<CustomizeInfo>().ShowInfoBlock((UnlockPageType)Enum.Parse(typeof(UnlockPageType), data.Category.ToString()), new UnlockPage(), visualDesc.amount, with_animation: true);
-			}
-			else if (PlayerData.Instance.Gems >= 10)
-			{
-				PlayerData.Instance.Gems -= 10;
-				PlayerData.Instance.UnlockSkin(data);
-				GetComponent<AdventurePreview>().SetMiniPreview(UnlockPageManager.Instance.Pages[UnlockPageType.ADVENTURE].Unlockables[data.Type], iconSFX: true);
-				MonoSingleton<AudioController>.Instance.PlayMenu("Unlock");
+				// The info block tells how this page's items are unlocked.
+				CustomizePage page = GetComponentInParent<CustomizePage>();
+				FindObjectOfType<CustomizeInfo>().ShowInfoBlock(page.data.type, page.data, page.data.GetLockedItemCount(), with_animation: true);
 			}
 		}
 	}
 
 	public bool IsUnlocked()
 	{
-		// Molten_Core also has to be listed in the adventure page's unlockables.
-		return data.Unlocked && (data.Type != "Molten_Core" || UnlockPageManager.Instance.Pages[UnlockPageType.ADVENTURE].UnlockablesId.Contains("Molten_Core"));
+		return StaticHelper.unlockController.IsUnlocked(data);
 	}
 
 	public bool IsSelected()
 	{
-		return CustomizationSystem.Instance.IsSelected(data);
+		return StaticHelper.unlockController.IsSelected(data);
 	}
 }

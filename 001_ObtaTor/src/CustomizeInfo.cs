@@ -33,10 +33,9 @@ public partial class CustomizeInfo : MonoBehaviour
 	{
 		InfoBlock blockForType = GetBlockForType(type);
 		Text text = blockForType.group.GetComponentInChildren<Text>(includeInactive: true);
-		if (data.Data.Length > 2)
+		if (data.visuals != null)
 		{
-			// Bold tags are removed before secondHeader is used as a format string for Data[2].
-			text.text = string.Format(data.Parsed.secondHeader.Replace("<b>", "").Replace("</b>", ""), data.Data[2]);
+			text.text = (type == UnlockPageType.Gems) ? data.GetValueForUnlockedCount().ToString() : data.GetLockedItemCount().ToString();
 		}
 	}
 
@@ -44,23 +43,12 @@ public partial class CustomizeInfo : MonoBehaviour
 	{
 		InfoBlock blockForType = GetBlockForType(type);
 		Text componentInChildren = blockForType.group.GetComponentInChildren<Text>(includeInactive: true);
-		// Guards against an out-of-range index into Data.
-		if (data.Data.Length > locked)
-		{
-			componentInChildren.text = string.Format(data.Parsed.secondHeader.Replace("<b>", "").Replace("</b>", ""), data.Data[locked]);
-		}
+		// Coin pages show the price of the next unlock, other pages the locked count.
+		componentInChildren.text = (type == UnlockPageType.Gems) ? data.GetValueForUnlockedCount().ToString() : locked.ToString();
 		ProgressBar componentInChildren2 = blockForType.group.GetComponentInChildren<ProgressBar>(includeInactive: true);
-		if (data.Data.Length > 2)
+		if (componentInChildren2 != null)
 		{
-			// Float division: Data[2] of 3 against a value of 10 fills 0.3.
-			float amount = (float)data.Data[2] / ChallengeManager.Instance.LevelsForGems().value;
-			componentInChildren2.SetFillInstant(amount);
-			componentInChildren2.SetText(string.Format("{0}/{1}", data.Data[2], ChallengeManager.Instance.LevelsForGems()));
-			componentInChildren2.transform.parent.gameObject.SetActive(value: true);
-		}
-		else
-		{
-			// The progress row is hidden when Data has no third entry.
+			// The progress row is hidden; this game has no levels-for-gems progress.
 			componentInChildren2.transform.parent.gameObject.SetActive(value: false);
 		}
 	}
@@ -116,20 +104,10 @@ public partial class CustomizeInfo : MonoBehaviour
 
 	public void OnButtonUnlockGems()
 	{
-		// 50 gems unlock every adventure. The callback is optional.
-		if (PlayerData.Instance.Gems >= 50)
+		// Customize checks the price and pays. The callback is optional.
+		if (OnClickUnlockGems != null)
 		{
-			PlayerData.Instance.Gems -= 50;
-			UnlockPageManager.Instance.UnlockAllForType(UnlockPageType.ADVENTURE);
-			MonoSingleton<AudioController>.Instance.Play("UnlockVisuals");
-			if (OnClickUnlockGems != null)
-			{
-				OnClickUnlockGems();
-			}
-		}
-		else
-		{
-			MonoSingleton<AudioController>.Instance.Play("ClickDeny");
+			OnClickUnlockGems();
 		}
 	}
 }

@@ -27,7 +27,7 @@ public class CustomizePage : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(base.transform.GetChild(i).gameObject);
 		}
-		List<VisualData> visualDataArrayFromStringArray = CustomizationSystem.Instance.GetVisualDataArrayFromStringArray(page.Unlockables);
+		List<VisualData> visualDataArrayFromStringArray = page.visuals.ToList();
 		visualDataArrayFromStringArray.ForEach(delegate (VisualData v)
 		{
 			CustomizeCell customizeCell = UnityEngine.Object.Instantiate(pCustomizeCell, base.transform);
@@ -46,10 +46,10 @@ public class CustomizePage : MonoBehaviour
 	/// </summary>
 	public bool ContainsSelected<T>() where T : VisualData
 	{
-		VisualData selected = CustomizationSystem.Instance.GetSelectedVisualData<T>();
+		VisualData selected = StaticHelper.unlockController.GetSelected<T>();
 		bool flag = false;
-		List<VisualData> visualDataArrayFromStringArray = CustomizationSystem.Instance.GetVisualDataArrayFromStringArray(data.Unlockables);
-		VisualData visualData = visualDataArrayFromStringArray.Find((VisualData match) => match.Type == selected.Type);
+		List<VisualData> visualDataArrayFromStringArray = data.visuals.ToList();
+		VisualData visualData = visualDataArrayFromStringArray.Find((VisualData match) => match == selected);
 		if (visualData != null)
 		{
 			for (int i = 0; i < visualDataArrayFromStringArray.Count; i++)
@@ -57,7 +57,6 @@ public class CustomizePage : MonoBehaviour
 				CustomizeCell customizeCell = cells[i];
 				if (customizeCell.IsUnlocked())
 				{
-					customizeCell.data.Unlocked = true;
 					if (customizeCell.IsSelected())
 					{
 						flag = true;
@@ -74,8 +73,8 @@ public class CustomizePage : MonoBehaviour
 		// non-number throws.
 		CustomizeCell cell = cells[int.Parse(unlockId.Split('-')[1])];
 		cell.SetState(CustomizeCell.State.DEFAULT);
-		cell.data.Unlocked = true;
-		CustomizationSystem.Instance.SelectSkin(cell.data);
+		StaticHelper.unlockController.SetUnlocked(cell.data, false);
+		StaticHelper.unlockController.SetSelected(cell.data, false);
 		// Without the target, Take(index) keeps exactly the cells before it.
 		cells.Except(new CustomizeCell[1]
 		{

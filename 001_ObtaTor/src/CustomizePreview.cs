@@ -30,7 +30,7 @@ public class CustomizePreview : MonoBehaviour
     [SerializeField]
     private RectTransform bouncer;
     
-    private float fireInterval;
+    private float fireInterval = 1.5f;
     private float speed;
     private float jumpHeight;
 
@@ -50,7 +50,7 @@ public class CustomizePreview : MonoBehaviour
         currentVisual = null;
         shooting = true;
         
-        cannonVisual.LoadVisuals();
+        cannonVisual.ApplyVisualData(StaticHelper.unlockController.GetSelected<CannonVisualData>());
         rotation.Perform(fireFrom.position, Vector3.zero);
     }
 
@@ -102,7 +102,8 @@ public class CustomizePreview : MonoBehaviour
 
     public void ApplyVisualData(BallVisualData data)
     {
-        pBall.ApplyData(data, includeTrail: true);
+        currentVisual = data;
+        pBall.ApplyVisualData(data);
     }
     
     /// <summary>
@@ -140,9 +141,9 @@ public class CustomizePreview : MonoBehaviour
                 moveProgress = p,
                 visual = dup.transform.GetChild(0).GetComponent<BallVisualUI>()
             });
-            var visual = dup.GetComponent<BallVisualUI>();
+            var visual = dup.GetChild(0).GetComponent<BallVisualUI>();
             visual.moving = false;
-            visual.ApplyData(currentVisual, true);
+            visual.ApplyVisualData(currentVisual);
             visual.shown = true;
             visual.SpawnUI();
         }

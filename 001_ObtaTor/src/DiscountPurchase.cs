@@ -23,6 +23,7 @@ public class DiscountPurchase : UIPopup
     private Text priceDiscounted;
 
     private bool showedUpInSession;
+    private bool initialized;
     
     public override void Show (bool with_animation = true)
     {
@@ -52,7 +53,7 @@ public class DiscountPurchase : UIPopup
         // A zero-duration tween snaps the popup to zero scale before it animates in.
         transform.DOScale(0f, 0f);
         
-        local.blocksRaycasts = false;
+        canvasGroup.blocksRaycasts = false;
         // When initialized and with_animation are both true, the popup stays at zero scale and
         // raycasts stay blocked.
         if (initialized && with_animation) ;
@@ -62,7 +63,7 @@ public class DiscountPurchase : UIPopup
                 .OnComplete(() =>
                 {
                     base.ShowAnimation(with_animation);
-                    local.blocksRaycasts = true;
+                    canvasGroup.blocksRaycasts = true;
                 })
                 .SetDelay(0.3f)
                 .SetLink(gameObject);
@@ -86,12 +87,12 @@ public class DiscountPurchase : UIPopup
         
         if(with_animation)
         {
-            local.blocksRaycasts = false;
+            canvasGroup.blocksRaycasts = false;
             transform.DOScale(0f, 0.4f).SetEase(Ease.InBack)
                 .OnComplete(() =>
                 {
                     base.HideAnimation(with_animation);
-                    local.blocksRaycasts = true;
+                    canvasGroup.blocksRaycasts = true;
                 })
                 .SetDelay(0.3f)
                 .SetLink(gameObject);
@@ -104,10 +105,10 @@ public class DiscountPurchase : UIPopup
 
     public void OnBuyButton()
     {
-        var product = NetworkController.GetProduct(1);
+        var product = Purchases.GetProduct(1);
         // On success the popup closes and the purchase is logged by hand. On failure it stays
         // open.
-        StoreController.Ins.Buy(product.name,ok =>
+        FindObjectOfType<Purchaser>().BuyProduct(product.name,ok =>
         {
             if (ok)
             {
@@ -124,10 +125,18 @@ public class DiscountPurchase : UIPopup
         SetGameObjectActive(false);
     }
 
+    void LogPurchaseProduct(int productIndex, string placement)
+    {
+        var paramDic = new System.Collections.Generic.Dictionary<string, string>();
+        paramDic.Add("product", Purchases.GetProduct(productIndex).name);
+        paramDic.Add("placement", placement);
+        SayKit.Analytics.SendEventWithParams("purchase_product", paramDic);
+    }
+
     [UsedImplicitly]
     void UpdateCost()
     {
-        var product = NetworkController.GetProduct(1);
+        var product = Purchases.GetProduct(1);
             
         priceDiscounted.text = product.LocalizedPriceString;
         // Shows the price followed by a multiplier label. The full price comes from

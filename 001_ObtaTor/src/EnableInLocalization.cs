@@ -9,6 +9,8 @@ public class EnableInLocalization : MonoBehaviour
 
     void Start()
     {
+        // Active on the chosen language, or on every other language when not is set.
+        gameObject.SetActive((GetActiveLanguage() == language) != not);
     }
 
     private SystemLanguage GetActiveLanguage()

@@ -1,7 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using MyBox;
-using TMPro;
 using UnityEngine.Audio;
 using System;
 using Random = UnityEngine.Random;
@@ -10,9 +8,15 @@ using Random = UnityEngine.Random;
 /// Owns the saved coin and lucky-box progress and reacts to level load, complete and fail events;
 /// Data is saved under DATA_KEY after every coin change.
 /// </summary>
-public class GameController : MonoBehaviour {
+public class GameController : Singleton<GameController> {
     const string DATA_KEY = "GAMECONTROLLER_DATA_KEY";
-    public CoinUI pCoinUI;
+    public const float DEFAULT_WIN_EFFECTS_TIME = 2.5f;
+    public static bool canDoMenu = true;
+    public static int LevelIndex => StaticHelper.levelController.data.levelIndex + 1;
+    public static int levelHardType => StaticHelper.levelController.currentLevel.IsChallenge() ? 1 : 0;
+    public static int levelGroupIndex => StaticHelper.challengeController.data.setsCompleted + 1;
+    public static int subLevelIndex => StaticHelper.challengeController.data.indexInSet + 1;
+    public HeaderCoins pCoinUI;
     public GameObject ballPrefab;
     public Transform ballsParent;
     public int continuesAvailable;
@@ -25,7 +29,7 @@ public class GameController : MonoBehaviour {
     public Tween winTween;
 
     void Awake() {
-        data = SaveUtils.GetValue<Data>(DATA_KEY);
+        PersistentData.TryLoadJsonData(DATA_KEY, out data);
         // Quality levels 0 and 4 are left as the player or project set them; any other level is
         // replaced by the device index.
         if (QualitySettings.GetQualityLevel() != 0 && QualitySettings.GetQualityLevel() != 4) {
@@ -42,18 +46,25 @@ public class GameController : MonoBehaviour {
         MaxSdkManager.OnRewardedAdWatched += (amount) => {
             AddCoins(amount);
         };
-        LevelController.OnLevelLoaded += LevelController_OnLevelLoaded;
-        LevelController.OnLevelCompleted += LevelController_OnLevelCompleted;
-        LevelController.OnLevelFailed += LevelController_OnLevelFailed;
+        LevelController.Instance.OnLevelLoaded += LevelController_OnLevelLoaded;
+        LevelController.Instance.OnLevelCompleted += LevelController_OnLevelCompleted;
+        LevelController.Instance.OnLevelFailed += LevelController_OnLevelFailed;
         
     }
 
     public void Restart() {
-        LevelController.RestartLevel();
+        LevelController.Instance.StartLevel();
     }
 
     public void SaveData() {
-        SaveUtils.PutValue(DATA_KEY, data);
+        PersistentData.SaveJsonData(data, DATA_KEY);
+    }
+
+    public Ball RetrieveBall() {
+        var ball = Instantiate(ballPrefab, ballsParent).GetComponent<Ball>();
+        ball.gameObject.SetActive(true);
+        if (LevelController.Instance.currentLevel != null) LevelController.Instance.currentLevel.AddBall(ball);
+        return ball;
     }
 
     /// <summary>
@@ -79,49 +90,39 @@ public class GameController : MonoBehaviour {
 
 
     public void DebugPrevLevel() {
-        LevelController.DebugActiveLevel--;
-        LevelController.RestartLevel();
+        LevelController.Instance.data.levelIndex--;
+        LevelController.Instance.data.currentLevelId = LevelController.Instance.GetNormalLevelId();
+        LevelController.Instance.StartLevel();
     }
 
     public void DebugNextLevel() {
-        LevelController.DebugActiveLevel++;
-        LevelController.RestartLevel();
+        LevelController.Instance.data.levelIndex++;
+        LevelController.Instance.data.currentLevelId = LevelController.Instance.GetNormalLevelId();
+        LevelController.Instance.StartLevel();
     }
 
     public void DebugPrevChallengelevel() {
-        var currentLevel = Globals.challengeLevels.Find(l => l.roomSceneAddress == LevelController.CurrentLevel.room.address);
-        // IndexOf is -1 when no challenge level matches the current room, which fails this test
-        // and leaves the level unchanged.
-        if (Globals.challengeLevels.IndexOf(currentLevel) > 0) {
-            Globals.currentChallengeLevel = Globals.challengeLevels.IndexOf(currentLevel) - 1;
-            LevelController.RestartLevel();
+        // The challenge index is not lowered below the first challenge level.
+        if (LevelController.Instance.data.challengeIndex > 0) {
+            LevelController.Instance.data.challengeIndex--;
+            LevelController.Instance.StartLevel();
         }
     }
 
     public void DebugNextChallengeLevel() {
-        var currentLevel = Globals.challengeLevels.Find(l => l.roomSceneAddress == LevelController.CurrentLevel.room.address);
-        // When the room is not found, IndexOf + 1 is 0, so the first challenge level is chosen.
-        if (Globals.challengeLevels.IndexOf(currentLevel) + 1 < Globals.challengeLevels.Count) {
-            Globals.currentChallengeLevel = Globals.challengeLevels.IndexOf(currentLevel) + 1;
-            LevelController.RestartLevel();
+        if (LevelController.Instance.data.challengeIndex + 1 < LevelController.Instance.challengeLevels.levels.Length) {
+            LevelController.Instance.data.challengeIndex++;
+            LevelController.Instance.StartLevel();
         }
     }
 
 
     public void LoadMainMenuAfterGame(bool levelCompleted) {
-        AppState.GoToMainMenu(false);
+        UIDirector.instance.ShowMainMenu(false);
     }
 
     public void Respawn() {
-        ReviveUI.Open(() => {
-            LevelController.ContinueGame();
-            AdRewardManager.OfferRevive = false;
-            RefreshContinueCount();
-        }, (bool cancelled) => {
-            if (!cancelled) {
-                AppState.GoToMainMenu(false);
-            }
-        });
+        UIDirector.instance.ShowGameOver();
     }
 
     void RefreshContinueCount() {
@@ -129,7 +130,6 @@ public class GameController : MonoBehaviour {
     }
 
     public void OnPlayerUsedInput() {
-        LevelController.PlayerUsedInput();
     }
 
     void LevelController_OnLevelLoaded() {
@@ -143,19 +143,16 @@ public class GameController : MonoBehaviour {
     void LevelController_OnLevelCompleted() {
         winTween.Kill();
 
-        LevelCompletedPopup.Create(LevelCompletedPopup.DEFAULT_WIN_EFFECTS_TIME, () => {
-            // The delay is the effect time minus one second, floored at zero; for example 2.5
-            // gives 1.5 and 0.6 gives 0.
-            Invoke("LevelCompletedDelayedMethod", GetLevelFinishUIDelay(LevelCompletedPopup.DEFAULT_WIN_EFFECTS_TIME));
-        });
-        MainCanvas.SetButtonsActive(false);
+        // The delay is the effect time minus one second, floored at zero; for example 2.5
+        // gives 1.5 and 0.6 gives 0.
+        Invoke("LevelCompletedDelayedMethod", GetLevelFinishUIDelay(DEFAULT_WIN_EFFECTS_TIME));
+        UIDirector.instance.gameplay.Hide();
     }
 
 
     public void LevelCompletedDelayedMethod() {
-        // The coin count shown in the UI is passed on, and it is reset to zero when a level fails.
-        LevelController.CompleteLevelAndAddCoins(pCoinUI.NumCoins);
-        RateGameManager.LaunchGameReviewPopup();
+        UIDirector.instance.ShowGameWin();
+        UIDirector.instance.LaunchGameReviewPopup();
     }
 
     private float GetLevelFinishUIDelay(float maxDelay) {
@@ -163,8 +160,7 @@ public class GameController : MonoBehaviour {
     }
 
     void LevelController_OnLevelFailed() {
-        AppState.GoToMainMenu(false);
-        pCoinUI.NumCoins = 0;
+        UIDirector.instance.ShowGameOver();
     }
 
     /// <summary>
@@ -176,7 +172,7 @@ public class GameController : MonoBehaviour {
         var viewportMax = new Vector2(0.54f, 0.54f);
         
 
-        var cam = APP.CameraController.GetOrFindMainCamera();
+        var cam = StaticHelper.cameraController.GetOrFindMainCamera();
 
         var rewardAmountPerCoin = amount / maxVisualCoins;
         var rewardLeft = amount % maxVisualCoins;
@@ -193,7 +189,7 @@ public class GameController : MonoBehaviour {
                // Spawns are spread over totalDelay, so coin index k waits 0.15 +
                // k/(visualCoins+1)*totalDelay seconds.
                DOVirtual.DelayedCall(0.15f + ((float)index/(float)(visualCoins+1))*totalDelay, () => {
-                APP.CoinParticels.SpawnCoinParticleWorld(target, flightAccel, () => {
+                CoinParticles.SpawnCoinParticleWorld(target, flightAccel, () => {
                     this.AddCoins(index == visualCoins-1 ? rewardAmountPerCoin + rewardLeft : rewardAmountPerCoin); pCoinUI.Bump(1.15f, 0.25f);
                 }, MaxSdkManager.IsRewardRV);
             });
@@ -202,7 +198,7 @@ public class GameController : MonoBehaviour {
     }
 
     public void SpawnUICoins(int amount, RectTransform inRect, int maxVisualCoins = 100, float totalDelay = 1f, bool inbounds = false, float scale = 1) {
-        var cam = APP.CameraController.GetOrFindMainCamera();
+        var cam = StaticHelper.cameraController.GetOrFindMainCamera();
         var rewardAmountPerCoin = amount / maxVisualCoins;
         var rewardLeft = amount % maxVisualCoins;
         var visualCoins = Mathf.Min(maxVisualCoins, amount);
@@ -216,7 +212,7 @@ public class GameController : MonoBehaviour {
                    28
                ));
             DOVirtual.DelayedCall(0.15f + ((float)index/(float)(visualCoins+1))*totalDelay, () => {
-                APP.CoinParticels.SpawnCoinParticleUI(inRect, scale, () => {
+                CoinParticles.SpawnCoinParticleUI(inRect, scale, () => {
                     this.AddCoins(index == visualCoins+1 ? rewardAmountPerCoin + rewardLeft : rewardAmountPerCoin); pCoinUI.Bump(1.15f, 0.25f);
                 },inbounds: inbounds);
             });
@@ -230,15 +226,15 @@ public class GameController : MonoBehaviour {
 
     public void DestroyAllBalls() {
         for(int i = ballsParent.childCount-1; i >= 0; i--) {
-            var controllable = ballsParent.GetChild(i).GetComponent<Controllable>();
-            if(controllable != null) controllable.DestroySelf();
+            var ball = ballsParent.GetChild(i).GetComponent<Ball>();
+            if(ball != null) Destroy(ball.gameObject);
         }
     }
 
     public bool WillUnlockNewCannon() {
         // Returns true only when the progress would go past 1, so reaching exactly 1 does not
         // count.
-        return data.cannonUnlockProgress + Globals.Get<GameGlobals>().cannonUnlockProgressPerLuckyBox > 1;
+        return data.cannonUnlockProgress + SayKitConfigAccess.GetCannonUnlockProgressMin() > 1;
     }
     // ------------------------------ QUALITY SETTINGS ------------------------------
 

@@ -1,12 +1,10 @@
 using UnityEngine;
 using Lean.Touch;
-using GG.InfinityPack;
-using MyBox;
 
 /// <summary>
 /// Turns Lean Touch finger events into cannon firing and dragging of the selected Controllable.
 /// </summary>
-public class GameInput : MonoBehaviour {
+public class GameInput : Singleton<GameInput> {
 
     public Controllable selectedControllable;
 
@@ -18,6 +16,15 @@ public class GameInput : MonoBehaviour {
 
     public LayerMask selectableLayers;
 
+    /// <summary>
+    /// The last drag step a controllable reported.
+    /// </summary>
+    public Vector2 lastMoveDelta, lastRotateDelta;
+
+    public void OnMoveUpdate(Vector2 delta) => lastMoveDelta = delta;
+
+    public void OnRotateUpdate(Vector2 delta) => lastRotateDelta = delta;
+
     public void OnFingerDown(LeanFinger finger) {
 
         var controllable = GetControllableUnderFinger(finger);
@@ -25,18 +32,22 @@ public class GameInput : MonoBehaviour {
             if (controllable is Cannon) {
                 if (OnActivatedControllable != null) OnActivatedControllable();
                 SetCannonsShoot(true);
+            } else {
+                selectedControllable = controllable;
+                controllable.OnFingerDown(finger);
             }
         }
 
         // Once cannons are set to shoot, every finger down fires them, even when no cannon is
         // under the finger.
-        if (cannonsSetToShoot && APP.GameSession.CanFireCannons) {
+        if (cannonsSetToShoot && StaticHelper.levelController.CanFireCannons) {
             Cannon.FireAllCannons();
         }
     }
 
     public void OnFingerUp(LeanFinger finger) {
         if (selectedControllable != null) {
+            selectedControllable.OnFingerUp(finger);
             selectedControllable.SetDraggingState(false);
             selectedControllable = null;
             SetCannonsShoot(false);
@@ -58,7 +69,7 @@ public class GameInput : MonoBehaviour {
                 selectedControllable.SetDraggingState(true);
             }
             if (selectedControllable.IsBeingDragged == true) {
-                selectedControllable.CustomOnFingerHeld(finger);
+                selectedControllable.OnFingerHeld(finger);
             }
         }
     }
@@ -67,7 +78,7 @@ public class GameInput : MonoBehaviour {
         cannonsSetToShoot = shoot;
         // cannonsSetToShoot is always stored, but the start and stop events are raised only while
         // firing is allowed.
-        if (APP.GameSession.CanFireCannons) {
+        if (StaticHelper.levelController.CanFireCannons) {
             if (shoot == true) {
                 if (OnStartShootingCannons != null) OnStartShootingCannons();
             } else {
@@ -77,7 +88,7 @@ public class GameInput : MonoBehaviour {
     }
 
     Controllable GetControllableUnderFinger(LeanFinger finger) {
-        var cam = APP.CameraController.GetOrFindMainCamera();
+        var cam = StaticHelper.cameraController.GetOrFindMainCamera();
         // The ray uses the finger's start position, so a finger that moved onto an object is not
         // counted.
         var ray = cam.ScreenPointToRay(finger.StartScreenPosition);

@@ -23,12 +23,19 @@ public class HapticFeedback
 
     public static void Emit(int strength, Place place)
     {
-
+        Emit(strength);
     }
 
     public static void Emit(int strength)
     {
-        return;
+        if (!PersistentData.LoadHapticState())
+            return;
+        // Vibrations closer together than MIN_INTERVAL are dropped.
+        float now = Time.realtimeSinceStartup;
+        if (now >= lastHapticTime && now - lastHapticTime < MIN_INTERVAL)
+            return;
+        lastHapticTime = now;
+        Handheld.Vibrate();
     }
 
     static bool EmitAndroid(int strength)

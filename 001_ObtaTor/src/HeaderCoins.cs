@@ -9,10 +9,8 @@ public class HeaderCoins : UIHeader
 {
 	public void UpdateValue()
 	{
-		// The saved coin count overwrites the in-memory value before the label refreshes.
-		GameController.CoinsStatic = GamePrefs.Coins;
-		this.valueLabel.text = GameController.CoinsStatic.ToString();
-		this.SetValue(GameController.CoinsStatic, false);
+		this.valueLabel.text = StaticHelper.gameController.data.coins.ToString();
+		this.SetValue(StaticHelper.gameController.data.coins, false);
 	}
 
 	public override void Show(bool with_animation = true, bool popover = false)
@@ -64,17 +62,17 @@ public class HeaderCoins : UIHeader
 		{
 			// AddAmount does not update CoinsStatic; it only changes the shown value.
 			this.noUpdateOnNextOpen = true;
-			this.SetValue(GameController.CoinsStatic + am, false);
+			this.SetValue(StaticHelper.gameController.data.coins + am, false);
 			return;
 		}
-		this.SetValue(GameController.CoinsStatic + am, true);
+		this.SetValue(StaticHelper.gameController.data.coins + am, true);
 	}
 
 	public void CoinReceiveAnimation()
 	{
 		// A zero time argument makes EasedValue return the start value, so the label shows
 		// currentValue.
-		this.valueLabel.text = ((int)DOVirtual.EasedValue((float)this.currentValue, (float)GameController.CoinsStatic, this.value_time, this.value_ease, 0f, 0f)).ToString();
+		this.valueLabel.text = ((int)DOVirtual.EasedValue((float)this.currentValue, (float)StaticHelper.gameController.data.coins, this.value_time, this.value_ease, 0f, 0f)).ToString();
 		DOTween.Kill(this.visual, false);
 		this.visual.localScale = Vector3.one;
 		this.visual.DOPunchScale(Vector3.one * 1.1f, 0.3f, 1, 1f).SetAutoKill(true);
@@ -85,7 +83,7 @@ public class HeaderCoins : UIHeader
 		this.visual.GetChild(4).DOLocalRotate(new Vector3(0f, 0f, -24f), this.value_time, RotateMode.Fast).SetEase(this.value_ease).SetAutoKill(true);
 		this.visual.GetChild(5).DOLocalRotate(new Vector3(0f, 0f, 24f), this.value_time, RotateMode.Fast).SetEase(this.value_ease).SetAutoKill(true);
 		// Ends with the label set to CoinsStatic with no animation, replacing the eased text.
-		this.SetValue(GameController.CoinsStatic, false);
+		this.SetValue(StaticHelper.gameController.data.coins, false);
 	}
 
 	protected override void ShowAnimation(bool with_animation = true)
@@ -115,4 +113,39 @@ public class HeaderCoins : UIHeader
 	private float scale;
 
 	public bool noUpdateOnNextOpen;
+
+	/// <summary>
+	/// Scaled in and out by the header's show and hide animations.
+	/// </summary>
+	[SerializeField]
+	private RectTransform popup;
+
+	[SerializeField]
+	private float value_time = 0.5f;
+
+	[SerializeField]
+	private Ease value_ease = Ease.OutQuad;
+
+	/// <summary>
+	/// The shown balance; setting it updates the label and the pile.
+	/// </summary>
+	public int NumCoins
+	{
+		get
+		{
+			return this.currentValue;
+		}
+		set
+		{
+			this.SetValue(value, true);
+		}
+	}
+
+	/// <summary>
+	/// A punch of the coin pile to scale times its size over duration seconds.
+	/// </summary>
+	public void Bump(float scale, float duration)
+	{
+		this.visual.DOPunchScale(Vector3.one * (scale - 1f), duration, 1, 1f);
+	}
 }

@@ -19,8 +19,8 @@ public class HeaderLevel : UIHeader
 		this.expectedVisualProgress = -1f;
 		this.lastProgress = -1f;
 		this.pStar.PlayDefaultAnimation(0.2f, false);
-		this.pStar.pActualFullValue = StarsController.GetMaxTotalStars();
-		this.pStar.prs.meter.SetPercentFast(0.5f);
+		this.pStar.pActualFullValue = GlobalParameters.GetMaxTotalStars();
+		this.pStar.meter.SetPercentFast(0.5f);
 	}
 
 	public override void Show(bool with_animation = true, bool popover = false)
@@ -28,18 +28,18 @@ public class HeaderLevel : UIHeader
 		base.Show(with_animation, popover);
 		if (GlobalParameters.IsLastLevel())
 		{
-			this.levelLabel.text = FontController.Convert(TextsScripts.Text("Last_world"));
-			if (TextsScripts.preferredFont != null && this.levelLabel.font != TextsScripts.preferredFont)
+			this.levelLabel.text = SayKitLocalizedUIText.SafeGetText("Last_world", "Last World");
+			if (StaticHelper.gameController.localizedFont != null && this.levelLabel.font != StaticHelper.gameController.localizedFont)
 			{
-				this.levelLabel.font = TextsScripts.preferredFont;
+				this.levelLabel.font = StaticHelper.gameController.localizedFont;
 			}
 		}
 		else
 		{
-			this.levelLabel.text = FontController.Convert(TextsScripts.Text("Level"));
-			if (TextsScripts.preferredFont != null && this.levelLabel.font != TextsScripts.preferredFont)
+			this.levelLabel.text = SayKitLocalizedUIText.SafeGetText("Level", "Level");
+			if (StaticHelper.gameController.localizedFont != null && this.levelLabel.font != StaticHelper.gameController.localizedFont)
 			{
-				this.levelLabel.font = TextsScripts.preferredFont;
+				this.levelLabel.font = StaticHelper.gameController.localizedFont;
 			}
 			// Hard levels read group-sublevel, for example "3-2". Freeplay and normal levels show
 			// the plain index.
@@ -52,7 +52,7 @@ public class HeaderLevel : UIHeader
 			}));
 		}
 		// Every 20th level index, when the level is not hard, shows "-" instead of a number.
-		if (Main.GetCurrentLevelIndex() % 20 == 0 && GameController.levelHardType <= 0)
+		if (GameController.LevelIndex % 20 == 0 && GameController.levelHardType <= 0)
 		{
 			this.levelLabel.text = "-";
 		}
@@ -146,17 +146,16 @@ public class HeaderLevel : UIHeader
 	{
 		// Converts the bucket's world position to the UI canvas through screen space; z is zeroed
 		// to stay on the canvas plane.
-		from = UIDirector.instance.camUI.WorldToScreenPoint(from);
-		from = UIDirector.UIC.ScreenToWorldPoint(from);
+		from = StaticHelper.cameraController.cam.WorldToScreenPoint(from);
+		from = StaticHelper.cameraController.uiCam.ScreenToWorldPoint(from);
 		from.z = 0f;
 		// Spawns one flying star. The formulas below still split progress across num stars.
 		int num = 1;
-		UIStar component = this.pStar.heStar.GetComponent<UIStar>();
 		for (int i = 0; i < num; i++)
 		{
 			StarUI starUI = UnityEngine.Object.Instantiate<StarUI>(this.pStar, this.starParent.position, this.starParent.rotation, this.starParent);
-			starUI.heStar.forceSprite = component.GetOption(false);
-			starUI.heStar.forceColor = AssetTable.instance.goals.starSmallerColor;
+			starUI.heStar.sprite = this.pStar.heStar.sprite;
+			starUI.heStar.color = AssetTable.instance.goals.starSmallerColor;
 			starUI.heStar.transform.position = from;
 			// The scale is 0.8 times one of four steps from 0.8 to 1.2: 0.64, about 0.75, about
 			// 0.85 or 0.96.
@@ -164,10 +163,10 @@ public class HeaderLevel : UIHeader
 			starUI.gameObject.name = "ASTAR " + i;
 			int index = i;
 			// With num 1 and index 0 the meter starts at progTotal - 1.
-			starUI.prs.meter.ResetForward(progTotal - 1f / (float)num + (float)index / (float)num);
-			starUI.pMinValue = starUI.prs.meter.value;
-			starUI.pActualFullValue = Mathf.Max(starUI.prs.meter.value, progTotal);
-			starUI.prs.meter.SetDurationTime(0.5f + 0.05f * (float)i);
+			starUI.meter.ResetForward(progTotal - 1f / (float)num + (float)index / (float)num);
+			starUI.pMinValue = starUI.meter.value;
+			starUI.pActualFullValue = Mathf.Max(starUI.meter.value, progTotal);
+			starUI.meter.SetDurationTime(0.5f + 0.05f * (float)i);
 			starUI.finished += delegate(StaticRadialVisualScript m, float fam)
 			{
 				starUI.hiddenTween.Play(delegate()
@@ -245,7 +244,7 @@ public class HeaderLevel : UIHeader
 			// The meter starts from the lower of the last drawn and target value, so it never
 			// animates backward from above.
 			staticRadialVisualScript.pMeter = Mathf.Min(this.lastVisualProgress, p);
-			int emissionDelta = AngelShader.GetCandyFuelToEmitForIndex(GlobalParameters.levelIndex);
+			int emissionDelta = 0;
 			staticRadialVisualScript.SetPercentFast(b);
 			staticRadialVisualScript.SetPercent(p, emissionDelta, false);
 			// Gains under a quarter bounce; larger ones play the closed animation.
@@ -297,6 +296,20 @@ public class HeaderLevel : UIHeader
 
 	[SerializeField]
 	private float starViewShownY;
+
+	/// <summary>
+	/// Radius, in canvas pixels, of the circle the flying stars jump into.
+	/// </summary>
+	[SerializeField]
+	private float circleRadius = 60f;
+
+	/// <summary>
+	/// Seconds for the meter to move to p: half a second per star of change, 0.2 s at the least.
+	/// </summary>
+	private float ComputeVisualSpeed(float p)
+	{
+		return Mathf.Max(0.2f, Mathf.Abs(p - this.lastVisualProgress) * 0.5f);
+	}
 
 	private float lastVisualProgress;
 

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using MyBox;
 
 [SelectionBase]
 public class JumpPad : MonoBehaviour {
@@ -12,9 +11,11 @@ public class JumpPad : MonoBehaviour {
 	Vector3 lastImpulse;
 
 	void OnTriggerEnter(Collider other) {
-		SoundController.Sound("JumpyThing").PlayClipAtPoin(transform.position,2);	
-		CockroachController.ControlVelocityZ(transform.forward.z * 15);
-		CockroachController.ControlVelocityX(transform.forward.x * 15);
+		Ball ball = other.GetComponentInParent<Ball>();
+		if (!ball) return;
+		if (StaticHelper.audio && StaticHelper.audio.jumpPad) StaticHelper.audio.jumpPad.Play();
+		ball.ControlVelocityZ(transform.forward.z * 15);
+		ball.ControlVelocityX(transform.forward.x * 15);
 	}
 
 	public Vector3 SolveVelocity(Vector3 velocity) {
@@ -26,9 +27,6 @@ public class JumpPad : MonoBehaviour {
 		// The pad's push along its forward axis is added no matter how fast the incoming object
 		// was.
 		outVel += visual.forward * force;
-		SoundController.Sound("JumpyThing").PlayClipAtPoin(transform.position,2);
-		CockroachController.ControlVelocityZ(transform.forward.z * 15);
-		CockroachController.ControlVelocityX(transform.forward.x * 15);
 		return outVel;
 	}
 	

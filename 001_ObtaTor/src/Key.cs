@@ -20,11 +20,13 @@ public class Key : MonoBehaviour {
 
 
         // This lambda is never unsubscribed, so it keeps running after the key is destroyed.
-        LevelController.OnLevelLoaded += () => {
-            gameObject.SetActive(Globals.keyController.keySpawned);
+        LevelController.Instance.OnLevelLoaded += () => {
+            // A destroyed key has nothing left to show or hide.
+            if(this == null) return;
+            gameObject.SetActive(StaticHelper.keyController.keySpawned);
             // When no key is spawned the key is hidden and counted as picked up.
             if(gameObject.activeSelf == false)
-                Globals.keyController.KeyPickedUp();
+                StaticHelper.keyController.KeyPickedUp();
         };
     }
 
@@ -33,7 +35,7 @@ public class Key : MonoBehaviour {
     }
 
     void OnTriggerEnter(Collider other) {
-        var cockroach = other.GetComponent<CockroachController>();
+        var cockroach = other.GetComponentInParent<Ball>();
         // The flying check stops a key already on its way to the UI from being picked up again.
         if(cockroach != null && flying == false) {
             OnPickedUp();
@@ -42,14 +44,14 @@ public class Key : MonoBehaviour {
 
     void OnPickedUp() {
         pickedUp = true;
-        var numKeys = Globals.keyController.data.keys;
+        var numKeys = StaticHelper.keyController.data.keys;
         flying = true;
         flyKeyIndex = numKeys;
         originalScale = transform.localScale;
-        cam = APP.CameraController.GetOrFindMainCamera();
+        cam = StaticHelper.cameraController.GetOrFindMainCamera();
         // Each held key sits 0.12 viewport further right; with 1 key x is 0.15, with 3 keys x is
         // 0.39.
-        targetFlyPosition = cam.ViewportToWorldPoint(new Vector3(0.12f*(Globals.keyController.data.keys-1)+0.15f, 0.95f, FLY_CAM_Z_DISTANCE_UI));
+        targetFlyPosition = cam.ViewportToWorldPoint(new Vector3(0.12f*(StaticHelper.keyController.data.keys-1)+0.15f, 0.95f, FLY_CAM_Z_DISTANCE_UI));
         GuiController.ShowPermanentLabel("You found a key!", "The key is collected in Level Select Menu. Use it there to unlock new levels.", 
             pos: GuiController.LabelPos.TouchPointWithOffset,  textPosition: GuiTextPosition.up,
             warp: true, textStyle: GuiTextStyle.Text1, delay: 0.5f, labelAlignment: HorizontalAlignmentOptions.Center,textAlignment: HorizontalAlignmentOptions.Center);
@@ -58,10 +60,10 @@ public class Key : MonoBehaviour {
     }
 
     void PlayPickUpAnimation() {
-        Globals.keyController = FindObjectOfType<KeyController>();
+        StaticHelper.keyController = FindObjectOfType<KeyController>();
         var scaleMod = 0.6f;
-        float sparkTimeMod = 0.35f + 0.05f*Globals.keyController.data.keys;
-        float sizeMod = 0.45f + 0.05f*Globals.keyController.data.keys;
+        float sparkTimeMod = 0.35f + 0.05f*StaticHelper.keyController.data.keys;
+        float sizeMod = 0.45f + 0.05f*StaticHelper.keyController.data.keys;
         visual.gameObject.SetActive(true);
         DOVirtual.DelayedCall(sparkTimeMod, () => {
             visual.transform.localScale = Vector3.one*scaleMod;
@@ -82,11 +84,17 @@ public class Key : MonoBehaviour {
     }
 
     void OnReachedUI() {
+        // The key counts once it arrives, which ends IsPickedUpAndFlying.
+        StaticHelper.keyController.KeyPickedUp();
         Destroy(gameObject);
     }
 
     public bool IsPickedUpAndFlying() {
         // True only while the key count has not changed since this key was picked up.
-        return pickedUp == true && flying == true && flyKeyIndex == Globals.keyController.data.keys;
+        return pickedUp == true && flying == true && flyKeyIndex == StaticHelper.keyController.data.keys;
+    }
+
+    public bool IsUnlocked() {
+        return pickedUp;
     }
 }

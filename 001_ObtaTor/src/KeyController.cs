@@ -1,5 +1,4 @@
 using System.Linq;
-using MyBox;
 using UnityEngine;
 
 /// <summary>
@@ -13,13 +12,13 @@ public class KeyController : MonoBehaviour {
 
 
     void Awake() {
-        data = SaveUtils.GetValue<Data>(DATA_KEY);
-        LevelController.OnLevelLoaded += OnLevelLoaded;
-        LevelController.OnLevelCompleted += OnLevelCompleted;
+        data = PersistentData.LoadJsonData<Data>(DATA_KEY);
+        LevelController.Instance.OnLevelLoaded += OnLevelLoaded;
+        LevelController.Instance.OnLevelCompleted += OnLevelCompleted;
     }
 
     public void SaveData() {
-        SaveUtils.PutValue(DATA_KEY, data);
+        PersistentData.SaveJsonData(data, DATA_KEY);
     }
 
     public bool HasSeenKey() {
@@ -37,7 +36,7 @@ public class KeyController : MonoBehaviour {
 
     bool ShouldSpawnKey() {
         // Keys spawn in every level except main levels.
-        return LevelController.CurrentLevel.levelType != LevelType.MainLevel;
+        return LevelController.Instance.currentLevel.IsChallenge();
     }
 
     public void KeyPickedUp() {
@@ -49,13 +48,7 @@ public class KeyController : MonoBehaviour {
         // The first-key hint appears only when the lifetime total reaches exactly 1.
         if(data.totalPickedUpKeys == 1) {
             GuiController.ShowPermanentLabel("You found your first key!", "Get 3 keys to unlock new levels!", pos: GuiController.LabelPos.UpperMiddle, delay: 1, warp: true, 
-            textStyle: GuiTextStyle.Text1, bjuttonText: "Continue", onClickButtonAndClose: () => {}, labelAlignment: TMPro.HorizontalAlignmentOptions.Center, textAlignment: TMPro.HorizontalAlignmentOptions.Center);
-        }
-        
-        // The popup shows only when the count reaches exactly 3; counts above 3 do not show it
-        // again.
-        if(data.keys == 3) {
-            LevelCompletedPopup.Create(true);
+            textStyle: GuiTextStyle.Text1, buttonText: "Continue", onClickButtonAndClose: () => {}, labelAlignment: TMPro.HorizontalAlignmentOptions.Center, textAlignment: TMPro.HorizontalAlignmentOptions.Center);
         }
     }
 
@@ -68,7 +61,7 @@ public class KeyController : MonoBehaviour {
         // Random.Range on ints excludes the maximum, so the cooldown is between 10 and 19; the
         // listed solved-level counts set it to 0.
         data.keyCooldown = Random.Range(10,20);
-        if(firstKeyLevels.Contains(LevelController.GlobalSolvedLevelCount)) data.keyCooldown = 0;
+        if(firstKeyLevels.Contains(LevelController.Instance.data.levelIndex)) data.keyCooldown = 0;
         SaveData();
     }
 

@@ -14,6 +14,15 @@ public class KeysHeader : UIHeader
 		this.UpdateAmount();
 	}
 
+	/// <summary>
+	/// The key count may have changed while the header was hidden, so each show refreshes it.
+	/// </summary>
+	public override void Show(bool with_animation = true, bool popover = false)
+	{
+		base.Show(with_animation, popover);
+		this.UpdateAmount();
+	}
+
 	public Transform GetTransformForAmount()
 	{
 		int currentAmount = this.GetCurrentAmount();
@@ -38,7 +47,7 @@ public class KeysHeader : UIHeader
 
 	public void UpdateAmount()
 	{
-		this.SetAmount(GameController.KeysStatic);
+		this.SetAmount(StaticHelper.keyController.data.keys);
 	}
 
 	public void OnKeyReachedUI()
@@ -98,12 +107,12 @@ public class KeysHeader : UIHeader
 
 	private int GetCurrentAmount()
 	{
-		int result = GameController.KeysStatic;
-		if (!Profile.instance.AnyLockFullfilled(false) && GameController.ChallengeMode)
+		int result = StaticHelper.keyController.data.keys;
+		if (!StaticHelper.keyController.HaveEnoughKeysForChestRoom() && StaticHelper.levelController.currentLevel != null && StaticHelper.levelController.currentLevel.IsChallenge())
 		{
 			// Counts unfulfilled or key-typed items minus one, or the challenge's key count minus
 			// one.
-			result = ((GlobalParameters.ChallengeMeta == null) ? ((from k in ChallengeController.instance.list
+			result = ((GlobalParameters.ChallengeMeta == null) ? ((from k in StaticHelper.challengeController.list
 			where !k.IsUnlocked() || k.GetType() == typeof(Key)
 			select k).Count<Key>() - 1) : (GlobalParameters.ChallengeMeta.keys - 1));
 		}

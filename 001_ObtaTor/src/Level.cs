@@ -11,6 +11,9 @@ public class Level : MonoBehaviour {
     public bool challenge;
     [Range(0,6)] public float camOffset;
     [UnityEngine.TextArea(5, 3)] [UnityEngine.Space] public string comments;
+    // Looks this level forces; null keeps the player's choice
+    public VisualPreset visual;
+    public CannonVisualData cannonVisual;
 
     // Private Fields //     
 	private const float FAIL_CHECK_INTERVAL = 0.1f;
@@ -61,7 +64,7 @@ public class Level : MonoBehaviour {
                 UpdateDoneButton();
             }
 
-            LevelMode.Instance.LevelDone();
+            LevelController.Instance.LevelCompleted();
         }
 
         // checks the fail checks more efficiently
@@ -87,23 +90,14 @@ public class Level : MonoBehaviour {
     
     private void UpdateDoneButton() {
         // only if the level is set to display the done button
-        if (LevelMode.Instance.displayDoneButton) {
+        if (LevelController.Instance.displayDoneButton) {
             doneButtonAppeared = true;
             doneButtonTriggerTime = Time.realtimeSinceStartup; // done button time triggered
-            IngameUIMain ui = IngameUIMain.Inst;
-            Button doneButton = ui.SuccessAtDoneObj.GetComponentInChildren<Button>();
-            doneButton.interactable = true;
+            UIDirector.instance.gameplay.ShowDoneButton();
         } else {
             doneButtonAppeared = false;
         }
     }
-    [Button]
-    public void FixLevelOffset() {
-        LevelOffset levelOffset = FindObjectOfType<LevelOffset>();
-        levelOffset.transform.localPosition = Vector3.zero;
-        levelOffset.SetOldLevelOffset(new Vector3(0, 0, 16f));
-    }
-    
     public void Setup() {
         environment = GameObject.Find("Environment").transform;
 
@@ -113,9 +107,9 @@ public class Level : MonoBehaviour {
 
         // Failsafe - randomize controllables if they tried to enter
         // normal play without randomizing them first.
-        if (RandomSeedManager.State != RandomSeedManager.ManagerState.TESTING)
-        if ((AreAllCannonsEmpty() || GetCannons().AreAll(c => c.IsEmpty()))
-             && EmulatorBindings.Controllables().AreAll(c => !c.finished)) {
+        if (!LevelController.Instance.debuggingLevels)
+        if ((AreAllCannonsEmpty() || GetCannons().All(c => !c.HasBalls()))
+             && GetComponentsInChildren<Controllable>().All(c => !c.finished)) {
             RandomizeControllables();
         }
         
@@ -134,111 +128,15 @@ public class Level : MonoBehaviour {
 
     private void SetupStars() {
         // You don't get stars on the first level
-        if (LevelMode.Instance.levelNo == 1) return;
+        if (LevelController.Instance.data.levelIndex + 1 == 1) return;
         stars = 3;
-        Prize.inst.SetModus(Prize.Modus.TIMER);
-        
-        // add events & event calls
-        foreach (var bucket in buckets) {
-            // A star bucket reports only to the star counter, never to scoring.
-            if (bucket.containsStarBalls) {
-                bucket.addBallForStar += BallForStarEntered; 
-                continue;
-            }
-     
-            bucket.addBall += Bucket_OnBallEntered;
-        }
     }
 
-    private void Bucket_OnBallEntered(bool passFilled, BucketBase b) {
-        LevelCounters levelCounters = LevelCounters.Inst;
-        // bigger buckets give different amount of points
-        var score = LevelMode.Instance.score;
-        
-        // A bucket that reached its colour requirement on a pass-filled entry pays its whole
-        // colour count at once, for example 4 points instead of 1.
-        if (b.colorInstantCount >= b.colorInstantReq && passFilled) {
-            score.points += b.colorInstantCount;
-        } else {
-            score.points++;
-        }
-        
-        levelCounters.SetCurrentScore(score.points);
-        // Points keep counting after all buckets are filled, but the win is never triggered a
-        // second time.
-        if (allBucketsFilled) {
-            return;
-        }
-
-        // +passFilled because it will increment after this due to the delegate caller
-        if (passFilled && LevelCounters.Inst.BucketsFilled + 1 == buckets.Length) {
-            OnAllBucketsFilled();
-        }
-    }
-    
     private void OnAllBucketsFilled() {
         allBucketsFilled = true;
 
-        // Stop the timer
-        TimerUi.inst.settings.running = false;
-        
-        // Get rid of the pass gizmos
-        GetComponentsInChildren<BucketBase>().ForEach(b => b.gizmo.transform.DOScale(0, 1).SetDelay(0.3f));
-
-        LevelCounters counters = IngameUIMain.Inst.levelCounters;
-        //Reset buckets (used as a cache)
-        foreach (var bucket in buckets) {
-            // The filled flags are cleared here; allBucketsFilled keeps AreAllBucketsFilled true
-            // from now on.
-            bucket.filled = false;
-        }
-
-        //Decrements the timer if the delegate for the timer is assigned
-        float time = TimerUi.inst.time;
-        if (counters.onTimerDecrease != null) {
-            StartCoroutine(IUtils.WaitTo(time, t => counters.onTimerDecrease(t)));
-        }
-        
-        StartCoroutine(IUtils.WaitTo(0.5f, t => WinPanel.inst.Victory(time)));
-        
-        //Give coins for each second left on the timer
-        float timeLeft = TimerUi.inst.settings.timeLeft;
-        // Below 0.01 the timer counts as empty and the payout becomes the prize capped by
-        // maxTimerCoins; otherwise it is prize times time left, truncated. For example, 10 × 2.75
-        // gives 27.
-        bool isTimerEmpty = timeLeft < 0.01f;
-        if (LevelMode.Instance.GetPrizeAmount() != 0) {
-            int coins = PlayerDataManager.Level.GetLevelSettings().prize;
-            int ballsLeftover = (int)(coins * timeLeft);
-            int amount = isTimerEmpty ? Mathf.Min(coins, WinPanel.inst.maxTimerCoins) : ballsLeftover;
-            PauseManager.Instance.Pause(amount, PauseManager.LocationTag.AfterBallsClear, false);
-            TransactionEvents.OnCoinsEarned(amount, eTransactionArea.TIMER);
-        }
-
-        if (LevelMode.Instance.levelNo > CoinPackHandler.Levelneedtonextoffer) {
-            CoinPackHandler.Instance.Coinshop();
-        }
-        
         // Setting this last stops Update and lets CheckFinish keep finish checks off.
         finished = true;
-    }
-    
-    private void BallForStarEntered(BucketBase b) {
-        // The pre-decrement changes stars before the clamp, so each star ball lowers the index by
-        // one and it stays within 0 to 3.
-        stars = Mathf.Clamp(--stars, 0, 3);
-        
-        // Scoring logic
-        ++ballsForStars;
-        LevelCounters.Inst.SetCurrentStars(ballsForStars,GetTotalRequiredBallsForStars());
-        foreach (var tutorial in IngameUIMain.Inst.tutorialUis) {
-            tutorial.PerformEvents(TutorialAction.TutorialEvent.OnScore,balls.Count);
-        }
-        // The index is compared after it has dropped, so the second star ball (stars 1) is checked
-        // against the Star1 requirement. The event throws if nothing subscribes.
-        if (ballsForStars == requiredBallsForStars[stars]) {
-            OnStarGained.Invoke(stars);
-        }
     }
     
     public int GetTotalRequiredBallsForStars() {
@@ -254,17 +152,6 @@ public class Level : MonoBehaviour {
         // Slot 0 is fixed at 0 and slots 1 to 3 come from the Star1 to Star3 buckets; if one is
         // missing, the later slots stay 0.
         requiredBallsForStars = new int[4];
-        try {
-            requiredBallsForStars[0] = 0;
-            requiredBallsForStars[1] = GameObject.Find("Star1").GetComponent<StarBucket>().ballsRequired;
-            requiredBallsForStars[2] = GameObject.Find("Star2").GetComponent<StarBucket>().ballsRequired;
-            requiredBallsForStars[3] = GameObject.Find("Star3").GetComponent<StarBucket>().ballsRequired;
-        }
-        catch (NullReferenceException e) {
-            Debug.LogError(
-                "There are star buckets, but one is missing. Stars will be missing, and the level won't properly calculate progression."
-            );
-        }
     }
 
     public void AddBall(Ball ball) {
@@ -285,35 +172,28 @@ public class Level : MonoBehaviour {
 
     [Button]
     public void RandomizeControllables() {
-        // Controllables are in the environment and in the cannons
-        // so here we get the controllables that are in the cannons
-        Cannon[] cannons = GetCannons();
-        IEnumerable<Controllable> controllablesInCannons = 
-            (from cannon in cannons where cannon.GetBallsInRing().Count is var count && count > 0 
-            let ballOfCannon = cannon.GetBallsInRing()[count - 1] 
-            let lastBallRailCollider = ballOfCannon.Rail.gameObject.GetComponent<MoveColliderController>() 
-            where lastBallRailCollider is MoveColliderController moveColliderController 
-            select moveColliderController.linkedControllable);
-        
-        // Controllables in the environment that aren't in cannons
+        // Controllables of the level, sliders excepted
         IEnumerable<Controllable> controllables =
-            from controllable in EmulatorBindings.Controllables() 
+            from controllable in GetComponentsInChildren<Controllable>() 
                 where 
-                    !controllablesInCannons.Contains(controllable) && 
+                    controllable.canRandomize && 
                     !controllable.finished && 
                     (controllable as ControllableMove) == null
                 select controllable;
         
-        // We apply the randomized parameters here and set the shadows
         foreach (var controllable in controllables) {
-            controllable.Randomize(RandomSeedManager.LevelRand);
-            controllable.UpdateShadows();
+            controllable.Randomize();
         }
     }
     
     private void CheckFinish() {
         if (CheckHasWonLevel() && !finished) {
             OnAllBucketsFilled();
+        }
+        // Failed: the cannons are out of balls, none is still flying and a bucket is not full.
+        if (!finished && cannons.All(c => !c.HasBalls()) && AreAllBallsDestroyed() && !AreAllBucketsFilled()) {
+            finished = true;
+            LevelController.Instance.LevelFailed();
         }
         
         // Once the level is finished, later Update calls stop testing the finish; while unfinished
@@ -329,38 +209,35 @@ public class Level : MonoBehaviour {
         if (IsChallenge()) {
             // In challenge mode the usual test is replaced: with balls present, one unfinished
             // ball is enough to count as a win; with none, only the buckets are checked.
-            won = balls.Count > 0 ? balls.Any(b => !b.finished) : AreAllBucketsFilled();
+            won = balls.Count > 0 ? balls.Any(b => !b.insideBucket) : AreAllBucketsFilled();
         }
         return won;
     }
 
     public void FinishLevelPrematurely() {
-        foreach (var bucket in buckets) {
-            bucket.AutoFill();
-        }
         CheckFinish();
     }
 
     public bool AreAllBucketsFilled() {
         // An empty bucket list counts as filled, so a level without buckets can be won on the ball
         // rule alone.
-        return allBucketsFilled || buckets.Length == 0 || buckets.All(b => b.filled);
+        return allBucketsFilled || buckets.Length == 0 || buckets.All(b => b.IsFilled());
     }
     
     private bool AreAllBallsDestroyed() {
-        return balls.Count == 0 || balls.Count==0 || IsChallenge() || balls.All(b => b.finished);
+        return balls.Count == 0 || balls.Count==0 || IsChallenge() || balls.All(b => b.insideBucket);
     }
 
     public bool AreAllCannonsEmpty() {
         // Without balls this is true even when there are no cannons; otherwise every cannon must
         // be empty and at least one must exist.
-        return balls.Count == 0 || cannons.All(c => c.IsEmpty()) && cannons.Length != 0;
+        return balls.Count == 0 || cannons.All(c => !c.HasBalls()) && cannons.Length != 0;
     }
 
     public int GetRemainingBallsInCannons() {
         int amount = 0;
         foreach (var cannon in cannons) {
-            amount += cannon.remainingBalls;
+            amount += cannon.balls;
         }
         return amount;
     }
@@ -377,7 +254,7 @@ public class Level : MonoBehaviour {
         }
         
         foreach (var bucket in buckets) {
-            bucket.ClearAllBalls();
+            bucket.balls.Clear();
         }
     }
 
@@ -441,9 +318,9 @@ public class Level : MonoBehaviour {
         extent = Vector3.Scale(extent, (Vector3.right + Vector3.up + Vector3.forward).normalized);
 
         Vector3 A = center + extent;
-        Vector3 B = center + extent.xz().Mul(-1, 1);
+        Vector3 B = center + new Vector3(-extent.x, 0, extent.z);
         Vector3 C = center - extent;
-        Vector3 D = center - extent.xz().Mul(-1, 1);
+        Vector3 D = center - new Vector3(-extent.x, 0, extent.z);
 
         Vector3 AA = GetPlanePoint(A, trans.up);
         Vector3 BB = GetPlanePoint(B, trans.up);
@@ -532,12 +409,12 @@ public class Level : MonoBehaviour {
             foreach (BucketBase b in buckets) {
                 // Only exact Bucket instances list their missing counts; other unfilled, non-star
                 // buckets get the generic line.
-                if (b.filled == false && b.GetType() == typeof(Bucket)) {
+                if (b.IsFilled() == false && b.GetType() == typeof(Bucket)) {
                     Bucket bucket = (Bucket)b;
-                    int missing = bucket.amount - bucket.balls.Count;
-                    errorMessage += "\n\t" + missing + "x " + bucket.color + " is missing.";
+                    int missing = bucket.requiredBalls - bucket.balls.Count;
+                    errorMessage += "\n\t" + missing + "x " + bucket.name + " is missing.";
 
-                } else if(b.containsStarBalls == false) {
+                } else {
                     errorMessage += "\n  A bucket (name missing)";
                 }
             }

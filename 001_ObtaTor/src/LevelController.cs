@@ -4,11 +4,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using UnityEngine.UI;
-using LevelStops;
 using System.Linq;
-using Esper.ESave;
+using SayKit;
 
-public class LevelController : MonoBehaviour
+public class LevelController : Singleton<LevelController>
 {
     /// <summary>
     /// Upper bound on retry loops when skipping disabled levels, so a bad id list cannot spin
@@ -34,6 +33,11 @@ public class LevelController : MonoBehaviour
 
     public bool currentLevelCompleted = false;
     public bool currentLevelFailed = false;
+
+    public bool displayDoneButton = true;
+    public bool tutorialEnded => data.levelIndex >= tutorialLevelIds.Length;
+    public bool CanFireCannons => currentLevel && !currentLevelCompleted && !currentLevelFailed;
+    public float ProgressValue => currentLevel ? (float)currentLevel.GetBuckets().Sum(b => Mathf.Min(b.balls.Count, b.requiredBalls)) / Mathf.Max(1, currentLevel.GetBuckets().Sum(b => b.requiredBalls)) : 0f;
 
     /// <summary>
     /// Kept separate from completed and failed so a skip can be told apart from a real result.
@@ -114,7 +118,16 @@ public class LevelController : MonoBehaviour
 
     private void Awake()
     {
-
+        PersistentData.TryLoadJsonData(DATA_KEY, out data);
+        if (data.playedLevels == null) data.playedLevels = new List<int>();
+        if (data.recentLevels == null) data.recentLevels = new List<int>();
+        if (data.recentChallengeLevels == null) data.recentChallengeLevels = new List<int>();
+        tutorialLevelIds = ConfigParams.TutorialLevels.Value<int[]>();
+        startingLevelIds = ConfigParams.StartingLevels.Value<int[]>();
+        disabledLevelIds = ConfigParams.DisabledLevels.Value<int[]>();
+        challengeLevelIds = ConfigParams.ChallengeLevels.Value<int[]>();
+        if (challengeLevelIds.Length == 0)
+            challengeLevelIds = Enumerable.Range(0, challengeLevels ? challengeLevels.levels.Length : 0).ToArray();
     }
 
     [Button]
@@ -125,8 +138,7 @@ public class LevelController : MonoBehaviour
 
     void Start ()
     {
-
-
+        StartLevel();
     }
 
 
@@ -152,7 +164,7 @@ public class LevelController : MonoBehaviour
     /// <summary>
     /// Assumes currentLevel is set and has at least one skin; otherwise this throws.
     /// </summary>
-    public int GetSaykitTrackingLevelIndex() => currentLevel.skins[0].levelIndex;
+    public int GetSaykitTrackingLevelIndex() => data.levelIndex + 1;
 
 
     /// <summary>
@@ -162,27 +174,76 @@ public class LevelController : MonoBehaviour
     public bool debuggingLevels;
     public void StartLevel()
     {
+        Level template = ShouldLoadChallengeLevel() ? GetChallengeLevel() : GetNormalLevel();
+        currentLevelTries++;
+        AddLevelToPlayedLists(template);
+        SaveData();
+        SpawnLevel(template);
+        SaykitTracker.LevelStarted(GetSaykitTrackingLevelIndex());
+        OnLevelLoaded();
+    }
 
+    Level currentTemplate;
+
+    void SpawnLevel(Level template)
+    {
+        if (currentLevel != null) Destroy(currentLevel.gameObject);
+        currentLevelCompleted = false;
+        currentLevelFailed = false;
+        currentTemplate = template;
+        currentLevel = Instantiate(template, transform);
+        currentLevel.gameObject.SetActive(true);
+        currentLevel.Setup();
     }
 
     public bool ShouldLoadChallengeLevel()
     {
-        return false;
+        return challengeLevels != null && challengeLevels.levels.Length > 0
+            && data.levelIndex >= ConfigParams.ChallengeFromLevel.Value<int>()
+            && data.levelsWithoutChallenge >= ConfigParams.ChallengeCooldown.Value<int>();
     }
 
     public void LevelCompleted(bool forceFast = false)
     {
+        if (currentLevelCompleted || currentLevelFailed) return;
+        currentLevelCompleted = true;
+        currentLevelSkipped = false;
+        completedLevelTries = currentLevelTries;
+        currentLevelTries = 0;
+        completedLevelId = GetCurrentLevelId();
+        StaticHelper.gameController.fastLevelComplete = forceFast;
+        SaykitTracker.LevelCompleted(GetSaykitTrackingLevelIndex());
+        if (currentLevel.IsChallenge())
+        {
+            data.challengeIndex++;
+            data.levelsWithoutChallenge = 0;
+        }
+        else
+            AdvanceNormalLevel();
+        SaveData();
+        OnLevelCompleted();
+    }
 
+    void AdvanceNormalLevel()
+    {
+        data.levelIndex++;
+        data.levelsWithoutChallenge++;
+        data.numLevelsAfterChest++;
+        data.currentLevelId = GetNormalLevelId();
     }
 
     public void LevelFailed()
     {
-
+        if (currentLevelCompleted || currentLevelFailed) return;
+        currentLevelFailed = true;
+        SaykitTracker.LevelFailed(GetSaykitTrackingLevelIndex());
+        OnLevelFailed();
     }
 
     public void RestartCompletedLevel()
     {
-
+        SpawnLevel(currentLevel.IsChallenge() ? challengeLevels.levels[completedLevelId] : GetLevelFromId(completedLevelId));
+        OnLevelLoaded();
     }
 
 
@@ -190,16 +251,31 @@ public class LevelController : MonoBehaviour
     [Button]
     public void SkipLevel()
     {
-
-
-
+        currentLevelSkipped = true;
+        currentLevelTries = 0;
+        AdvanceNormalLevel();
+        SaveData();
+        StartLevel();
     }
 
 
     [Button]
     public void GiveUpChallengeLevel()
     {
+        currentLevelTries = 0;
+        data.levelsWithoutChallenge = 0;
+        SaveData();
+        StartLevel();
+    }
 
+    /// <summary>
+    /// Once every bucket is filled, the monster buckets of the level finish together.
+    /// </summary>
+    public void OnBallKilledBucket(BucketBase bucket)
+    {
+        if (currentLevel == null || !currentLevel.GetBuckets().All(b => b.IsFilled())) return;
+        foreach (var monster in currentLevel.GetComponentsInChildren<MonsterBucket>())
+            monster.OnAllBucketsFilled();
     }
 
 
@@ -212,7 +288,7 @@ public class LevelController : MonoBehaviour
     [Button]
     public void SaveData()
     {
-
+        PersistentData.SaveJsonData(data, DATA_KEY);
     }
 
 
@@ -226,14 +302,14 @@ public class LevelController : MonoBehaviour
     
     Level GetNormalLevel()
     {
-        return null;
+        return GetLevelFromId(data.currentLevelId);
     }
     
 
     
     Level GetChallengeLevel()
     {
-        return null;
+        return challengeLevels.levels[GetChallengeLevelId()];
     }
 
 
@@ -256,23 +332,42 @@ public class LevelController : MonoBehaviour
 
     int GetRandomNonRecentLevelId()
     {
-        return 0;
+        var ids = Enumerable.Range(0, levelsData.levels.Length)
+            .Where(id => !IsTutorialLevelID(id) && !IsDisabledLevelID(id) && !HasPlayedRecentlyLevelId(id)).ToList();
+        return ids.Count > 0 ? ids[UnityEngine.Random.Range(0, ids.Count)] : UnityEngine.Random.Range(0, levelsData.levels.Length);
     }
 
     int GetRandomNonRecentChallengeId()
     {
-        return 0;
+        var ids = challengeLevelIds.Where(id => !HasPlayedRecentlyChallengeId(id)).ToList();
+        return ids.Count > 0 ? ids[UnityEngine.Random.Range(0, ids.Count)] : challengeLevelIds[UnityEngine.Random.Range(0, challengeLevelIds.Length)];
     }
 
     int GetLevelId(Level level)
     {
-        return 0;
+        int id = Array.IndexOf(levelsData.levels, level);
+        return id >= 0 || challengeLevels == null ? id : Array.IndexOf(challengeLevels.levels, level);
     }
 
 
     public int GetNormalLevelId()
     {
-        return 0;
+        int index = data.levelIndex;
+        int id;
+        if (index < tutorialLevelIds.Length)
+            id = tutorialLevelIds[index];
+        else if (index - tutorialLevelIds.Length < startingLevelIds.Length)
+            id = startingLevelIds[index - tutorialLevelIds.Length];
+        else
+        {
+            // New levels in array order until every one has been played, then random ones.
+            id = Enumerable.Range(0, levelsData.levels.Length)
+                .FirstOrDefault(l => !HasPlayedLevelId(l) && !IsTutorialLevelID(l) && !IsDisabledLevelID(l), -1);
+            if (id < 0) id = GetRandomNonRecentLevelId();
+        }
+        for (int i = 0; IsDisabledLevelID(id) && i < MAX_DISABLED_SAFETY_LOOPS; i++)
+            id = GetRandomNonRecentLevelId();
+        return id;
     }
 
 
@@ -280,7 +375,7 @@ public class LevelController : MonoBehaviour
 
     public int GetChallengeLevelId()
     {
-        return 0;
+        return data.challengeIndex < challengeLevelIds.Length ? challengeLevelIds[data.challengeIndex] : GetRandomNonRecentChallengeId();
     }
 
 
@@ -301,13 +396,13 @@ public class LevelController : MonoBehaviour
     /// <returns>The current level identifier.</returns>
     public int GetCurrentLevelId()
     {
-        return 0;
+        return currentLevel.IsChallenge() ? GetLevelId(currentTemplate) : data.currentLevelId;
     }
 
 
     public float GetStarsInCurrentLevel()
     {
-        return 0;
+        return currentLevel.GetStarInt();
     }
 
 
@@ -320,7 +415,8 @@ public class LevelController : MonoBehaviour
     // Gets a level from levelData using it's id
     Level GetLevelFromId(int levelId)
     {
-        return null;
+        return levelId >= 0 && levelId < levelsData.levels.Length && levelsData.levels[levelId] != null
+            ? levelsData.levels[levelId] : GetRandomSuperSafetyLevel();
     }
 
 
@@ -333,7 +429,14 @@ public class LevelController : MonoBehaviour
 
     void AddLevelToPlayedLists(Level level)
     {
-
+        int id = GetLevelId(level);
+        bool challenge = level.IsChallenge();
+        List<int> recent = challenge ? data.recentChallengeLevels : data.recentLevels;
+        if (!challenge && !HasPlayedLevelId(id)) data.playedLevels.Add(id);
+        recent.Remove(id);
+        recent.Add(id);
+        int max = Mathf.Max(1, (challenge ? challengeLevels : levelsData).levels.Length / 2);
+        while (recent.Count > max) recent.RemoveAt(0);
     }
 
 
@@ -383,6 +486,7 @@ public class LevelController : MonoBehaviour
 
     Level GetRandomSuperSafetyLevel()
     {
-        return null;
+        var levels = levelsData.levels.Where(l => l != null).ToArray();
+        return levels[UnityEngine.Random.Range(0, levels.Length)];
     }
 }

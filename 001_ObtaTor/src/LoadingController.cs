@@ -14,8 +14,18 @@ public class LoadingController : MonoBehaviour
 	public GameObject saykit_gdpr_ui;
 	private void Start()
 	{
+		this.loading = true;
+		this.fill_image.fillAmount = 0f;
+		this.fill_image.DOFillAmount(1f, 1.5f);
 	}
 	private void Update()
 	{
+		if (this.loading && this.fill_image.fillAmount >= 1f)
+		{
+			this.loading = false;
+			this.ui_loading_finished = true;
+			base.gameObject.SetActive(false);
+			UIDirector.instance.ShowMainMenu();
+		}
 	}
 }

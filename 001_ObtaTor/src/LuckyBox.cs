@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
+using SayKit;
 
 /// <summary>
 /// Reward box shown every few levels; its rare-prize chance and next due level persist in the user
@@ -54,6 +56,31 @@ public class LuckyBox : UIPanel
 
 	protected override void OnSetup()
 	{
+		// Config is built once from the remote config and kept for the panel's lifetime; meter_visible
+		// is never assigned and keeps its default false.
+		if (cfg == null)
+		{
+			cfg = new Config();
+			cfg.enabled = ConfigParams.LbEnabled.Value<int>() != 0;
+			cfg.currency_min = ConfigParams.LbCurrencyMin.Value<int>();
+			cfg.currency_max = ConfigParams.LbCurrencyMax.Value<int>();
+			cfg.currency_rare_multiplier = ConfigParams.LbCurrencyRareMultiplier.Value<int>();
+			cfg.rare_base_chance = ConfigParams.LbRareChanceBase.Value<float>();
+			cfg.rare_base_chance_first = ConfigParams.LbRareChanceBaseFirst.Value<float>();
+			cfg.rare_chance_increase = ConfigParams.LbRareChanceIncrease.Value<float>();
+			cfg.rare_reset_enabled = ConfigParams.LbRareReset.Value<int>() != 0;
+			cfg.rare_currency_chance = ConfigParams.LbRareCurrencyChance.Value<float>();
+			cfg.delay_min = ConfigParams.LbDelayMin.Value<int>();
+			cfg.delay_max = ConfigParams.LbDelayMax.Value<int>();
+			cfg.delay_first = ConfigParams.LbDelayFirst.Value<int>();
+		}
+
+		// The saved record, else a fresh one waiting for the first box at delay_first.
+		Data saved;
+		if (data == null)
+		{
+			data = (PersistentData.TryLoadJsonData(KEY_LUCKY_BOX, out saved) && saved != null) ? saved : new Data { nextAfterLevel = cfg.delay_first - 1 };
+		}
 	}
 
 	/// <summary>
@@ -79,26 +106,24 @@ public class LuckyBox : UIPanel
 		}
 
 		// -1 means no box is scheduled; ShouldShow's interval test never fires for it.
-		data.nextAfterLevel = CrazyPinball.State.no_ads ? -1 : RuntimeConfig.instance.events.LUCKY_BOX.LEVEL_COUNT;
+		data.nextAfterLevel = UIDirector.no_ads ? -1 : cfg.delay_first;
 
-		CrazyPinball.Debug.Log("Setup LuckyBox, rare chance = " + data.rareChance);
+		Debug.Log("Setup LuckyBox, rare chance = " + data.rareChance);
 		SaveData();
 	}
 
 	private void SaveData()
 	{
-		CrazyPinball.SaveFile saveFile = Game.instance.saveUser.Load();
-		saveFile.SetString(KEY_LUCKY_BOX, JsonUtility.ToJson(this.data));
-		Game.instance.saveUser.Save(saveFile);
+		PersistentData.SaveJsonData(this.data, KEY_LUCKY_BOX);
 	}
 
 	public void GenerateNextLuckyBox()
 	{
 		// Next box lands delay_min to just under delay_max levels ahead, since the cast truncates.
 		// Example: level 10, min 3, max 6 gives 13, 14 or 15.
-		this.data.nextAfterLevel = CrazyPinball.State.no_ads == true 
+		this.data.nextAfterLevel = UIDirector.no_ads == true 
 			? -1
-			: CrazyPinball.Main.instance.progress.level_count + cfg.delay_min + (int)(UnityEngine.Random.value * (cfg.delay_max - cfg.delay_min));
+			: StaticHelper.levelController.data.levelIndex + cfg.delay_min + (int)(UnityEngine.Random.value * (cfg.delay_max - cfg.delay_min));
 
 		SaveData();
 	}
@@ -107,7 +132,7 @@ public class LuckyBox : UIPanel
 	{
 		// cfg is read without a null check further down, so this guard only protects the first
 		// test; callers must reach here after Show has built cfg.
-		if (cfg != null && CrazyPinball.Main.instance.progress.level_count == CrazyPinball.State.LUCKY_BOX_TEST && CrazyPinball.State.no_ads == false)
+		if (cfg != null && StaticHelper.levelController.data.levelIndex == UIDirector.LUCKY_BOX_TEST && UIDirector.no_ads == false)
 		{
 			return true;
 		}
@@ -118,14 +143,14 @@ public class LuckyBox : UIPanel
 		// still sits at delay_first-1, or a scheduled box whose due level is within delay_min of
 		// the current level.
 		if ((
-			CrazyPinball.Main.instance.progress.level_count  >= cfg.delay_first && 
+			StaticHelper.levelController.data.levelIndex  >= cfg.delay_first && 
 			data.nextAfterLevel == cfg.delay_first-1 &&
-			CrazyPinball.State.no_ads == false)
+			UIDirector.no_ads == false)
 			||
 		(cfg.enabled == true &&
 			data.nextAfterLevel != -1 &&
-			CrazyPinball.Main.instance.progress.level_count + cfg.delay_min > data.nextAfterLevel &&
-			CrazyPinball.State.no_ads == false))
+			StaticHelper.levelController.data.levelIndex + cfg.delay_min > data.nextAfterLevel &&
+			UIDirector.no_ads == false))
 		{
 			show = true;
 		}
@@ -136,33 +161,13 @@ public class LuckyBox : UIPanel
 	public override void Show(bool with_animation = true)
 	{
 		Debug.Log("SHOW LUCKY BOX");
-		int level_count = CrazyPinball.Main.instance.progress.level_count;
-		// Setup runs before cfg is built, so it must not rely on cfg.
-		this.Setup();
-
-		// Config is built once from RuntimeConfig and kept for the panel's lifetime; meter_visible
-		// is never assigned here and keeps its default false.
-		if (cfg == null)
-		{
-			cfg = new Config();
-			cfg.enabled = RuntimeConfig.instance.events.LUCKY_BOX.IS_ENABLED;
-			cfg.currency_min = RuntimeConfig.instance.events.LUCKY_BOX.COIN_MIN;
-			cfg.currency_max = RuntimeConfig.instance.events.LUCKY_BOX.COIN_MAX;
-			cfg.currency_rare_multiplier = RuntimeConfig.instance.events.LUCKY_BOX.COIN_RARE_MULTIPLIER;
-			cfg.rare_base_chance = RuntimeConfig.instance.events.LUCKY_BOX.RARE_BASE_CHANCE;
-			cfg.rare_base_chance_first = RuntimeConfig.instance.events.LUCKY_BOX.RARE_CHANCE_FIRST;
-			cfg.rare_chance_increase = RuntimeConfig.instance.events.LUCKY_BOX.RARE_CHANCE_INCREASE;
-			cfg.rare_reset_enabled = RuntimeConfig.instance.events.LUCKY_BOX.RARE_RESET_ENABLED;
-			cfg.rare_currency_chance = RuntimeConfig.instance.events.LUCKY_BOX.RARE_CURRENCY_CHANCE;
-			cfg.delay_min = RuntimeConfig.instance.events.LUCKY_BOX.DELAY_MIN;
-			cfg.delay_max = RuntimeConfig.instance.events.LUCKY_BOX.DELAY_MAX;
-			cfg.delay_first = RuntimeConfig.instance.events.LUCKY_BOX.DELAY_FIRST;
-
-		}
+		int level_count = StaticHelper.levelController.data.levelIndex;
+		// Setup builds cfg and data once; it keeps what it built.
+		this.Setup(this.owner);
 
 		// On the test level the save is ignored and a fresh record starts at the first-box chance
 		// with nothing scheduled.
-		if (level_count == CrazyPinball.State.LUCKY_BOX_TEST) // Means a "just started", skipping deficit meters for first lucky box
+		if (level_count == UIDirector.LUCKY_BOX_TEST) // Means a "just started", skipping deficit meters for first lucky box
 		{
 			data = new Data();
 			data.rareChance = cfg.rare_base_chance_first;
@@ -172,17 +177,16 @@ public class LuckyBox : UIPanel
 		else
 		{
 			// First time will hide meter and give free reward
-			if (data.rareChance == 0f && data.nextAfterLevel == -1 && CrazyPinball.Main.instance.progress.level_count < CrazyPinball.State.LUCKY_BOX_TEST)
+			if (data.rareChance == 0f && data.nextAfterLevel == -1 && StaticHelper.levelController.data.levelIndex < UIDirector.LUCKY_BOX_TEST)
 			{
 				reward = REWARD.BALL;
 				return;
 			}
 			else
 			{
-				CrazyPinball.SaveFile saveFile = Game.instance.saveUser.Load();
-				if (saveFile.HasKey(KEY_LUCKY_BOX))
+				if (PlayerPrefs.HasKey(KEY_LUCKY_BOX))
 				{
-					this.data = JsonUtility.FromJson<Data>(saveFile.GetString(KEY_LUCKY_BOX));
+					this.data = PersistentData.LoadJsonData<Data>(KEY_LUCKY_BOX);
 				}
 				else
 				{
@@ -206,16 +210,16 @@ public class LuckyBox : UIPanel
 		noThanksButton.gameObject.SetActive(true);
 		noThanksButton.alpha = 0f;
 
-		CrazyPinball.Effects.PopupFadeAnimation(claimButton, 1f, null, 0.5f, 1.25f);
+		claimButton.DOFade(1f, 0.5f).SetDelay(1.25f);
 
 		this.InitFirstState();
 
 		base.Show();
 	}
 
-	protected override void ShowAnimation(bool with_animation = true) {}
+	protected override void ShowAnimation(bool with_animation = true) { this.canvasGroup.alpha = 1f; this.OnShowFinished(); }
 
-	protected override void HideAnimation(bool with_animation = true) {}
+	protected override void HideAnimation(bool with_animation = true) { this.canvasGroup.alpha = 0f; this.OnHideFinished(); }
 
 	/// <summary>
 	/// Animates the percentage label along the bar from the base chance up to the current chance,
@@ -349,15 +353,15 @@ public class LuckyBox : UIPanel
 			if(show_ad == true)
 			{
 				adFetchSpinner.Show(
-					CrazyPinball.ADProvider.instance.ShowRV, 
+					SaykitAds.ShowDoubleGemVideo, 
 					OnAdOK, 
 					OnAdBAD);
 			}
 			else
 			{
-				CrazyPinball.Debug.Log("Show LuckyBox ad next time,  meter invisible. LV: " + CrazyPinball.Main.instance.progress.level_count);
+				Debug.Log("Show LuckyBox ad next time,  meter invisible. LV: " + StaticHelper.levelController.data.levelIndex);
 				adFetchSpinner.Show(
-					CrazyPinball.ADProvider.instance.ShowRV,
+					SaykitAds.ShowDoubleGemVideo,
 					OnAdOK,
 					OnAdBAD);
 			}
@@ -368,7 +372,7 @@ public class LuckyBox : UIPanel
 	{
 		invisibleClaimButton.gameObject.SetActive(false);
 
-		CrazyPinball.Effects.PopupFadeAnimation(noThanksButton, 1f);
+		noThanksButton.DOFade(1f, FADE_DURATION);
 
 		rarePrcFillGold.DOFade(1f, 0.2f).OnComplete(() =>
 		{
@@ -396,9 +400,14 @@ public class LuckyBox : UIPanel
 		ResetRare();
 
 
-		GameData.instance.Save();
+		SaveData();
 		RollReward();
 		InitSecondState();
+
+		// The reward shown is paid: its coins, and the ball when there is one.
+		StaticHelper.gameController.AddCoins(rewardCoins);
+		if (reward == REWARD.BALL && rewardBall != null)
+			StaticHelper.unlockController.SetUnlocked(rewardBall);
 	}
 
 	/// <summary>
@@ -436,34 +445,40 @@ public class LuckyBox : UIPanel
 		// Random.value is in [0, 1], so a chance of 0 gives no rare and a chance above 1 always
 		// gives rare.
 		rare = UnityEngine.Random.value < data.rareChance;
-		if(rare == false && CrazyPinball.Main.instance.progress.level_count == CrazyPinball.State.LUCKY_BOX_TEST + 1)
+		if(rare == false && StaticHelper.levelController.data.levelIndex == UIDirector.LUCKY_BOX_TEST + 1)
 		{
 			this.reward = REWARD.BALL;
 			rare = true;
 		}
 
 		// Lucky Box #4"unique ball" is last "not rare" lucky box 
-		if (rare == false && (CrazyPinball.Main.instance.progress.level_count == CrazyPinball.State.LUCKY_BOX_TEST + 5) && GameData.instance.buyBall == false)
+		if (rare == false && (StaticHelper.levelController.data.levelIndex == UIDirector.LUCKY_BOX_TEST + 5) && this.data.buyBall == false)
 		{
 			this.reward = REWARD.BALL;
 			rare = false;
-			rewardBall = Balls.GetBall(2);
+			rewardBall = StaticHelper.visualController.ballVisuals[2];
 			// Flag is set on the roll, so this ball is given at most once per saved GameData.
-			GameData.instance.buyBall = true;
+			this.data.buyBall = true;
 
-			CrazyPinball.Debug.Log(">> Will Give #2 ball");
+			Debug.Log(">> Will Give #2 ball");
 		}
 		else
 		{
 			this.reward = REWARD.CURRENCY;
 		}
 
-		CrazyPinball.Debug.Log("ROLL REWARD: " + this.reward.ToString() + " rare: " + rare.ToString() + " prc:" + data.rareChance) ;
+		Debug.Log("ROLL REWARD: " + this.reward.ToString() + " rare: " + rare.ToString() + " prc:" + data.rareChance) ;
 	}
 
 	private BallVisualData GetBallReward()
 	{
-		return null;
+		// A locked ball of the lucky-box pages, else any ball of them, else the starting ball.
+		List<BallVisualData> balls = StaticHelper.unlockController.balls.GetAllLockedItemsByPageType(UnlockPageType.LuckyBox);
+		if (balls.Count == 0)
+			balls = StaticHelper.unlockController.balls.GetAllItemsByPageType(UnlockPageType.LuckyBox);
+		if (balls.Count == 0)
+			return StaticHelper.unlockController.balls.starting;
+		return balls[UnityEngine.Random.Range(0, balls.Count)];
 	}
 
 	/// <summary>
@@ -496,6 +511,7 @@ public class LuckyBox : UIPanel
 		public float rareChance;
 		public bool resetLast;
 		public int nextAfterLevel;
+		public bool buyBall;
 	}
 
 	private enum REWARD

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using CrazyPinball;
 using UnityEngine.UI;
 
 /// <summary>
@@ -13,10 +12,18 @@ public class MainMenu : UIPanel
 	[SerializeField] private RectTransform unlockCounterBalls;
 	[SerializeField] private Text unlockCounterBallsLabel;
 
+	private float customizeButtonY;
+
 	public override void Show(bool with_animation = true)
 	{
 		// Locked-ball detection runs before the base show so the panel opens on a valid selection.
-		StandardBallSelector.DetectLockedBall();
+		StaticHelper.unlockController.DetectLockedBall();
+		// The customize button comes back from where the last hide moved it.
+		customizeButton.DOKill();
+		if (with_animation)
+			customizeButton.DOAnchorPosY(customizeButtonY, 0.3f).SetEase(Ease.OutBack);
+		else
+			customizeButton.anchoredPosition = new Vector2(customizeButton.anchoredPosition.x, customizeButtonY);
 		base.Show(with_animation);
 	}
 
@@ -27,7 +34,7 @@ public class MainMenu : UIPanel
 	// Skip it if running on devices, only use it for local testing
 	private void Update()
 	{
-		if (GameData.IsOnDevice() == true)
+		if (!Application.isEditor)
 			return;
 
 		// Ball ids 1 to 16 are allowed; index 0 and 17 to 30 are not, and an id of 31 or more
@@ -39,8 +46,8 @@ public class MainMenu : UIPanel
 			arr[i] = true;
 		}
 
-		if (arr[GameData.instance.gameProgress.current_ball] == false)
-			throw new System.Exception("Player using not allowed ID ball: " + GameData.instance.gameProgress.current_ball);
+		if (arr[StaticHelper.unlockController.GetSelectedBallNumber()] == false)
+			throw new System.Exception("Player using not allowed ID ball: " + StaticHelper.unlockController.GetSelectedBallNumber());
 	}
 	//----------------------------------------------------------------------------//
 	//-------------------------------- END DEBUG ---------------------------------//
@@ -48,7 +55,7 @@ public class MainMenu : UIPanel
 
 	public override void OnShowFinished()
     {
-		State.canvas_interactable = true;
+		UIDirector.canvas_interactable = true;
     }
 
     protected override void ShowAnimation(bool with_animation = true)
@@ -98,6 +105,17 @@ public class MainMenu : UIPanel
 		
 		play_circle.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 		play_circle.DOScale(1f, 1f).SetDelay(before_delay).SetEase(Ease.OutElastic);
+
+		// A hide leaves the panel at alpha 0: it fades back in, and counts as shown once the last
+		// child has faded in (the second tween only waits, so a hide's DOKill stops it too).
+		canvasGroup.alpha = 0f;
+		canvasGroup.DOFade(1f, before_delay);
+		canvasGroup.DOFade(1f, 0f).SetDelay(before_delay + delay + 0.3f).OnComplete(OnShowFinished);
+	}
+
+	protected override void OnSetup()
+	{
+		customizeButtonY = customizeButton.anchoredPosition.y;
 	}
 
 	protected override void HideAnimation(bool with_animation = true)
@@ -111,27 +129,30 @@ public class MainMenu : UIPanel
 		{
 			UnityEngine.Debug.LogWarning("Could not hide anim customize main menu: " + e);
 		}
+		canvasGroup.DOFade(0f, FADE_DURATION).OnComplete(OnHideFinished);
 	}
 
 	public override void OnHideFinished()
 	{
 		// gameObject is read before the null check, so a missing Shop/Button child throws instead
 		// of being skipped.
-		ShopButton shopButton = transform.Find("Shop/Button").gameObject.GetComponent<ShopButton>();
+		PurchasesController shopButton = transform.Find("Shop/Button").gameObject.GetComponent<PurchasesController>();
 
 		if(shopButton != null)
 			shopButton.Prepare();
+
+		base.OnHideFinished();
 	}
 
 	private void OnBackButton()
 	{
-		State.instance.BackPressed();
+		UIDirector.instance.BackPressed();
 	}
 
 	public void OnStartButton()
 	{
 		UnityEngine.Debug.Log("[LOADING] LVL 1 MENU");
-		State.instance.LoadLevel();
+		UIDirector.instance.LoadLevel();
 	}
 
 	public void OnCustomizeButton()
@@ -140,11 +161,11 @@ public class MainMenu : UIPanel
 			customizeButton.anchoredPosition.y - 400f, 
 			0.3f).SetEase(Ease.InOutBack);
 
-		State.instance.customizePanel.Show();
+		UIDirector.instance.customizePanel.Show();
 	}
 
 	public void OnInfoButton()
 	{
-		State.instance.infoPanel.Show();
+		UIDirector.instance.infoPanel.Show();
 	}
 }

@@ -122,4 +122,36 @@ public static class MiscExtensions
         return default(bool);
     }
 
+
+    /// <summary>
+    /// Parents the object under the scene's "Generated" root, made on first use.
+    /// </summary>
+    public static GameObject AddToGeneratedGroup(this GameObject obj)
+    {
+        var group = GameObject.Find("Generated") ?? new GameObject("Generated");
+        obj.transform.SetParent(group.transform);
+        return obj;
+    }
+
+    /// <summary>
+    /// 1 or -1, each half of the time.
+    /// </summary>
+    public static float GetRandomSign()
+    {
+        return UnityEngine.Random.value < 0.5f ? -1f : 1f;
+    }
+
+    /// <summary>
+    /// The group's DUAnimator, added on first use with a 0.5 s fade of the group's alpha.
+    /// </summary>
+    public static DUAnimator GetAnimator(this CanvasGroup group)
+    {
+        DUAnimator animator = group.GetComponent<DUAnimator>();
+        if (animator == null)
+        {
+            animator = group.gameObject.AddComponent<DUAnimator>();
+            animator.dua.Setup(group, 0.5f, null);
+        }
+        return animator;
+    }
 }

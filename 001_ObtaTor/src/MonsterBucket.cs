@@ -22,6 +22,10 @@ public class MonsterBucket : BucketBase
     public int starHealth;
     public int starHealthMax;
     public bool enableStarHealth;
+    /// <summary>
+    /// Saved combo count at which any ball finishes the bucket.
+    /// </summary>
+    public int combosPerReward = 3;
     private bool bucketFilledWithThisBall;
 
     public override void Setup()
@@ -30,7 +34,7 @@ public class MonsterBucket : BucketBase
 
         if (goldenSwitch)
         {
-            goldenSwitch.SetActive(data.isGolden);
+            goldenSwitch.SetActive(isGolden);
         }
     }
 
@@ -49,18 +53,6 @@ public class MonsterBucket : BucketBase
         particlesOnFilled.SetActive(true);
 
         LevelController.Instance?.OnBallKilledBucket(this);
-
-        // Includes inactive parents and children, so a bucket carried by a disabled handyman rig
-        // still triggers it.
-        Movability handymanMovability = GetComponentInParent<Movability>(true);
-
-        if (handymanMovability != null)
-        {
-            HandyManBehaviour behaviour = handymanMovability.GetComponentInChildren<HandyManBehaviour>(true);
-
-            if (behaviour != null)
-                behaviour.Trigger();
-        }
     }
 
     [Button]
@@ -77,20 +69,20 @@ public class MonsterBucket : BucketBase
         if (LevelController.Instance.ProgressValue <= 1f - 0.001f)
             return;
 
-        SessionHandler.Get<int>(SessionHandlerKeys.COMBO_REWARD_COUNTER, out int comboCounter);
+        PersistentData.TryLoadJsonData<int>(SessionHandlerKeys.COMBO_REWARD_COUNTER, out int comboCounter);
 
         var stat = ball.stat;
 
         // A full combo counter makes any ball finish the bucket, checked ahead of the golden and
         // star health rules.
-        if (comboCounter >= LevelController.Instance.LevelData.combosPerReward)
+        if (comboCounter >= combosPerReward)
         {
             bucketFilledWithThisBall = true;
         }
-        else if (data.isGolden)
+        else if (isGolden)
         {
             // The multiplier is cast to int, so 2.9 becomes 2 and a ball with counter 2 passes.
-            bucketFilledWithThisBall = stat.isGolden && stat.counter >= (int)LevelController.Instance.LevelData.goldenBallDamageMultiplier;
+            bucketFilledWithThisBall = stat.isGolden && stat.counter >= (int)goldenBallDamageMultiplier;
         }
         else
         {
@@ -103,9 +95,9 @@ public class MonsterBucket : BucketBase
     {
         if(bucketFilledWithThisBall)
         {
-            SessionHandler.Get<int>(SessionHandlerKeys.COMBO_REWARD_COUNTER, out int comboCounter);
+            PersistentData.TryLoadJsonData<int>(SessionHandlerKeys.COMBO_REWARD_COUNTER, out int comboCounter);
 
-            if (comboCounter >= LevelController.Instance.LevelData.combosPerReward)
+            if (comboCounter >= combosPerReward)
             {
                 // When the finish comes from a combo, the ball's animation and physics are skipped
                 // so the explosion plays at once.
@@ -137,7 +129,7 @@ public class MonsterBucket : BucketBase
 		}
 		else
 		{
-			if(data.isGolden)
+			if(isGolden)
 				mat.SetTexture("_texture", goldenTexture);
 			else
                 mat.SetTexture("_texture", map.buckets.destroyedTexture);
@@ -155,11 +147,7 @@ public class MonsterBucket : BucketBase
 
     public void Explode()
     {
-        if (data.isGolden)
-            FindObjectOfType<ColorManager>().PopBall(null);
-
-        // Golden buckets pop a colour ball before this guard, so repeated calls still pop one each
-        // time; the level ends only once.
+        // The level ends only once.
         if (exploded)
             return;
 
@@ -181,7 +169,7 @@ public class MonsterBucket : BucketBase
             parentTransform = transform;
         }
 
-        LevelController.Instance.EndLevel(false, null, null, true, parentTransform);
+        LevelController.Instance.LevelCompleted();
     }
 
     private void CreateMaterialInstance(Transform visual)

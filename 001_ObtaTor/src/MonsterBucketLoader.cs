@@ -5,13 +5,13 @@ public class MonsterBucketLoader : MonoBehaviour
 	void Awake()
 	{
 		// Without a stored value, star health falls back to 5.
-		if (!SessionHandler.Get("monster_bucket_params", out int maxStarHealth))
+		if (!PersistentData.TryLoadJsonData("monster_bucket_params", out int maxStarHealth))
 		{
 			maxStarHealth = 5;
 		}
 
 		// Runs in Awake, so only buckets already in the scene at that point get the value.
-		foreach (var starBucket in FindObjectsOfType<StarBucket>())
+		foreach (var starBucket in FindObjectsOfType<MonsterBucket>())
 		{
 			starBucket.starHealth = maxStarHealth;
 		}

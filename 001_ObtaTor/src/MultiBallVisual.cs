@@ -14,7 +14,7 @@ public class MultiBallVisual : MonoBehaviour
         currentVisual = data;
         DoForEveryBall((visual) =>
         {
-            visual.ApplyData(currentVisual);
+            visual.ApplyVisualData(currentVisual);
         });
     }
 

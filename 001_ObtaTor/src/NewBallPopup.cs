@@ -29,7 +29,7 @@ public class NewBallPopup : MonoBehaviour
     public void SetupVisual(BallVisualData _data)
     {
         data = _data;
-        ballThumbnail.SetImage(data);
+        ballThumbnail.ApplyBallVisual(data);
 
     }
 

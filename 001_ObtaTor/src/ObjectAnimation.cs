@@ -39,20 +39,49 @@ public class ObjectAnimation : MonoBehaviour
 
     private void Start()
     {
+        // The steps loop forever; without autoStart the sequence waits paused for Resume.
+        sequence = DOTween.Sequence();
+
+        if (anims != null)
+        {
+            foreach (AnimEntry anim in anims)
+                AppendAnimToSequence(anim, sequence);
+        }
+
+        sequence.SetDelay(delay);
+        sequence.SetLoops(-1);
+
+        if (!autoStart)
+            sequence.Pause();
+
+        OnAnimationCreated?.Invoke();
     }
 
     public void Pause()
     {
-
+        if (sequence != null)
+            sequence.Pause();
     }
 
     public void Resume()
     {
-
+        if (sequence != null)
+            sequence.Play();
     }
 
 	private void AppendAnimToSequence( AnimEntry anim, Sequence seq )
 	{
-
+		switch (anim.action)
+		{
+			case AnimAction.Wait:
+				seq.AppendInterval(anim.duration);
+				break;
+			case AnimAction.LocalRotate:
+				seq.Append(transform.DOLocalRotate(anim.value, anim.duration).SetEase(anim.ease));
+				break;
+			case AnimAction.Scale:
+				seq.Append(transform.DOScale(anim.value, anim.duration).SetEase(anim.ease));
+				break;
+		}
 	}
 }

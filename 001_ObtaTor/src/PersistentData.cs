@@ -7,6 +7,7 @@ public static class PersistentData
     private const string DATA_SOUND		    = "SOUND";
     private const string DATA_HAPTIC	    = "HAPTIC";
     private const string DATA_PLAYER_NAME   = "PLAYER_NAME";
+    private const string DATA_PERFECT_CLICKED = "IS_PERFECT_CLICKED";
 
     // ================================================
     public static event System.Action<bool> OnSoundStateChanged;
@@ -107,6 +108,16 @@ public static class PersistentData
             Debug.Log(string.Format("[Error] Deserializing {0}. {1}", key, e.ToString()));
             return default(T);
         }
+    }
+
+    public static bool TryLoadJsonData<T>(string key, out T obj) {
+        obj = PlayerPrefs.HasKey(key) ? LoadJsonData<T>(key) : default(T);
+        return PlayerPrefs.HasKey(key);
+    }
+
+    public static bool IsPerfectClicked {
+        get { return PlayerPrefs.GetInt(DATA_PERFECT_CLICKED, 0) != 0; }
+        set { PlayerPrefs.SetInt(DATA_PERFECT_CLICKED, value ? 1 : 0); PlayerPrefs.Save(); }
     }
 
     public static string LoadPlayerName() {

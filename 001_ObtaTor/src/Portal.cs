@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
-using AudioTool;
 
 [SelectionBase]
 public class Portal : MonoBehaviour
@@ -24,21 +23,43 @@ public class Portal : MonoBehaviour
 
     private void OnTriggerEnter( Collider other )
 	{
-
+        Ball ball = other.GetComponentInParent<Ball>();
+        if (ball)
+            OnBallEnter(ball);
     }
 
     void OnBallEnter( Ball ball )
     {
+        if (outPortal == null)
+            return;
 
+        // A ball that has just come out of this portal is not sent straight back.
+        if (leavingBalls != null && leavingBalls.TryGetValue(ball, out float leftTime) && Time.time - leftTime < MIN_PORTAL_TIME)
+            return;
+
+        outPortal.TeleportOut(ball, this, ball.transform.position - transform.position);
     }
 
     public void TeleportOut(Ball ball, Portal inPortal, Vector3 offset)
     {
+        if (leavingBalls == null)
+            leavingBalls = new Dictionary<Ball, float>();
 
+        leavingBalls[ball] = Time.time;
+
+        // Same offset from this portal as from the entry one; the velocity is kept.
+        ball.transform.position = transform.position + offset;
+        if (ball.rb != null)
+            ball.rb.position = ball.transform.position;
     }
 
     private void OnTriggerExit(Collider other)
 	{
+        if (leavingBalls == null)
+            return;
 
+        Ball ball = other.GetComponentInParent<Ball>();
+        if (ball && leavingBalls.TryGetValue(ball, out float leftTime) && Time.time - leftTime >= MIN_PORTAL_TIME)
+            leavingBalls.Remove(ball);
 	}
 }

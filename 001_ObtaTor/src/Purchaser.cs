@@ -102,6 +102,7 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
 
     public void Initialize() {
         var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        foreach (var p in products) builder.AddProduct(p.Key, p.Value.type);
 
         builder.Configure<IGooglePlayConfiguration>().SetPublicKey(GoogleMarketEncryption.BASE_64_KEY);
 
@@ -118,7 +119,7 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
         // Store specific subsystem, for accessing device-specific store features.
         m_StoreExtensionProvider = extensions;
 
-        OnPurchaserInitialize.Invoke();
+        OnPurchaserInitialize?.Invoke();
     }
 
     public void OnInitializeFailed(InitializationFailureReason error) {

@@ -19,6 +19,7 @@ public class QuitGame : UIPanel
 
     public void OnBackButton()
     {
+        popup.gameObject.SetActive(true);
         popup.transform.localScale = Vector3.zero;
         popup.DOScale(Vector3.one, 0.8f).SetEase(Ease.OutBack)
             .SetLink(gameObject);;
@@ -30,13 +31,12 @@ public class QuitGame : UIPanel
     }
 
     /// <summary>
-    /// Deactivation happens at once, so the scale-out tween is not seen.
+    /// The popup is deactivated when its scale-out ends; the panel stays active, so Back still works.
     /// </summary>
     public void OnNoButton()
     {
-        popup.DOScale(Vector3.zero, 0.8f).SetEase(Ease.OutBack);;
-        
-        SetGameObjectActive(false);
+        popup.DOScale(Vector3.zero, 0.8f).SetEase(Ease.OutBack)
+            .OnComplete(() => popup.gameObject.SetActive(false));
     }
 
     protected override void ShowAnimation(bool with_animation = true)

@@ -9,11 +9,15 @@ public class RandomizeTexture : MonoBehaviour
 
     void Awake()
     {
-
+        Randomize();
     }
 
     void Randomize()
     {
+        Renderer r = GetComponent<Renderer>();
+        if (r == null || textures == null || textures.Length == 0)
+            return;
 
+        r.material.mainTexture = textures[Random.Range(0, textures.Length)];
     }
 }

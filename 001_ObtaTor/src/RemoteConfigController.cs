@@ -1,4 +1,3 @@
-using Esper.ESave;
 using UnityEngine;
 
 public class RemoteConfigController : MonoBehaviour
@@ -32,17 +31,18 @@ public class RemoteConfigController : MonoBehaviour
 
     public void Awake()
     {
-
+        Load();
     }
 
     private void Load()
     {
-
+        if (PlayerPrefs.HasKey(DATA_KEY))
+            data = PersistentData.LoadJsonData<Data>(DATA_KEY);
     }
 
     private void Save()
     {
-
+        PersistentData.SaveJsonData(data, DATA_KEY);
     }
 
     /// <summary>

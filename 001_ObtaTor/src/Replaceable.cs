@@ -12,6 +12,11 @@ public class Replaceable : MonoBehaviour
     /// </summary>
     public void Replace(GameObject with)
     {
-
+        // The copy takes this object's parent, place, turn and size.
+        GameObject replacement = Instantiate(with, transform.parent);
+        replacement.transform.localPosition = transform.localPosition;
+        replacement.transform.localRotation = transform.localRotation;
+        replacement.transform.localScale = transform.localScale;
+        Destroy(gameObject);
     }
 }

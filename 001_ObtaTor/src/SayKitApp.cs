@@ -40,5 +40,9 @@ public class SayKitApp {
 
     [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.SubsystemRegistration)]
     static void init() {
+        SayKitConfig config = new SayKitConfig();
+        config.appKey = APP_KEY_ANDROID;
+        config.remoteConfigUpdated = () => SayKitServerTime.configUpdated = true;
+        SayKit.RuntimeAPI.Init(config.appKey, config.remoteConfigUpdated);
     }
 }

@@ -88,4 +88,31 @@ public static class SayKitConfigAccess
     {
         return requiredBalls;
     }
+
+    // Game over
+    public static bool GetChallengeRematchEnabled()
+    {
+        return ConfigParams.ChallengeRematchEnabled.Value<bool>();
+    }
+
+    public static int GetSkipLoseReq()
+    {
+        return ConfigParams.SkipLoseReq.Value<int>();
+    }
+
+    public static int GetSkipChallengeLoseReq()
+    {
+        return ConfigParams.SkipChallengeLoseReq.Value<int>();
+    }
+
+    // No ads button
+    public static int GetNoAdsButtonMinLevel()
+    {
+        return ConfigParams.NoAdsButtonMinLevel.Value<int>();
+    }
+
+    public static float GetNoAdsButtonChance()
+    {
+        return ConfigParams.NoAdsButtonChance.Value<float>();
+    }
 }

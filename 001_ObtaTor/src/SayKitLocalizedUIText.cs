@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Saykit.Localization;
 
 public class SayKitLocalizedUIText : MonoBehaviour
 {
@@ -22,6 +21,16 @@ public class SayKitLocalizedUIText : MonoBehaviour
 
     private void Localize()
     {
+        SetText(SafeGetText(stringCode, text.text));
+        // The fonts come from the GameController, which may not be found yet on the first enable.
+        if (changeFont && StaticHelper.gameController != null)
+        {
+            Font font = useCondensedFont ? StaticHelper.gameController.localizedFontCondensed : StaticHelper.gameController.localizedFont;
+            if (font != null)
+                text.font = font;
+        }
+        text.resizeTextForBestFit = useBestFit;
+        text.resizeTextMaxSize = bestFitMax;
     }
 
     public void SetText(string textString)
@@ -33,10 +42,12 @@ public class SayKitLocalizedUIText : MonoBehaviour
 
     void Start()
     {
+        Localize();
     }
 
     void OnEnable()
     {
+        Localize();
     }
 
     public static string SafeGetText(string key, string tdefault)

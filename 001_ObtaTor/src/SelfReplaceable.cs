@@ -9,6 +9,10 @@ public class SelfReplaceable : MonoBehaviour
 
     void Start()
     {
+        // The current world's version of this part, if it has one, takes its place.
+        GameObject element = StaticHelper.worldController.GetElementForType(type);
+        if (element != null)
+            Replace(element);
     }
 
     /// <summary>
@@ -16,5 +20,10 @@ public class SelfReplaceable : MonoBehaviour
     /// </summary>
     public void Replace(GameObject with)
     { 
+        GameObject replacement = Instantiate(with, transform.parent);
+        replacement.transform.localPosition = transform.localPosition;
+        replacement.transform.localRotation = transform.localRotation;
+        replacement.transform.localScale = transform.localScale;
+        Destroy(gameObject);
     }
 }

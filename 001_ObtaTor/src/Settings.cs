@@ -113,12 +113,12 @@ public class Settings : MonoBehaviour
     
     private void UpdateSoundButtonState()
     {
-        bool sound = AudioController.GetAudioOn();
+        bool sound = PersistentData.LoadSoundState();
         soundIcon.sprite = sound ? soundOn : soundOff;
     }
     private void UpdateHapticButtonState()
     {
-        var vibrations = TEV.Init.IsHapticFeedbackEnabled();
+        var vibrations = PersistentData.LoadHapticState();
         hapticIcon.sprite = vibrations ? hapticOn : hapticOff;
     }
     
@@ -128,19 +128,19 @@ public class Settings : MonoBehaviour
     /// </summary>
     public void OnSoundButton()
     {
-        AudioController.SwitchAudio();
+        PersistentData.ToggleSoundState();
         UpdateSoundButtonState();
     }
     
     public void OnHapticButton()
     {        
-        TEV.Init.SwitchHapticFeedback();        
+        PersistentData.ToggleHapticState();        
         UpdateHapticButtonState();
     }
 
     public void OnGDPRButton()
     {
-        SdkBridge.maxSdkManager.ShowConsentExperience();
+        MaxSdkManager.ShowConsentExperience();
     }
     
     /// <summary>
@@ -148,7 +148,7 @@ public class Settings : MonoBehaviour
     /// </summary>
     public void OnRestorePurchases()
     {
-        StoreController ins = FindAnyObjectByType<StoreController>();
+        Purchaser ins = FindAnyObjectByType<Purchaser>();
         
         if (ins != null)
         {

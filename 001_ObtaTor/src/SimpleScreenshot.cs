@@ -10,5 +10,7 @@ public class SimpleScreenshot : MonoBehaviour
 
     void Update()
     {
+        if (Input.GetKeyDown(key))
+            ScreenCapture.CaptureScreenshot("Screenshot_" + System.DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".png", superSize);
     }
 }

@@ -11,14 +11,29 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     
     public static T Instance
     {
-        get { return null; }
+        get
+        {
+            if (shuttingDown) return null;
+            lock (_lock)
+            {
+                if (instance == null) instance = FindObjectOfType<T>();
+                if (instance == null)
+                {
+                    instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                    DontDestroyOnLoad(instance.gameObject);
+                }
+                return instance;
+            }
+        }
     }
 
     private void OnApplicationQuit()
     {
+        shuttingDown = true;
     }
 
     private void OnDestroy()
     {
+        shuttingDown = true;
     }
 }

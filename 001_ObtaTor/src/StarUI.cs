@@ -173,4 +173,106 @@ public class StarUI : MonoBehaviour
     {
         flying = true;
     }
+
+    // ------------------------------ HEADER STAR METER ------------------------------
+    // The level header's star (HeaderLevel.pStar) is a StarUI whose radial meter shows the
+    // stars reached out of pActualFullValue.
+
+    public StaticRadialVisualScript meter;
+    public UnityEngine.UI.Image heStar;
+    public Sprite completeSprite;
+    public Sprite cleanSprite;
+    public float pMinValue;
+    public float pValue;
+
+    public float pActualFullValue
+    {
+        get { return meter.fullValue; }
+        set { meter.fullValue = value; }
+    }
+
+    public event Action<StaticRadialVisualScript, float> finished
+    {
+        add { meter.finished += value; }
+        remove { meter.finished -= value; }
+    }
+
+    public StaticRadialVisualScript pMeter()
+    {
+        return meter;
+    }
+
+    DualAnimation _hiddenTween;
+
+    /// <summary>
+    /// Hides the star by scaling it from 1 to 0. Made per star on first use, so clones get their
+    /// own.
+    /// </summary>
+    public DualAnimation hiddenTween
+    {
+        get
+        {
+            if (_hiddenTween == null)
+            {
+                _hiddenTween = new DualAnimation();
+                _hiddenTween.Setup(transform as RectTransform, 0.25f, null);
+                _hiddenTween.SetScriptBased(1f, 0f, null, null);
+            }
+            return _hiddenTween;
+        }
+    }
+
+    /// <summary>
+    /// A soft pulse of the star after delay, repeated without end when loop is set.
+    /// </summary>
+    public void PlayDefaultAnimation(float delay, bool loop)
+    {
+        heStar.transform.DOKill();
+        heStar.transform.localScale = Vector3.one;
+        Tween pulse = heStar.transform.DOPunchScale(Vector3.one * 0.1f, 0.5f, 1, 1f).SetDelay(delay);
+        if (loop)
+            pulse.SetLoops(-1, LoopType.Restart);
+    }
+
+    public void SetMeterDirectToMin()
+    {
+        meter.SetPercentFast(pMinValue);
+    }
+
+    public void DoComplete(bool anim)
+    {
+        meter.SetPercentFast(pActualFullValue);
+        if (completeSprite != null)
+            heStar.sprite = completeSprite;
+        heStar.color = AssetTable.instance.goals.starColor;
+        if (anim)
+            PlayClosedAnimation(null);
+    }
+
+    public void DoClean()
+    {
+        if (cleanSprite != null)
+            heStar.sprite = cleanSprite;
+        heStar.color = Color.white;
+    }
+
+    public void PlayDefaultBounceOnAnimation(Action onDone)
+    {
+        PlayPunch(0.2f, 0.3f, onDone);
+    }
+
+    public void PlayClosedAnimation(Action onDone)
+    {
+        PlayPunch(0.4f, 0.5f, onDone);
+    }
+
+    void PlayPunch(float strength, float duration, Action onDone)
+    {
+        heStar.transform.DOKill(true);
+        heStar.transform.DOPunchScale(Vector3.one * strength, duration, 1, 1f).OnComplete(() =>
+        {
+            if (onDone != null)
+                onDone();
+        });
+    }
 }

@@ -110,14 +110,14 @@ public static class StaticHelper
 		{
 			StaticHelper.worldTransition = (array10[0] as WorldTransition);
 		}
-		Object[] array11 = Object.FindObjectsOfType<TutorialController>();
+		Object[] array11 = Object.FindObjectsOfType<Tutorial>();
 		if (array11 == null || array11.Length == 0)
 		{
 			Debug.Log("StaticHelper didn't find TutorialController in the scene!");
 		}
 		else
 		{
-			StaticHelper.tutorialController = (array11[0] as TutorialController);
+			StaticHelper.tutorialController = (array11[0] as Tutorial);
 		}
 		Object[] array12 = Object.FindObjectsOfType<UnlockController>();
 		if (array12 == null || array12.Length == 0)
@@ -214,7 +214,7 @@ public static class StaticHelper
 
 	public static WorldTransition worldTransition;
 
-	public static TutorialController tutorialController;
+	public static Tutorial tutorialController;
 
 	/// <summary>
 	/// countInfos is never set by Init and must be assigned from elsewhere.

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TimeScaleController : MonoBehaviour
 {
-    public float timeScale;
+    public float timeScale = 1f;
     public KeyCode slowMoButton;
     public float slowMoScale;
 

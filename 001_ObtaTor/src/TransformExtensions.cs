@@ -9,6 +9,15 @@ public static class TransformExtensions
 
     public static Transform FindDeepChild(this Transform aParent, string aName)
     {
+        // Depth first: a child's own subtree is searched before its next sibling.
+        foreach (Transform child in aParent)
+        {
+            if (child.name == aName)
+                return child;
+            Transform found = child.FindDeepChild(aName);
+            if (found != null)
+                return found;
+        }
         return null;
     }
 
@@ -55,6 +64,78 @@ public static class TransformExtensions
     /// </summary>
     public static void SetLayerRecursively(this GameObject obj, int layer)
     {
+        obj.layer = layer;
+        foreach (Transform child in obj.transform)
+            child.gameObject.SetLayerRecursively(layer);
     }
 
+    public static T[] GetComponentsInDirectChildren<T>(this Transform parent)
+    {
+        var found = new List<T>();
+        foreach (Transform child in parent)
+        {
+            T component = child.GetComponent<T>();
+            if (component != null) found.Add(component);
+        }
+        return found.ToArray();
+    }
+
+    public static Bounds GetTotalBounds(this Transform parent)
+    {
+        var bounds = new Bounds(parent.position, Vector3.zero);
+        foreach (var r in parent.GetComponentsInChildren<Renderer>())
+            bounds.Encapsulate(r.bounds);
+        return bounds;
+    }
+
+    public static void SetLocalX(this Transform t, float x)
+    {
+        Vector3 p = t.localPosition;
+        p.x = x;
+        t.localPosition = p;
+    }
+
+    public static void SetLocalY(this Transform t, float y)
+    {
+        Vector3 p = t.localPosition;
+        p.y = y;
+        t.localPosition = p;
+    }
+
+    public static void SetLocalRotation(this Transform t, Vector3 eulerAngles)
+    {
+        t.localRotation = Quaternion.Euler(eulerAngles);
+    }
+
+    public static void SetWidth(this RectTransform t, float width)
+    {
+        t.sizeDelta = new Vector2(width, t.sizeDelta.y);
+    }
+
+    public static void SetHeight(this RectTransform t, float height)
+    {
+        t.sizeDelta = new Vector2(t.sizeDelta.x, height);
+    }
+
+    public static void SetAnchoredPosition(this RectTransform t, Vector2 position)
+    {
+        t.anchoredPosition = position;
+    }
+
+    /// <summary>
+    /// Destroys each direct child that has a T (at once when immediate is set).
+    /// </summary>
+    public static void DestroyChildren<T>(this Transform t, bool immediate) where T : Component
+    {
+        for (int i = t.childCount - 1; i >= 0; i--)
+        {
+            GameObject child = t.GetChild(i).gameObject;
+            if (child.GetComponent<T>() == null)
+                continue;
+            if (immediate)
+                Object.DestroyImmediate(child);
+            else
+                Object.Destroy(child);
+        }
+    }
 }

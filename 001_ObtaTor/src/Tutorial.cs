@@ -1,4 +1,3 @@
-using CalleDex;
 using UnityEngine;
 
 /// <summary>

@@ -15,5 +15,7 @@ public class UIColor : MonoBehaviour
 
     void Start()
     {
+        target = GetComponent<Graphic>();
+        tween = target.DOColor(targetColor, duration).SetEase(ease).SetLink(gameObject);
     }
 }

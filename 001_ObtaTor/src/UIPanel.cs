@@ -10,12 +10,17 @@ public class UIPanel : MonoBehaviour
 
 	protected UIDirector owner;
 
+	protected DualAnimation dua = new DualAnimation();
+
+	protected bool showing;
+
 	public event Action OnHidden;
 
 	public event Action OnShown;
 
 	private void Awake()
 	{
+		this.canvasGroup = base.GetComponent<CanvasGroup>();
 	}
 
 	private void Start()
@@ -59,10 +64,11 @@ public class UIPanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Overrides fade and call OnShowFinished; the base leaves alpha unchanged.
+	/// The base fades in and calls OnShowFinished; overrides do their own animation and call it.
 	/// </summary>
 	protected virtual void ShowAnimation(bool with_animation = true)
 	{
+		this.canvasGroup.DOFade(1f, FADE_DURATION).OnComplete(this.OnShowFinished);
 	}
 
 	public virtual void Hide(bool with_animation = true)
@@ -84,6 +90,7 @@ public class UIPanel : MonoBehaviour
 
 	protected virtual void HideAnimation(bool with_animation = true)
 	{
+		this.canvasGroup.DOFade(0f, FADE_DURATION).OnComplete(this.OnHideFinished);
 	}
 
 	public virtual void OnShowFinished()
@@ -113,4 +120,6 @@ public class UIPanel : MonoBehaviour
 	{
 		return this.IsVisible() && this.canvasGroup.interactable;
 	}
+
+	public void SetGameObjectActive(bool active) => base.gameObject.SetActive(active);
 }

@@ -17,6 +17,7 @@ public class UIPopup : MonoBehaviour
 
 	private void Awake()
 	{
+		this.canvasGroup = base.GetComponent<CanvasGroup>();
 	}
 
 	private void Start()
@@ -122,4 +123,6 @@ public class UIPopup : MonoBehaviour
 	{
 		return this.IsVisible() && this.canvasGroup.interactable;
 	}
+
+	public void SetGameObjectActive(bool active) => base.gameObject.SetActive(active);
 }

@@ -16,5 +16,18 @@ public class UIGlow : MonoBehaviour
 
     void Start()
     {
+        // Pulses between the current alpha and targetAlpha without end; a CanvasGroup on the
+        // object takes the fade, else its Graphic does.
+        canvasGroup = GetComponent<CanvasGroup>();
+        if (canvasGroup != null)
+        {
+            tween = canvasGroup.DOFade(targetAlpha, duration);
+        }
+        else
+        {
+            target = GetComponent<Graphic>();
+            tween = target.DOFade(targetAlpha, duration);
+        }
+        tween.SetLoops(-1, LoopType.Yoyo).SetEase(ease).SetLink(gameObject);
     }
 }

@@ -15,9 +15,20 @@ public class UIGrow : MonoBehaviour
 
     void Start()
     {
+        StartAnimation();
     }
 
+    /// <summary>
+    /// Waits delay, then grows to targetScale and back, loops times.
+    /// </summary>
     public void StartAnimation()
     {
+        target = transform as RectTransform;
+        if (sequence != null)
+            sequence.Kill();
+        sequence = DOTween.Sequence();
+        sequence.AppendInterval(delay);
+        sequence.Append(target.DOScale(targetScale, duration));
+        sequence.SetLoops(loops, LoopType.Yoyo).SetLink(gameObject);
     }
 }

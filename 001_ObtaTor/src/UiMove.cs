@@ -16,5 +16,8 @@ public class UIMove : MonoBehaviour
 
     void Start()
     {
+        // Moves by deltaMove from where it stands, after delay.
+        target = transform as RectTransform;
+        tween = target.DOAnchorPos3D(deltaMove, duration).SetRelative(true).SetDelay(delay).SetEase(ease).SetLink(gameObject);
     }
 }

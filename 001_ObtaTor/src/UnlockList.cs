@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Assertions;
 
@@ -19,17 +20,17 @@ public class UnlockPage
 
     public bool IsUnlockAvailable()
     {
-        return default(bool);
+        return GetLockedItemCount() > 0;
     }
 
     public List<T> GetAllLockedItems<T>() where T : VisualData
     {
-        return default(List<T>);
+        return visuals.OfType<T>().Where(v => !StaticHelper.unlockController.IsUnlocked(v)).ToList();
     }
 
     public int GetLockedItemCount()
     {
-        return default(int);
+        return visuals.Count(v => v != null && !StaticHelper.unlockController.IsUnlocked(v));
     }
 
     /// <summary>
@@ -37,7 +38,9 @@ public class UnlockPage
     /// </summary>
     public int GetValueForUnlockedCount(int unlockedCount = -1)
     {
-        return default(int);
+        if (unlockedCount == -1)
+            unlockedCount = visuals.Count(v => v != null) - GetLockedItemCount();
+        return GetValueForItem(unlockedCount);
     }
 
     /// <summary>
@@ -45,12 +48,15 @@ public class UnlockPage
     /// </summary>
     public int GetValueForItem(int itemIt)
     {
-        return default(int);
+        // Past the last price the last one holds.
+        if (values == null || values.Length == 0)
+            return 0;
+        return values[Mathf.Clamp(itemIt, 0, values.Length - 1)];
     }
 
     public T[] GetAllItems<T>() where T : VisualData
     {
-        return default(T[]);
+        return visuals.OfType<T>().ToArray();
     }
 }
 
@@ -77,7 +83,9 @@ public class FirstUnlocks
 
     public VisualData GetElement(int index)
     {
-        return default(VisualData);
+        if (unlocks == null || index < 0 || index >= unlocks.Length || unlocks[index].visuals == null)
+            return null;
+        return unlocks[index].visuals.FirstOrDefault(v => v != null && !StaticHelper.unlockController.IsUnlocked(v));
     }
 }
 
@@ -96,21 +104,34 @@ public class UnlockList<T> : ScriptableObject where T : VisualData
 
     public void Init()
     {
+        lookup = new Dictionary<string, T>();
+        foreach (UnlockPage page in pages)
+        {
+            foreach (T item in page.visuals.OfType<T>())
+                lookup[item.id] = item;
+        }
+        if (starting != null)
+            lookup[starting.id] = starting;
     }
 
     public UnlockPage[] GetPagesByType(UnlockPageType t)
     {
-        return default(UnlockPage[]);
+        return pages.Where(p => p.type == t).ToArray();
     }
 
     public UnlockPage GetPageById(string id)
     {
-        return default(UnlockPage);
+        return pages.FirstOrDefault(p => p.id == id);
     }
 
     public T GetByName(string name)
     {
-        return default(T);
+        if (lookup == null)
+            Init();
+        T item;
+        if (name != null && lookup.TryGetValue(name, out item))
+            return item;
+        return null;
     }
 
     /// <summary>
@@ -118,37 +139,39 @@ public class UnlockList<T> : ScriptableObject where T : VisualData
     /// </summary>
     public bool IsUnlockAvailableInPageByNumber(int number)
     {
-        return default(bool);
+        return pages[number].IsUnlockAvailable();
     }
 
     public bool IsUnlockAvailableInPageByType(UnlockPageType t)
     {
-        return default(bool);
+        return GetPagesByType(t).Any(p => p.IsUnlockAvailable());
     }
 
     public List<T> GetAllLockedItemsByPage(int number)
     {
-        return default(List<T>);
+        return pages[number].GetAllLockedItems<T>();
     }
 
     public List<T> GetAllLockedItemsByPageType(UnlockPageType t)
     {
-        return default(List<T>);
+        return GetPagesByType(t).SelectMany(p => p.GetAllLockedItems<T>()).ToList();
     }
 
     public List<T> GetAllItemsByPageType(UnlockPageType t)
     {
-        return default(List<T>);
+        return GetPagesByType(t).SelectMany(p => p.GetAllItems<T>()).ToList();
     }
     
     public List<T> GetAllItemsByPageNumber(int number)
     {
-        return default(List<T>);
+        return pages[number].GetAllItems<T>().ToList();
     }
 
     public int GetItemCount()
     {
-        return default(int);
+        if (lookup == null)
+            Init();
+        return lookup.Count;
     }
 
     /// <summary>
@@ -156,16 +179,33 @@ public class UnlockList<T> : ScriptableObject where T : VisualData
     /// </summary>
     public T GetUnlockForPageType(UnlockPageType t, int unlockNumber)
     {
-        return default(T);
+        // The fixed order comes first; past it, or when its step is owned, a random locked item.
+        FirstUnlocks first = firstUnlocks == null ? null : firstUnlocks.FirstOrDefault(f => f.type == t);
+        T item = first == null ? null : first.GetElement(unlockNumber) as T;
+        if (item != null)
+            return item;
+        return RandomOf(GetAllLockedItemsByPageType(t));
     }
 
     public T GetUnlockForPage(UnlockPage page, int unlockNumber)
     {
-        return default(T);
+        FirstUnlocks first = firstUnlocks == null ? null : firstUnlocks.FirstOrDefault(f => f.type == page.type && f.id == page.id);
+        T item = first == null ? null : first.GetElement(unlockNumber) as T;
+        if (item != null)
+            return item;
+        return RandomOf(page.GetAllLockedItems<T>());
     }
 
     public T GetUnlockForPageId(string id, int unlockNumber)
     {
-        return default(T);
+        UnlockPage page = GetPageById(id);
+        return page == null ? null : GetUnlockForPage(page, unlockNumber);
+    }
+
+    private static T RandomOf(List<T> items)
+    {
+        if (items.Count == 0)
+            return null;
+        return items[UnityEngine.Random.Range(0, items.Count)];
     }
 }

@@ -86,4 +86,12 @@ public static class Vector3Extensions
     {
         return new Vector3(v.x, v.y, z);
     }
+
+    /// <summary>
+    /// Turns the point about the z axis through pivot by degrees (counter-clockwise).
+    /// </summary>
+    public static Vector3 RotateAround(this Vector3 point, Vector3 pivot, float degrees)
+    {
+        return Quaternion.Euler(0f, 0f, degrees) * (point - pivot) + pivot;
+    }
 }

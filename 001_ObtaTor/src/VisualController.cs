@@ -122,23 +122,23 @@ public partial class VisualController : MonoBehaviour {
 		defaultEnabledVisualPresets = enabledVisualPresets.ToArray();
 		defaultEnabledChallengeVisualPresets = enabledChallengeVisualPresets.ToArray();
 
-		LevelController.OnLevelCompleted += LevelController_OnLevelCompleted;
-		LevelController.OnLevelLoaded += LevelController_OnLevelLoaded;
-		UnlockController.OnDataChanged += UnlockController_OnDataChanged;
+		LevelController.Instance.OnLevelCompleted += LevelController_OnLevelCompleted;
+		LevelController.Instance.OnLevelLoaded += LevelController_OnLevelLoaded;
+		FindObjectOfType<UnlockController>().OnDataChanged += UnlockController_OnDataChanged;
 	}
 
 	/// <summary>
 	/// A level that names its own visual overrides the player's choice and the challenge rotation.
 	/// </summary>
 	private void LevelController_OnLevelCompleted() {
-		if (LevelController.current.data.visual.HasValue)
-			SetVisualPreset(LevelController.current.data.visual.Value);
+		if (LevelController.Instance.currentLevel.visual != null)
+			ApplyVisualPreset(LevelController.Instance.currentLevel.visual);
 	}
 
 	private void LevelController_OnLevelLoaded() {
-		if (LevelController.current.data.visual.HasValue)
-			SetVisualPreset(LevelController.current.data.visual.Value);
-		else if (LevelController.current.IsChallenge() && UserController.GetData().challengeVisual > 0) {
+		if (LevelController.Instance.currentLevel.visual != null)
+			ApplyVisualPreset(LevelController.Instance.currentLevel.visual);
+		else if (LevelController.Instance.currentLevel.IsChallenge() && defaultEnabledChallengeVisualPresets.Length > 0) {
 			// v keeps the id from before the step. This load shows the stored preset, the next
 			// challenge load shows the following one, and after the last entry the id wraps to 0.
 			int v = data.challengeVisualPresetId;
@@ -146,14 +146,13 @@ public partial class VisualController : MonoBehaviour {
 			if (data.challengeVisualPresetId >= defaultEnabledChallengeVisualPresets.Length) {
 				data.challengeVisualPresetId = 0;
 			}
-			if (v != 0 && UserController.GetData().challengeVisual == 2 && UnityEngine.Random.Range(0, 100) % 2 == 1) {
-				v -= 100;
-			}
 			SetVisualPreset(defaultEnabledChallengeVisualPresets[v]);
 		}
 	}
 
 	private void UnlockController_OnDataChanged() {
+		ApplyBallVisual(StaticHelper.unlockController.GetSelected<BallVisualData>());
+		ApplyCannonVisual(StaticHelper.unlockController.GetSelected<CannonVisualData>());
 	}
 
 	/// <summary>
@@ -282,23 +281,8 @@ public partial class VisualController : MonoBehaviour {
 		SliderCenterMat.SetColor("_Color", p.SliderCenterColor);
 		SliderSideMat.SetColor("_Color", p.SliderSideColor);
 
-		Cannon.SliderMaterials.ForEach((x) => {
-			x.SetColor("_Color", p.SliderCenterColor);
-		});
-
-		Cannon.SliderBarrelMaterials.ForEach((x) => {
-			x.SetColor("_Color", p.SliderSideColor);
-		});
-
-		Cannon.SliderSideMaterial.SetColor("_Color", p.SliderCenterColor);
-
-		Cannon.SliderRotateMaterials.ForEach((x) => {
-			x.SetColor("_Color", p.SliderSideColor);
-		});
-
-		Cannon.AngleVisualMaterials.ForEach((x) => {
-			x.SetColor("_TintColor", p.SliderSideColor);
-		});
+		SliderRotate.SetColor("_Color", p.SliderSideColor);
+		SliderAngle.SetColor("_TintColor", p.SliderSideColor);
 
 		LightSpotMat.SetColor("_TintColor", p.LightSpotColor);
 		LightSpotMat.SetFloat("_SoftParticlesFactor", p.LightSpotIntensity);
@@ -333,10 +317,10 @@ public partial class VisualController : MonoBehaviour {
 		// Each monster gets its own random texture. Renderer.material gives it a per-renderer
 		// instance, so other monsters are unaffected. Random.Range with ints excludes the max, so
 		// the index stays below the length.
-		Monster[] monsters = FindObjectsOfType<Monster>();
+		MonsterBucket[] monsters = FindObjectsOfType<MonsterBucket>();
 		if (p.monsterTextures.Length>0) {
-			foreach (Monster rb in monsters) {
-				rb.body.GetComponent<MeshRenderer>().material.SetTexture("_MainTex", p.monsterTextures[Mathf.FloorToInt(UnityEngine.Random.Range(0, p.monsterTextures.Length))]);
+			foreach (MonsterBucket rb in monsters) {
+				rb.GetComponentInChildren<MeshRenderer>().material.SetTexture("_MainTex", p.monsterTextures[Mathf.FloorToInt(UnityEngine.Random.Range(0, p.monsterTextures.Length))]);
 			}
 		}
 

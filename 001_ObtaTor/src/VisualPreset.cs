@@ -1,5 +1,4 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// A world theme asset. worldStyle is the key matched against the controller's preset lists; if two
@@ -39,6 +38,11 @@ public class VisualPreset : ScriptableObject
     public Color ObsPivotColor;
     public Sprite iconObstacleBasic;
     public Sprite iconObstacleMoveable;
+
+    /// <summary>
+    /// Bucket looks of this theme (hit, filled and golden).
+    /// </summary>
+    public BucketLook buckets = new BucketLook();
 
     /// <summary>
     /// Does nothing when no VisualController is in the scene.

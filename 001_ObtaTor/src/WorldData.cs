@@ -12,6 +12,17 @@ public class WorldData : ScriptableObject
 	public WorldData.MaterialReplace[] materials;
 	public WorldData.Element GetElementForType(WorldController.Part p)
 	{
+		if (replacers == null)
+		{
+			return null;
+		}
+		foreach (WorldData.Element e in replacers)
+		{
+			if (e.type == p)
+			{
+				return e;
+			}
+		}
 		return null;
 	}
 	[Serializable]

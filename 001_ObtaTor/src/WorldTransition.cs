@@ -57,9 +57,9 @@ public class WorldTransition : MonoBehaviour
         const int count = 4;
 
         // From world 6 on, presets are drawn from a generated pool instead of the fixed list.
-        if (World.Get() >= 6)
+        if (StaticHelper.worldController.data.currentWorldIndex >= 6)
         {
-            var visualController = new VisualController(VisualsPreset<WorldVisualData>.Get("DEFAULT"));
+            var visualController = StaticHelper.visualController;
 
             var dis2 = new[] { 4, 5 };
             var dis4 = new[] { 1, 2 };
@@ -68,13 +68,13 @@ public class WorldTransition : MonoBehaviour
 
             // Eight entries pairing presetIt 0 to 3 each with two mirrored visual orders, plus
             // three fixed presets, for eleven equally likely choices.
-            var pr = FE.Loop(8, i => new PresetChoice
+            var pr = Enumerable.Range(0, 8).Select(i => new PresetChoice
             {
                 presetIt = i/2,
                 visuals = (i%2) == 0 ? new[] { 1, 0, 3 } : new [] { 3, 0, 1},
                 challenges = dis2,
                 vs = visualController,
-            });
+            }).ToList();
 
             pr.Add(new PresetChoice
             {
@@ -97,28 +97,19 @@ public class WorldTransition : MonoBehaviour
                 presetIt = 2,
                 visuals = dis5,
                 challenges = dis5,
-                vs = new VisualController(VisualsPreset<LevelVisualData>.Get("PRESIAN_PALACE"))
+                vs = visualController
             });
             
             
-            var preset = pr.GetRandom();
-            WorldTransitionVisual.ActivateVisual(preset.vs, preset.presetIt, preset.challenges, preset.visuals);
+            var preset = pr.Random();
+            ActivateVisual(preset.vs, preset.presetIt, preset.challenges, preset.visuals);
             
         }
         else
         {
-            // These calls clear visualsPresets on objects 2 and 5 of a controller freshly built
-            // from the DEFAULT preset. Whether that reaches shared data depends on whether Get
-            // returns a copy.
-            VisualController vs = new VisualController(VisualsPreset<WorldVisualData>.Get("DEFAULT"));
+            VisualController vs = StaticHelper.visualController;
             
-            var dummy = vs.Obj<WorldVisualData>(2);
-            dummy.visualsPresets.Clear();
-            var dummy2 = vs.Obj<WorldVisualData>(5);
-            dummy2.visualsPresets.Clear();
-            
-            // Each entry has an equal chance. Entries that name a level preset use their own
-            // controller instead of vs.
+            // Each entry has an equal chance.
             List<PresetChoice> pr = new()
             {
                 new()
@@ -175,28 +166,28 @@ public class WorldTransition : MonoBehaviour
                     presetIt = 2,
                     visuals = (new[] { 4, 5, 2 }),
                     challenges = (new[] { 3, 3 }),
-                    vs = new VisualController(VisualsPreset<LevelVisualData>.Get("ANCIENT_RUINS"))
+                    vs = vs
                 },
                 new()
                 {
                     presetIt = count,
                     visuals = (new[] { 0, 1, 3 }),
                     challenges = (new[] { 0, 4 }),
-                    vs = new VisualController(VisualsPreset<LevelVisualData>.Get("CEMETERY"))
+                    vs = vs
                 },
                 new()
                 {
                     presetIt = 3,
                     visuals = (new[] { 5, 6, 3 }),
                     challenges = (new[] { 0, 5 }),
-                    vs = new VisualController(VisualsPreset<LevelVisualData>.Get("PRESIAN_PALACE"))
+                    vs = vs
                 },
                 new()
                 {
                     presetIt = 0,
                     visuals = (new[] { 0, 2, 5 }),
                     challenges = (new[] { 2, 1 }),
-                    vs =new VisualController(VisualsPreset<LevelVisualData>.Get("EGYPT")),
+                    vs = vs,
                 },
                 new()
                 {
@@ -214,10 +205,37 @@ public class WorldTransition : MonoBehaviour
                 },
             };
 
-            var preset = pr.GetRandom();
-            WorldTransitionVisual.ActivateVisual(preset.vs, preset.presetIt, preset.challenges, preset.visuals);
+            var preset = pr.Random();
+            ActivateVisual(preset.vs, preset.presetIt, preset.challenges, preset.visuals);
         }
      
+    }
+
+    /// <summary>
+    /// Shows the screen for the current world: its background, obstacle icons from the chosen
+    /// presets (wrapping round the presets there are) and the world number, then pops in the
+    /// emblem, the ribbon and the play button.
+    /// </summary>
+    private void ActivateVisual(VisualController vs, int presetIt, int[] challenges, int[] visuals)
+    {
+        canvas.gameObject.SetActive(true);
+        canvas.alpha = 0f;
+        canvas.DOFade(1f, 0.3f);
+        HideAllBGS();
+        GetCurrentBG().gameObject.SetActive(true);
+        VisualPreset[] presets = vs.visualPresets;
+        for (int i = 0; i < basicObstacles.Length && presets.Length > 0; i++)
+            basicObstacles[i].sprite = presets[(presetIt + visuals[i % visuals.Length]) % presets.Length].iconObstacleBasic;
+        for (int i = 0; i < movingObstacles.Length && presets.Length > 0; i++)
+            movingObstacles[i].sprite = presets[(presetIt + challenges[i % challenges.Length]) % presets.Length].iconObstacleMoveable;
+        ribbonText.text = "WORLD " + (StaticHelper.worldController.data.currentWorldIndex + 1);
+        worldEmblem.localScale = Vector3.zero;
+        worldEmblem.DOScale(Vector3.one, 0.5f).SetEase(Ease.OutBack).SetDelay(0.3f);
+        ribbon.localScale = Vector3.zero;
+        ribbon.DOScale(Vector3.one, 0.4f).SetEase(Ease.OutBack).SetDelay(0.6f);
+        playButton.alpha = 0f;
+        playButton.DOFade(1f, 0.3f).SetDelay(1f);
+        StaticHelper.audio.worldTransition.Play();
     }
 
     public void OnPlayButton()
@@ -276,7 +294,7 @@ public class WorldTransition : MonoBehaviour
     /// </summary>
     RectTransform GetCurrentBG()
     {
-        int currentWorld = World.Get();
+        int currentWorld = StaticHelper.worldController.data.currentWorldIndex;
 
         if (currentWorld < 5)
             return backgrounds[0];
@@ -293,14 +311,12 @@ public class WorldTransition : MonoBehaviour
             obs.gameObject.SetActive(false);
     }
 
-    [VisibleInInspector]
+    [Button]
     void PlayCurrentLevel()
     {
-        MapGenerator.Create();
-        // rest of the stuff is called in starter
+        canvas.DOFade(0f, 0.3f).OnComplete(() => canvas.gameObject.SetActive(false));
         
-        Starter starter = FindObjectOfType<Starter>();
-        starter.Continue();
+        StaticHelper.levelController.StartLevel();
     }
 
     private struct PresetChoice

@@ -1,30 +1,17 @@
-// Stand-in for Unity's Camera (UnityEngine) with CameraClearFlags: a perspective camera placed by its Transform,
+// Stand-in for Unity's Camera (UnityEngine): a perspective camera placed by its Transform,
 // looking down its +z, with a vertical field of view, rendering to the whole screen (Screen.width x Screen.height).
 // It converts between world, viewport and screen points and makes rays; nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags
-	{
-		Skybox = 1,
-		Color = 2,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
-	}
-
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public Color backgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public int cullingMask = -1;
-		public float depth;
 
-		/// <summary>The first enabled camera on an active object tagged "MainCamera", else the first camera.</summary>
+		/// <summary>The first enabled camera on an active object tagged "MainCamera", else the first enabled camera, else the first camera.</summary>
 		public static Camera main
 		{
 			get
@@ -40,12 +27,12 @@ namespace UnityEngine
 				}
 				for (int i = 0; i < cameras.Length; i++)
 				{
-					if (cameras[i])
+					if (cameras[i] && cameras[i].isActiveAndEnabled)
 					{
 						return cameras[i];
 					}
 				}
-				return null;
+				return cameras.Length > 0 ? cameras[0] : null;
 			}
 		}
 

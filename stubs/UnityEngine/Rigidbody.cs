@@ -49,7 +49,6 @@ namespace UnityEngine
 		public float angularDrag = 0.05f;
 		public RigidbodyConstraints constraints;
 		public CollisionDetectionMode collisionDetectionMode;
-		public bool detectCollisions = true;
 
 		[SerializeField] private float m_Mass = 1f;
 

@@ -38,6 +38,9 @@ namespace SayKit
 		public static readonly ConfigParam ChallengeLevels = new ConfigParam("challenge_levels");
 		public static readonly ConfigParam ChallengeFromLevel = new ConfigParam("challenge_from_level");
 		public static readonly ConfigParam ChallengeCooldown = new ConfigParam("challenge_cooldown");
+		public static readonly ConfigParam ChallengeRematchEnabled = new ConfigParam("challenge_rematch_enabled");
+		public static readonly ConfigParam SkipLoseReq = new ConfigParam("skip_lose_req");
+		public static readonly ConfigParam SkipChallengeLoseReq = new ConfigParam("skip_challenge_lose_req");
 
 		public static readonly ConfigParam LbEnabled = new ConfigParam("lb_enabled");
 		public static readonly ConfigParam LbCurrencyMin = new ConfigParam("lb_currency_min");
