@@ -28,9 +28,10 @@ public partial class GameBuilder
 
         var levelController = Make("LevelController", root, false).AddComponent<LevelController>();
         levelController.levelsData = ScriptableObject.CreateInstance<LevelsData>();
-        levelController.levelsData.levels = new[] { MakeLevel("Level 1", 1, 2), MakeLevel("Level 2", 2, 3), MakeLevel("Level 3", 3, 4) };
+        // The third level has fewer balls than its bucket needs: it can only be lost (or skipped).
+        levelController.levelsData.levels = new[] { MakeLevel("Level 1", 3, 2), MakeLevel("Level 2", 4, 3), MakeLevel("Level 3", 2, 3) };
         levelController.challengeLevels = ScriptableObject.CreateInstance<LevelsData>();
-        levelController.challengeLevels.levels = new[] { MakeLevel("Boss 1", 1, 2, true) };
+        levelController.challengeLevels.levels = new[] { MakeLevel("Boss 1", 3, 2, true) };
         levelController.gameObject.SetActive(true);
 
         var gameController = Make("GameController", root, false).AddComponent<GameController>();
@@ -71,7 +72,9 @@ public partial class GameBuilder
         unlocks.cannons.firstUnlocks = new FirstUnlocks[0];
         progress.SetActive(true);
 
+        // The levels are built at the game's scale, so the camera rig is scaled up to frame them.
         var cameras = Make("Cameras", root, false);
+        cameras.transform.localScale = Vector3.one * 40;
         var cameraController = cameras.AddComponent<CameraController>();
         var mainCamera = Make("Main Camera", cameras.transform);
         mainCamera.tag = "MainCamera";
@@ -92,44 +95,66 @@ public partial class GameBuilder
     // ------------------------------ LEVELS ------------------------------
 
     /// <summary>
-    /// A level whose cannon points down into a bucket below it, with a ball killer under both.
+    /// A level whose cannon points down into a bucket below it, with a ball destroyer under both.
+    /// The liquid heights of the game's buckets are world heights, so the bucket stands at y 0.
     /// </summary>
     private Level MakeLevel(string name, int cannonBalls, int requiredBalls, bool challenge = false)
     {
         var level = Make(name, templates).AddComponent<Level>();
         level.challenge = challenge;
-        level.transform.position = new Vector3(0, 0, 34);
+        level.transform.position = new Vector3(0, 0, 860);
         MakeCannon(level.transform, cannonBalls);
         MakeBucket(level.transform, requiredBalls);
+        var floor = Make("Floor", level.transform);
+        floor.transform.localPosition = new Vector3(0, -60, 0);
+        var floorCollider = floor.AddComponent<BoxCollider>();
+        floorCollider.isTrigger = true;
+        floorCollider.size = new Vector3(400, 20, 400);
+        floor.AddComponent<BallDestroyer>();
         return level;
     }
 
     private void MakeCannon(Transform level, int balls)
     {
         var cannonObject = Make("Cannon", level);
-        cannonObject.transform.localPosition = new Vector3(0, 2, 0);
-        cannonObject.transform.localRotation = Quaternion.Euler(90, 0, 0);
-        cannonObject.AddComponent<BoxCollider>().size = Vector3.one;
+        cannonObject.transform.localPosition = new Vector3(0, 130, 0);
+        cannonObject.AddComponent<BoxCollider>().size = new Vector3(8, 8, 8);
         var cannon = cannonObject.AddComponent<Cannon>();
         cannon.balls = balls;
         cannon.aimTransform = Make("Aim", cannonObject.transform).transform;
-        cannon.aimTransform.localPosition = new Vector3(0, 0, 0.6f);
+        cannon.aimTransform.rotation = Quaternion.Euler(90, 0, 0);
     }
 
     private void MakeBucket(Transform level, int requiredBalls)
     {
         var bucketObject = Make("Bucket", level);
-        bucketObject.transform.localPosition = new Vector3(0, -2, 0);
         var bucket = bucketObject.AddComponent<Bucket>();
         bucket.requiredBalls = requiredBalls;
+        bucket.liquidLevel = 100;
+        bucket.liquidRenderer = Make("Liquid", bucketObject.transform).AddComponent<MeshRenderer>();
+        bucket.liquidRenderer.transform.localPosition = new Vector3(0, 100, 0);
+        bucket.waterPs = Make("Water", bucketObject.transform).AddComponent<ParticleSystem>();
+        bucket.filledContainer = Make("Filled", bucketObject.transform);
+        bucket.visual = bucketObject.transform;
+        var trigger = Make("Trigger", bucketObject.transform);
+        var box = trigger.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.center = new Vector3(0, 57.5f, 0);
+        box.size = new Vector3(4, 135, 4);
+        trigger.AddComponent<Rigidbody>().isKinematic = true;
+        trigger.AddComponent<BucketTriggerArea>();
     }
 
     private GameObject MakeBallPrefab()
     {
         var ball = Make("Ball", templates);
+        ball.layer = 10;
         var body = ball.AddComponent<Rigidbody>();
-        ball.AddComponent<SphereCollider>().radius = 0.2f;
+        ball.AddComponent<SphereCollider>().radius = 0.5f;
         ball.AddComponent<Ball>().rb = body;
+        var visual = Make("Visual", ball.transform).AddComponent<BallVisual>();
+        visual.mr = visual.gameObject.AddComponent<MeshRenderer>();
+        visual.mf = visual.gameObject.AddComponent<MeshFilter>();
         return ball;
     }
 

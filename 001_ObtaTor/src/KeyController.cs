@@ -12,7 +12,7 @@ public class KeyController : MonoBehaviour {
 
 
     void Awake() {
-        data = PersistentData.LoadJsonData<Data>(DATA_KEY);
+        PersistentData.TryLoadJsonData(DATA_KEY, out data);
         LevelController.Instance.OnLevelLoaded += OnLevelLoaded;
         LevelController.Instance.OnLevelCompleted += OnLevelCompleted;
     }

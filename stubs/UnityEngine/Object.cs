@@ -52,12 +52,6 @@ namespace UnityEngine
 			return this.m_InstanceId;
 		}
 
-		/// <summary>True while the object has not been destroyed.</summary>
-		internal bool IsAlive
-		{
-			get { return !this.m_Destroyed; }
-		}
-
 		internal static bool IsNullOrDestroyed(Object o)
 		{
 			return (object)o == null || o.m_Destroyed;
@@ -125,11 +119,6 @@ namespace UnityEngine
 		}
 
 		public static void DestroyImmediate(Object obj)
-		{
-			DestroyImmediate(obj, false);
-		}
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
 		{
 			if (IsNullOrDestroyed(obj))
 			{
@@ -212,11 +201,6 @@ namespace UnityEngine
 			return Registry.FindFirst(type, false);
 		}
 
-		public static Object FindObjectOfType(Type type, bool includeInactive)
-		{
-			return Registry.FindFirst(type, includeInactive);
-		}
-
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return Registry.FindAll<T>(false);
@@ -225,16 +209,6 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
 		{
 			return Registry.FindAll<T>(includeInactive);
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return Registry.FindAll(type, false);
-		}
-
-		public static Object[] FindObjectsOfType(Type type, bool includeInactive)
-		{
-			return Registry.FindAll(type, includeInactive);
 		}
 
 		public static T FindAnyObjectByType<T>() where T : Object

@@ -215,13 +215,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		internal static Object[] FindAll(Type type, bool includeInactive)
-		{
-			List<Object> list = new List<Object>();
-			Collect(type, includeInactive, list.Add);
-			return list.ToArray();
-		}
-
 		private static void Collect(Type type, bool includeInactive, Action<Object> add)
 		{
 			Action<Object> visit = o =>
