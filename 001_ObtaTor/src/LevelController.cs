@@ -175,6 +175,7 @@ public class LevelController : Singleton<LevelController>
     public void StartLevel()
     {
         Level template = ShouldLoadChallengeLevel() ? GetChallengeLevel() : GetNormalLevel();
+        replaying = false;
         currentLevelTries++;
         AddLevelToPlayedLists(template);
         SaveData();
@@ -184,6 +185,8 @@ public class LevelController : Singleton<LevelController>
     }
 
     Level currentTemplate;
+    // A replay of the completed level: winning it again moves no progress on.
+    bool replaying;
 
     void SpawnLevel(Level template)
     {
@@ -213,7 +216,8 @@ public class LevelController : Singleton<LevelController>
         completedLevelId = GetCurrentLevelId();
         StaticHelper.gameController.fastLevelComplete = forceFast;
         SaykitTracker.LevelCompleted(GetSaykitTrackingLevelIndex());
-        if (currentLevel.IsChallenge())
+        if (replaying) { }
+        else if (currentLevel.IsChallenge())
         {
             data.challengeIndex++;
             data.levelsWithoutChallenge = 0;
@@ -243,6 +247,7 @@ public class LevelController : Singleton<LevelController>
     public void RestartCompletedLevel()
     {
         SpawnLevel(currentLevel.IsChallenge() ? challengeLevels.levels[completedLevelId] : GetLevelFromId(completedLevelId));
+        replaying = true;
         OnLevelLoaded();
     }
 
@@ -396,7 +401,7 @@ public class LevelController : Singleton<LevelController>
     /// <returns>The current level identifier.</returns>
     public int GetCurrentLevelId()
     {
-        return currentLevel.IsChallenge() ? GetLevelId(currentTemplate) : data.currentLevelId;
+        return GetLevelId(currentTemplate);
     }
 
 

@@ -123,8 +123,6 @@ namespace UnityEngine
 		public string menuName { get; set; }
 
 		public string fileName { get; set; }
-
-		public int order { get; set; }
 	}
 
 	/// <summary>The moment of start-up at which EngineLoop.RunRuntimeInitializeMethods calls a method.</summary>

@@ -1,9 +1,9 @@
-// Stand-in for Unity's coroutine machinery (UnityEngine): YieldInstruction, Coroutine, WaitForSeconds,
-// WaitForSecondsRealtime, WaitForEndOfFrame, WaitForFixedUpdate, CustomYieldInstruction, WaitUntil, WaitWhile, and the
+// Stand-in for Unity's coroutines (UnityEngine): YieldInstruction, Coroutine, WaitForSeconds, WaitForEndOfFrame, and the
 // scheduler that resumes coroutines on the player loop. A coroutine runs at once up to its first yield; `yield return null`
 // resumes it after Update of the next frame, WaitForSeconds once scaled time has passed (at the earliest next frame),
-// WaitForEndOfFrame after LateUpdate, WaitForFixedUpdate after the next fixed step; a nested IEnumerator runs inside it
-// and a Coroutine is waited for. Coroutines stop when their MonoBehaviour is destroyed or its GameObject deactivated.
+// WaitForEndOfFrame after LateUpdate; a yielded IEnumerator runs inside it and a yielded Coroutine is waited for.
+// Coroutines stop when their MonoBehaviour is destroyed or its GameObject deactivated. Also Invoke: a method called by
+// name once scaled time has passed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,7 +21,6 @@ namespace UnityEngine
 			NextFrame,
 			Seconds,
 			EndOfFrame,
-			FixedUpdate,
 			Other
 		}
 
@@ -57,92 +56,9 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-
-		public object Current
-		{
-			get { return null; }
-		}
-
-		public bool MoveNext()
-		{
-			return this.keepWaiting;
-		}
-
-		public virtual void Reset()
-		{
-		}
-	}
-
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		private float m_WaitUntil = -1f;
-
-		public WaitForSecondsRealtime(float time)
-		{
-			this.waitTime = time;
-		}
-
-		public float waitTime { get; set; }
-
-		public override bool keepWaiting
-		{
-			get
-			{
-				if (this.m_WaitUntil < 0f)
-				{
-					this.m_WaitUntil = Time.realtimeSinceStartup + this.waitTime;
-				}
-				if (Time.realtimeSinceStartup < this.m_WaitUntil)
-				{
-					return true;
-				}
-				this.m_WaitUntil = -1f;
-				return false;
-			}
-		}
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		private readonly Func<bool> m_Predicate;
-
-		public WaitUntil(Func<bool> predicate)
-		{
-			this.m_Predicate = predicate;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return !this.m_Predicate(); }
-		}
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		private readonly Func<bool> m_Predicate;
-
-		public WaitWhile(Func<bool> predicate)
-		{
-			this.m_Predicate = predicate;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return this.m_Predicate(); }
-		}
-	}
-
 	internal static class Coroutines
 	{
 		private static readonly List<Coroutine> s_Running = new List<Coroutine>();
-		private static int s_FixedSteps;
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -222,12 +138,6 @@ namespace UnityEngine
 				{
 					co.m_Wait = Coroutine.Wait.EndOfFrame;
 					co.m_ResumeFrame = Time.frameCount;
-					return;
-				}
-				if (y is WaitForFixedUpdate)
-				{
-					co.m_Wait = Coroutine.Wait.FixedUpdate;
-					co.m_ResumeFrame = s_FixedSteps + 1;
 					return;
 				}
 				Coroutine other = y as Coroutine;
@@ -326,33 +236,6 @@ namespace UnityEngine
 			ResumeWhere(co => co.m_Wait == Coroutine.Wait.EndOfFrame && frame >= co.m_ResumeFrame);
 		}
 
-		/// <summary>After each fixed step's physics.</summary>
-		internal static void RunFixedPhase()
-		{
-			s_FixedSteps++;
-			int step = s_FixedSteps;
-			ResumeWhere(co => co.m_Wait == Coroutine.Wait.FixedUpdate && step >= co.m_ResumeFrame);
-		}
-
-		internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine co in s_Running)
-			{
-				if (ReferenceEquals(co.m_Owner, owner) && ReferenceEquals(co.m_Routine, routine))
-				{
-					Kill(co);
-				}
-			}
-		}
-
-		internal static void Stop(MonoBehaviour owner, Coroutine routine)
-		{
-			if (routine != null && ReferenceEquals(routine.m_Owner, owner))
-			{
-				Kill(routine);
-			}
-		}
-
 		internal static void StopAll(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in s_Running)
@@ -371,7 +254,6 @@ namespace UnityEngine
 				Kill(co);
 			}
 			s_Running.Clear();
-			s_FixedSteps = 0;
 		}
 	}
 
@@ -382,43 +264,25 @@ namespace UnityEngine
 			public MonoBehaviour Owner;
 			public string Method;
 			public double Next;
-			public double Rate;
 			public bool Cancelled;
 		}
 
 		private static readonly List<Entry> s_Entries = new List<Entry>();
 
-		internal static void Add(MonoBehaviour owner, string methodName, float time, float repeatRate)
+		internal static void Add(MonoBehaviour owner, string methodName, float time)
 		{
-			if (repeatRate >= 0f && repeatRate <= 1e-5f)
-			{
-				Debug.LogError("Invoke repeat rate has to be larger than 0.00001F");
-				return;
-			}
-			s_Entries.Add(new Entry { Owner = owner, Method = methodName, Next = Time.s_Time + Math.Max(0f, time), Rate = repeatRate });
+			s_Entries.Add(new Entry { Owner = owner, Method = methodName, Next = Time.s_Time + Math.Max(0f, time) });
 		}
 
-		internal static void Cancel(MonoBehaviour owner, string methodName)
+		internal static void CancelAll(MonoBehaviour owner)
 		{
 			foreach (Entry e in s_Entries)
 			{
-				if (ReferenceEquals(e.Owner, owner) && (methodName == null || e.Method == methodName))
+				if (ReferenceEquals(e.Owner, owner))
 				{
 					e.Cancelled = true;
 				}
 			}
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-		{
-			foreach (Entry e in s_Entries)
-			{
-				if (!e.Cancelled && ReferenceEquals(e.Owner, owner) && (methodName == null || e.Method == methodName))
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 
 		/// <summary>Calls the Invokes that are due (scaled time).</summary>
@@ -440,14 +304,7 @@ namespace UnityEngine
 					e.Cancelled = true;
 					continue;
 				}
-				if (e.Rate > 0)
-				{
-					e.Next += e.Rate;
-				}
-				else
-				{
-					e.Cancelled = true;
-				}
+				e.Cancelled = true;
 				System.Reflection.MethodInfo m = Messages.FindParameterless(e.Owner.GetType(), e.Method);
 				if (m == null)
 				{

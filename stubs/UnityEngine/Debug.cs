@@ -49,11 +49,6 @@ namespace UnityEngine
 			Write("Error: ", message);
 		}
 
-		public static void LogError(object message, Object context)
-		{
-			Write("Error: ", message);
-		}
-
 		/// <summary>One line: "Error: TYPE: MESSAGE at FIRST-STACK-FRAME".</summary>
 		public static void LogException(Exception exception)
 		{
@@ -74,11 +69,6 @@ namespace UnityEngine
 				line += " at " + first;
 			}
 			Write("Error: ", line);
-		}
-
-		public static void LogException(Exception exception, Object context)
-		{
-			LogException(exception);
 		}
 	}
 }

@@ -1,7 +1,7 @@
 // Part of the stand-in Unity engine, in Unity's place as the player: the host API that steps the player loop.
-// Step() plays one frame: Time advances; fixed steps (FixedUpdate, then Physics.Simulate, then WaitForFixedUpdate
-// coroutines) run by an accumulator of scaled time; Start for new scripts; Update; coroutines and Invokes; the Updating
-// event (tweens, MEC); LateUpdate; end-of-frame coroutines; pending Destroys; then the frame's key presses are cleared.
+// Step() plays one frame: Time advances; fixed steps (FixedUpdate, then Physics.Simulate) run by an accumulator of
+// scaled time; Start for new scripts; Update; coroutines and Invokes; the Updating event (tweens, MEC); LateUpdate;
+// end-of-frame coroutines; pending Destroys; then the frame's key presses are cleared.
 // Reset() wipes the world for a fresh start; RunRuntimeInitializeMethods() plays the engine's start-up calls.
 using System;
 using System.Collections.Generic;
@@ -128,7 +128,6 @@ namespace UnityEngine
 					{
 						Debug.LogException(e);
 					}
-					Coroutines.RunFixedPhase();
 				}
 				finally
 				{

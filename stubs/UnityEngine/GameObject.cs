@@ -143,7 +143,7 @@ namespace UnityEngine
 			return (T)(object)this.GetComponent(typeof(T));
 		}
 
-		public Component GetComponent(Type type)
+		internal Component GetComponent(Type type)
 		{
 			foreach (Component c in this.m_Components)
 			{
@@ -164,20 +164,7 @@ namespace UnityEngine
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
-			this.GetComponents<T>(list);
-			return list.ToArray();
-		}
-
-		public void GetComponents<T>(List<T> results)
-		{
-			results.Clear();
-			this.CollectOwn(typeof(T), results);
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			this.CollectOwn(type, list);
+			this.CollectOwn(typeof(T), list);
 			return list.ToArray();
 		}
 
@@ -192,22 +179,12 @@ namespace UnityEngine
 			}
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return this.GetComponentInChildren<T>(false);
-		}
-
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			return (T)(object)this.GetComponentInChildren(typeof(T), includeInactive);
 		}
 
-		public Component GetComponentInChildren(Type type)
-		{
-			return this.GetComponentInChildren(type, false);
-		}
-
-		public Component GetComponentInChildren(Type type, bool includeInactive)
+		private Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			if (!includeInactive && !this.activeInHierarchy)
 			{
@@ -238,11 +215,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponentsInChildren<T>()
-		{
-			return this.GetComponentsInChildren<T>(false);
-		}
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			List<T> list = new List<T>();
@@ -250,7 +222,7 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
+		private void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
 		{
 			results.Clear();
 			if (!includeInactive && !this.activeInHierarchy)
@@ -258,16 +230,6 @@ namespace UnityEngine
 				return;
 			}
 			CollectInChildren(this, typeof(T), includeInactive, results);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			List<Component> list = new List<Component>();
-			if (includeInactive || this.activeInHierarchy)
-			{
-				CollectInChildren(this, type, includeInactive, list);
-			}
-			return list.ToArray();
 		}
 
 		private static void CollectInChildren<T>(GameObject go, Type type, bool includeInactive, List<T> results)
@@ -283,17 +245,12 @@ namespace UnityEngine
 			}
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			return this.GetComponentInParent<T>(false);
-		}
-
 		public T GetComponentInParent<T>(bool includeInactive)
 		{
 			return (T)(object)this.GetComponentInParent(typeof(T), includeInactive);
 		}
 
-		public Component GetComponentInParent(Type type, bool includeInactive = false)
+		private Component GetComponentInParent(Type type, bool includeInactive)
 		{
 			for (Transform t = this.m_Transform; t != null; t = t.m_Parent)
 			{
@@ -332,5 +289,11 @@ namespace UnityEngine
 		{
 			return Registry.FindGameObject(name);
 		}
+	}
+
+	public enum SendMessageOptions
+	{
+		RequireReceiver = 0,
+		DontRequireReceiver = 1
 	}
 }

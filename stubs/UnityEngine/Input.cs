@@ -1,6 +1,6 @@
 // Stand-in for Unity's Input (UnityEngine) and KeyCode: the keyboard as the host feeds it. A key pressed through
-// EngineLoop.PressKey is down (GetKeyDown and GetKey) during the next frame and up (GetKeyUp) the frame after.
-// There is no mouse or touch screen here (Lean Touch gets its fingers from the host).
+// EngineLoop.PressKey is down (GetKeyDown and GetKey) during the next frame. There is no mouse or touch screen here
+// (Lean Touch gets its fingers from the host).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		private static readonly HashSet<KeyCode> s_Pressed = new HashSet<KeyCode>();
 		private static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
-		private static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
-		private static readonly HashSet<KeyCode> s_Released = new HashSet<KeyCode>();
 
 		public static bool multiTouchEnabled { get; set; } = true;
 
@@ -24,11 +22,6 @@ namespace UnityEngine
 			return s_Down.Contains(key);
 		}
 
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return s_Up.Contains(key);
-		}
-
 		internal static void Press(KeyCode key)
 		{
 			if (key != KeyCode.None)
@@ -39,9 +32,6 @@ namespace UnityEngine
 
 		internal static void BeginFrame()
 		{
-			s_Up.Clear();
-			s_Up.UnionWith(s_Released);
-			s_Released.Clear();
 			s_Down.Clear();
 			s_Down.UnionWith(s_Pressed);
 			s_Pressed.Clear();
@@ -49,7 +39,6 @@ namespace UnityEngine
 
 		internal static void EndFrame()
 		{
-			s_Released.UnionWith(s_Down);
 			s_Down.Clear();
 		}
 
@@ -57,8 +46,6 @@ namespace UnityEngine
 		{
 			s_Pressed.Clear();
 			s_Down.Clear();
-			s_Up.Clear();
-			s_Released.Clear();
 			multiTouchEnabled = true;
 		}
 	}

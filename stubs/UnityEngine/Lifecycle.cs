@@ -463,7 +463,7 @@ namespace UnityEngine
 					Messages.Send(mb, "OnDestroy");
 				}
 				Coroutines.StopAll(mb);
-				Invokes.Cancel(mb, null);
+				Invokes.CancelAll(mb);
 				s_Scripts.RemoveRef(mb);
 			}
 			c.m_Destroyed = true;

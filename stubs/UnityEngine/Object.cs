@@ -169,16 +169,6 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original, parent);
 		}
 
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent, worldPositionStays);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation);
-		}
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
 		{
 			return (T)Instantiate((Object)original, position, rotation, parent);
@@ -196,11 +186,6 @@ namespace UnityEngine
 			return (T)Registry.FindFirst(typeof(T), includeInactive);
 		}
 
-		public static Object FindObjectOfType(Type type)
-		{
-			return Registry.FindFirst(type, false);
-		}
-
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return Registry.FindAll<T>(false);
@@ -212,11 +197,6 @@ namespace UnityEngine
 		}
 
 		public static T FindAnyObjectByType<T>() where T : Object
-		{
-			return (T)Registry.FindFirst(typeof(T), false);
-		}
-
-		public static T FindFirstObjectByType<T>() where T : Object
 		{
 			return (T)Registry.FindFirst(typeof(T), false);
 		}

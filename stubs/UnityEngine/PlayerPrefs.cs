@@ -78,11 +78,6 @@ namespace UnityEngine
 			Data.ints[key] = value;
 		}
 
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			int value;

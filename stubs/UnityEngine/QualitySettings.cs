@@ -15,11 +15,6 @@ namespace UnityEngine
 
 		public static void SetQualityLevel(int index)
 		{
-			SetQualityLevel(index, true);
-		}
-
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
-		{
 			if (index < 0 || index >= s_Names.Length)
 			{
 				return;

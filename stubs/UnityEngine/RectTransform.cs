@@ -12,24 +12,6 @@ namespace UnityEngine
 		internal Vector2 m_SizeDelta = new Vector2(100f, 100f);
 		internal Vector2 m_AnchoredPosition = Vector2.zero;
 
-		public Vector2 anchorMin
-		{
-			get { return this.m_AnchorMin; }
-			set { this.m_AnchorMin = value; }
-		}
-
-		public Vector2 anchorMax
-		{
-			get { return this.m_AnchorMax; }
-			set { this.m_AnchorMax = value; }
-		}
-
-		public Vector2 pivot
-		{
-			get { return this.m_Pivot; }
-			set { this.m_Pivot = value; }
-		}
-
 		public Vector2 sizeDelta
 		{
 			get { return this.m_SizeDelta; }

@@ -1,5 +1,5 @@
 // Part of the stand-in Unity engine (no Unity counterpart of its own): the registry of live GameObjects, components and
-// ScriptableObjects behind FindObjectOfType(s), GameObject.Find and FindWithTag. Lists keep creation order; removed
+// ScriptableObjects behind FindObjectOfType(s) and GameObject.Find. Lists keep creation order; removed
 // entries leave a hole that is compacted away when holes are many, so adding and removing stay cheap.
 using System;
 using System.Collections.Generic;

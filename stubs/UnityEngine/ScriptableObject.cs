@@ -16,7 +16,7 @@ namespace UnityEngine
 			return (T)CreateInstance(typeof(T));
 		}
 
-		public static ScriptableObject CreateInstance(Type type)
+		internal static ScriptableObject CreateInstance(Type type)
 		{
 			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
 			Lifecycle.ScriptableObjectCreated(so);

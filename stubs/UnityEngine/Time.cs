@@ -28,19 +28,9 @@ namespace UnityEngine
 			get { return s_UnscaledDeltaTime; }
 		}
 
-		public static float unscaledTime
-		{
-			get { return (float)s_UnscaledTime; }
-		}
-
 		public static float realtimeSinceStartup
 		{
 			get { return (float)s_UnscaledTime; }
-		}
-
-		public static float fixedTime
-		{
-			get { return (float)s_FixedTime; }
 		}
 
 		public static int frameCount { get; internal set; }

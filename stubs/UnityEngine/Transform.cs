@@ -164,14 +164,6 @@ namespace UnityEngine
 			this.SetSiblingIndex(int.MaxValue);
 		}
 
-		public void DetachChildren()
-		{
-			foreach (Transform child in this.m_Children.ToArray())
-			{
-				child.SetParent(null, true);
-			}
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			// Walks a copy so that children may be re-parented or destroyed while iterating.
@@ -207,12 +199,6 @@ namespace UnityEngine
 		{
 			get { return this.m_LocalScale; }
 			set { this.m_LocalScale = value; }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return this.m_LocalRotation.eulerAngles; }
-			set { this.localRotation = Quaternion.Euler(value); }
 		}
 
 		private static Quaternion Normalized(Quaternion q)
@@ -261,19 +247,16 @@ namespace UnityEngine
 		public Vector3 forward
 		{
 			get { return this.rotation * Vector3.forward; }
-			set { this.rotation = Quaternion.LookRotation(value); }
 		}
 
 		public Vector3 up
 		{
 			get { return this.rotation * Vector3.up; }
-			set { this.rotation = Quaternion.FromToRotation(Vector3.up, value); }
 		}
 
 		public Vector3 right
 		{
 			get { return this.rotation * Vector3.right; }
-			set { this.rotation = Quaternion.FromToRotation(Vector3.right, value); }
 		}
 
 		// ---- conversions ----
@@ -284,26 +267,11 @@ namespace UnityEngine
 			return this.m_Parent != null ? this.m_Parent.TransformPoint(local) : local;
 		}
 
-		public Vector3 TransformPoint(float x, float y, float z)
-		{
-			return this.TransformPoint(new Vector3(x, y, z));
-		}
-
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 inParent = this.m_Parent != null ? this.m_Parent.InverseTransformPoint(p) : p;
 			Vector3 unrotated = Quaternion.Inverse(this.m_LocalRotation) * (inParent - this.GetLocalPosition());
 			return InverseScale(unrotated, this.m_LocalScale);
-		}
-
-		public Vector3 TransformDirection(Vector3 d)
-		{
-			return this.rotation * d;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 d)
-		{
-			return Quaternion.Inverse(this.rotation) * d;
 		}
 
 		public Vector3 TransformVector(Vector3 v)
@@ -319,76 +287,15 @@ namespace UnityEngine
 
 		// ---- motion ----
 
-		public void Translate(Vector3 translation)
-		{
-			this.Translate(translation, Space.Self);
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			if (relativeTo == Space.World)
-			{
-				this.position += translation;
-			}
-			else
-			{
-				this.position += this.TransformDirection(translation);
-			}
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			this.Translate(new Vector3(x, y, z), Space.Self);
-		}
-
-		public void Translate(float x, float y, float z, Space relativeTo)
-		{
-			this.Translate(new Vector3(x, y, z), relativeTo);
-		}
-
+		/// <summary>Turns by Euler angles about the object's own axes.</summary>
 		public void Rotate(Vector3 eulers)
 		{
-			this.Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self)
-			{
-				this.localRotation = this.m_LocalRotation * q;
-			}
-			else
-			{
-				this.rotation = q * this.rotation;
-			}
+			this.localRotation = this.m_LocalRotation * Quaternion.Euler(eulers);
 		}
 
 		public void Rotate(float xAngle, float yAngle, float zAngle)
 		{
-			this.Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
-		{
-			this.Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-		}
-
-		public void Rotate(Vector3 axis, float angle)
-		{
-			this.Rotate(axis, angle, Space.Self);
-		}
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			if (relativeTo == Space.Self)
-			{
-				this.localRotation = this.m_LocalRotation * Quaternion.AngleAxis(angle, axis);
-			}
-			else
-			{
-				this.rotation = Quaternion.AngleAxis(angle, axis) * this.rotation;
-			}
+			this.Rotate(new Vector3(xAngle, yAngle, zAngle));
 		}
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
@@ -406,20 +313,7 @@ namespace UnityEngine
 			}
 		}
 
-		public void LookAt(Transform target, Vector3 worldUp)
-		{
-			if (target != null)
-			{
-				this.LookAt(target.position, worldUp);
-			}
-		}
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			this.LookAt(worldPosition, Vector3.up);
-		}
-
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		private void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
 			Vector3 dir = worldPosition - this.position;
 			if (dir.sqrMagnitude < 1e-12f)
@@ -430,18 +324,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum Space
-	{
-		World = 0,
-		Self = 1
-	}
-
 	public class UnityException : Exception
 	{
-		public UnityException()
-		{
-		}
-
 		public UnityException(string message) : base(message)
 		{
 		}
