@@ -180,6 +180,7 @@ public class LevelController : Singleton<LevelController>
         AddLevelToPlayedLists(template);
         SaveData();
         SpawnLevel(template);
+        if (template.IsChallenge() && StaticHelper.bossTransition) StaticHelper.bossTransition.PlayAnimation();
         SaykitTracker.LevelStarted(GetSaykitTrackingLevelIndex());
         OnLevelLoaded();
     }
