@@ -37,7 +37,7 @@ namespace Host
 			Button button = go != null ? go.GetComponent<Button>() : null;
 			string problem = go == null ? "not found: " + path
 				: button == null ? "no button at " + path
-				: !button.interactable || !button.isActiveAndEnabled ? "button disabled: " + path
+				: !button.interactable || !button.isActiveAndEnabled || Blocked(go.transform) ? "button disabled: " + path
 				: null;
 			if (problem == null)
 			{
@@ -45,6 +45,20 @@ namespace Host
 			}
 			EngineLoop.Step();
 			return problem;
+		}
+
+		/// <summary>True when a CanvasGroup on the object or above it lets no clicks through.</summary>
+		private static bool Blocked(Transform t)
+		{
+			for (; t != null; t = t.parent)
+			{
+				CanvasGroup group = t.GetComponent<CanvasGroup>();
+				if (group != null && (!group.interactable || !group.blocksRaycasts))
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>Feeds a finger (phase down, held or up) at screen point x, y and steps one frame.</summary>

@@ -48,7 +48,7 @@ public class ControllableSnappedRotate : Controllable
 		rotateIcon.gameObject.SetActive(false);
 	}
 
-	public override void OnFingerDown(LeanFinger finger)
+	public override void OnFingerHeld(LeanFinger finger)
 	{
 		Vector2 touchPos = GetWorldPositionOnScenePlane(finger.ScreenPosition, transform.position.z);
 

@@ -48,6 +48,7 @@ public class Customize : UIPanel
 		foreach (UnlockPage page in StaticHelper.unlockController.balls.pages)
 		{
 			CustomizePage customizePage = UnityEngine.Object.Instantiate(pCustomizePage, pageParent);
+			customizePage.name = page.id;
 			customizePage.SetData(page);
 			pages.Add(customizePage);
 		}

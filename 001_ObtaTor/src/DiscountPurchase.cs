@@ -1,5 +1,6 @@
 using DG.Tweening;
 using JetBrains.Annotations;
+using SayKit;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,6 +25,17 @@ public class DiscountPurchase : UIPopup
 
     private bool showedUpInSession;
     private bool initialized;
+
+    // The offer comes back every few completed levels, by chance, until no-ads is bought.
+    protected override void OnSetup()
+    {
+        LevelController.Instance.OnLevelCompleted += () =>
+        {
+            int every = ConfigParams.NoAdsPopupEveryLevels.Value<int>();
+            if (!UIDirector.no_ads && every > 0 && StaticHelper.levelController.data.levelIndex % every == 0 && Random.value < ConfigParams.NoAdsPopupChance.Value<float>())
+                Show(true);
+        };
+    }
     
     public override void Show (bool with_animation = true)
     {

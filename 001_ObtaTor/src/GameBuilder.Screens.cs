@@ -53,10 +53,36 @@ public partial class GameBuilder
         return star;
     }
 
+    /// <summary>
+    /// Canvas-wide objects: the blockers CanvasSetup orders, the level wipe, the language source.
+    /// </summary>
+    static void CanvasParts(Transform canvas)
+    {
+        Btn("[Bottom] Blocker", canvas, null);
+        Img("[Top] Blocker", canvas, false);
+        canvas.gameObject.AddComponent<CanvasSetup>();
+        canvas.gameObject.AddComponent<LocalizationSerializer>();
+        StaticHelper.gameController.localizedFont = new Font("LocalizedFont");
+        var wipe = Rect("LevelTransition", canvas).gameObject.AddComponent<LevelTransition>();
+        var img = Img("Wipe", wipe.transform, false);
+        img.material = new Material(Shader.Find("UI/Default"));
+        Set(wipe, "transitionImg", img);
+    }
+
+    static T Lang<T>(T c, SystemLanguage language, bool not) where T : Component
+    {
+        var e = c.gameObject.AddComponent<EnableInLocalization>();
+        Set(e, "language", language); Set(e, "not", not);
+        return c;
+    }
+
     public static MainMenu MainMenu(Transform canvas)
     {
+        CanvasParts(canvas);
         var m = Rect("MainMenu", canvas, false).gameObject.AddComponent<MainMenu>();
-        Rect("Logo", m.transform);
+        var logo = Rect("Logo", m.transform);
+        Lang(Label("Title", logo, "Cannon"), SystemLanguage.German, true);
+        Lang(Label("TitleDE", logo, "Kanone"), SystemLanguage.German, false);
         var buttons = Rect("Buttons", m.transform);
         var start = Btn("Start", buttons, m.OnStartButton);
         Rect("PlayCircle", start.transform);
@@ -81,7 +107,13 @@ public partial class GameBuilder
     {
         var w = Rect("GameWin", canvas, false).gameObject.AddComponent<GameWin>();
         Set(w, "levelLabel", Label("Level", w.transform));
-        Set(w, "completedLabel", Label("Completed", w.transform, "Completed!"));
+        var completed = Label("Completed", w.transform, "Completed!");
+        Set(w, "completedLabel", completed);
+        var loc = completed.gameObject.AddComponent<SayKitLocalizedUIText>();
+        loc.stringCode = "Level_completed"; loc.changeFont = true;
+        var grad = Img("Background", w.transform).gameObject.AddComponent<UIGradient>();
+        grad.grad = new Gradient();
+        grad.grad.SetKeys(new[] { new GradientColorKey(Color.white, 0), new GradientColorKey(Color.blue, 1) }, new[] { new GradientAlphaKey(1, 0) });
         Set(w, "adFetchSpinner", Spinner(w.transform));
         Set(w, "starWithOutline", Spr("starWithOutline"));
         Set(w, "starWithoutOutline", Spr("starWithoutOutline"));
@@ -103,7 +135,7 @@ public partial class GameBuilder
         Set(w, "starDisplay", new[] { Img("Star1", stars).rectTransform, Img("Star2", stars).rectTransform, Img("Star3", stars).rectTransform });
         Set(w, "pFlyingStar", FlyingStarTemplate(templates).gameObject);
         Set(w, "bossFightButtonView", Btn("BossFight", w.transform, w.OnNextButton, false).gameObject);
-        Set(w, "nextButtonView", Btn("Next", w.transform, w.OnNextButton, false).gameObject);
+        Set(w, "nextButtonView", Btn("Next", w.transform, w.OnNextButton, false).gameObject.AddComponent<PressMeAnimation>().gameObject);
         var open = Rect("CannonOpen", w.transform, false);
         Btn("GetIt", open, w.OnGetItButton);
         Set(w, "cannonOpenView", open.gameObject);
@@ -112,8 +144,13 @@ public partial class GameBuilder
         Set(w, "cannonMask", Img("Mask", cannonView));
         Set(w, "cannonProgress", Label("Progress", cannonView));
         Set(w, "unlockedVisual", Rect("UnlockedVisual", cannonView).gameObject);
-        Set(w, "unlockedText", Label("UnlockedText", cannonView, "New cannon!").gameObject);
-        Set(w, "unlockParticles", Rect("UnlockParticles", cannonView).gameObject);
+        var grow = Label("UnlockedText", cannonView, "New cannon!").gameObject.AddComponent<UIGrow>();
+        grow.targetScale = 1.1f; grow.duration = 0.5f; grow.loops = -1;
+        Set(w, "unlockedText", grow.gameObject);
+        var glow = Img("UnlockParticles", cannonView).gameObject.AddComponent<UIGlow>();
+        glow.targetAlpha = 0.5f; glow.duration = 0.5f;
+        glow.gameObject.AddComponent<AnimatorEventListener>().ps = glow.gameObject.AddComponent<ParticleSystem>();
+        Set(w, "unlockParticles", glow.gameObject);
         var noThanks = Btn("NoThanks", w.transform, w.OnNoThanksButton).gameObject.AddComponent<CanvasGroup>();
         Set(w, "noThanks", noThanks);
         Set(w, "outlineVisual", Make("OutlineVisual", cannonView).AddComponent<CannonVisual>());
@@ -131,6 +168,8 @@ public partial class GameBuilder
     {
         var o = Rect("GameOver", canvas, false).gameObject.AddComponent<GameOver>();
         var title = Label("Title", o.transform, "Level failed");
+        var tint = title.gameObject.AddComponent<UIColor>();
+        tint.targetColor = Color.red; tint.duration = 1f;
         Set(o, "objectsToAnimateAlways", new[] { title.gameObject });
         var rematch = Rect("RematchState", o.transform, false);
         var rematchButton = Btn("Rematch", rematch, o.OnRematchButton);
@@ -138,19 +177,21 @@ public partial class GameBuilder
         var restart = Rect("RestartState", o.transform, false);
         var restartButton = Btn("Restart", restart, o.OnRestartButton);
         var skip = Btn("Skip", restart, o.OnSkipButton);
-        var giveUp2 = Btn("GiveUp", restart, o.OnGiveUpChallengeButton);
         Set(o, "rematchState", rematch.gameObject);
         Set(o, "restartState", restart.gameObject);
         Set(o, "objectsToAnimationRestart", new[] { restartButton.gameObject, skip.gameObject });
         Set(o, "objectsToAnimationRematch", new[] { rematchButton.gameObject, giveUp.gameObject });
-        Set(o, "objectsToAnimationStandardChallenge", new[] { restartButton.gameObject, giveUp2.gameObject });
         Set(o, "skipButton", skip.gameObject);
         Set(o, "restartButton", restartButton.gameObject);
         Set(o, "adFetchSpinner", Spinner(o.transform));
         Set(o, "regularBackground", Img("RegularBackground", o.transform).gameObject);
         var challenge = Rect("ChallengeState", o.transform);
         Set(o, "challengeState", challenge.gameObject);
-        Set(o, "bossImage", Img("Boss", challenge));
+        var giveUp2 = Btn("GiveUp", challenge, o.OnGiveUpChallengeButton);
+        var boss = Img("Boss", challenge).gameObject.AddComponent<UIMove>();
+        boss.deltaMove = new Vector3(0, -40, 0); boss.duration = 0.5f;
+        Set(o, "bossImage", boss.GetComponent<Image>());
+        Set(o, "objectsToAnimationStandardChallenge", new[] { restartButton.gameObject, giveUp2.gameObject });
         return o;
     }
 
@@ -167,7 +208,7 @@ public partial class GameBuilder
 
     public static HeaderLevel HeaderLevel(Transform canvas)
     {
-        var h = Rect("HeaderLevel", canvas).gameObject.AddComponent<HeaderLevel>();
+        var h = Rect("HeaderLevel", canvas, false).gameObject.AddComponent<HeaderLevel>();
         Set(h, "levelLabel", Label("Level", h.transform));
         var starView = Rect("StarView", h.transform);
         Set(h, "starViewCanvas", starView.gameObject.AddComponent<CanvasGroup>());
@@ -184,7 +225,7 @@ public partial class GameBuilder
 
     public static KeysHeader KeysHeader(Transform canvas)
     {
-        var h = Rect("KeysHeader", canvas).gameObject.AddComponent<KeysHeader>();
+        var h = Rect("KeysHeader", canvas, false).gameObject.AddComponent<KeysHeader>();
         h.container = Rect("Slots", h.transform);
         for (int i = 0; i < 5; i++)
         {

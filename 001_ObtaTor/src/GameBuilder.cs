@@ -47,7 +47,7 @@ public partial class GameBuilder
 
         // The levels are built at the game's scale, so the camera rig is scaled up to frame them.
         var cameras = Make("Cameras", root, false);
-        cameras.transform.localScale = Vector3.one * 40;
+        cameras.transform.localScale = Vector3.one * 50;
         var cameraController = cameras.AddComponent<CameraController>();
         var mainCamera = Make("Main Camera", cameras.transform);
         mainCamera.tag = "MainCamera";

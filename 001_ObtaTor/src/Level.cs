@@ -207,9 +207,9 @@ public class Level : MonoBehaviour {
     private bool CheckHasWonLevel() {
         bool won = AreAllBucketsFilled() && AreAllBallsDestroyed();
         if (IsChallenge()) {
-            // In challenge mode the usual test is replaced: with balls present, one unfinished
-            // ball is enough to count as a win; with none, only the buckets are checked.
-            won = balls.Count > 0 ? balls.Any(b => !b.insideBucket) : AreAllBucketsFilled();
+            // In challenge mode the usual test is replaced: balls still flying do not count (as in
+            // AreAllBallsDestroyed), only the buckets are checked.
+            won = AreAllBucketsFilled();
         }
         return won;
     }

@@ -37,7 +37,7 @@ public class LevelController : Singleton<LevelController>
     public bool displayDoneButton = true;
     public bool tutorialEnded => data.levelIndex >= tutorialLevelIds.Length;
     public bool CanFireCannons => currentLevel && !currentLevelCompleted && !currentLevelFailed;
-    public float ProgressValue => currentLevel ? (float)currentLevel.GetBuckets().Sum(b => Mathf.Min(b.balls.Count, b.requiredBalls)) / Mathf.Max(1, currentLevel.GetBuckets().Sum(b => b.requiredBalls)) : 0f;
+    public float ProgressValue => currentLevel && currentLevel.GetBuckets() != null ? (float)currentLevel.GetBuckets().Sum(b => Mathf.Min(b.balls.Count, b.requiredBalls)) / Mathf.Max(1, currentLevel.GetBuckets().Sum(b => b.requiredBalls)) : 0f;
 
     /// <summary>
     /// Kept separate from completed and failed so a skip can be told apart from a real result.

@@ -9,8 +9,8 @@ public partial class Purchaser
     }
 
     private void Start() {
-        AddProduct(Purchases.NO_ADS, new ProductData(ProductType.NonConsumable, null));
-        AddProduct(Purchases.NO_ADS_DISCOUNT, new ProductData(ProductType.NonConsumable, null));
+        AddProduct(Purchases.NO_ADS, new ProductData(ProductType.NonConsumable, () => UIDirector.no_ads = true));
+        AddProduct(Purchases.NO_ADS_DISCOUNT, new ProductData(ProductType.NonConsumable, () => UIDirector.no_ads = true));
 
         Initialize();
     }

@@ -168,6 +168,7 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
                 }
             }
         }
+        if (!valid) OnPurchaseFailed(e.purchasedProduct, PurchaseFailureReason.SignatureInvalid); // a refused receipt ends the purchase unpaid
 
         return (PurchaseProcessingResult.Complete);
     }
@@ -200,7 +201,9 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
                 m_StoreController.InitiatePurchase(product.definition.id);
             } else {
                 Debug.LogError("Purchaser: product not found for id=" + id);
+                activeListeners.RemoveAt(activeListeners.Count - 1);
                 callback(false);
+                if(activeListeners.Count == 0 && OnPurchaseProcessingEnded != null) OnPurchaseProcessingEnded(false);
             }
         } else {
             Debug.LogError("Purchaser: BuyProduct FAIL. Not initialized.");
@@ -268,6 +271,7 @@ public partial class Purchaser : MonoBehaviour, IStoreListener
         if (!IsInitialized()) {
             return;
         }
+        m_StoreExtensionProvider.GetExtension<IAppleExtensions>().RestoreTransactions(ok => Debug.Log("Purchaser: restore finished: " + ok));
     }
 
     //

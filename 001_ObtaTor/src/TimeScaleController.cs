@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TimeScaleController : MonoBehaviour
 {
-    public float timeScale = 1f;
+    public float timeScale;
     public KeyCode slowMoButton;
     public float slowMoScale;
 

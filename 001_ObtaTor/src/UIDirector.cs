@@ -61,6 +61,8 @@ public class UIDirector : MonoBehaviour
 	public void ShowMainMenu(bool with_animation = true)
 	{
 		HideScreens();
+		if (headerLevel) headerLevel.Hide(false);
+		if (keysHeader) keysHeader.Hide(false);
 		mainMenu.Show(with_animation);
 		if (headerCoins) headerCoins.Show();
 	}

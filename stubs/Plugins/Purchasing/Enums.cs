@@ -10,14 +10,13 @@ namespace UnityEngine.Purchasing
 
 	public enum PurchaseProcessingResult
 	{
-		Complete,
-		Pending
+		Complete
 	}
 
 	public enum PurchaseFailureReason
 	{
 		PurchasingUnavailable,
-		ProductUnavailable
+		SignatureInvalid
 	}
 
 	public enum InitializationFailureReason

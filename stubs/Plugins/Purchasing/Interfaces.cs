@@ -30,6 +30,7 @@ namespace UnityEngine.Purchasing
 	public interface IAppleExtensions : IStoreExtension
 	{
 		Dictionary<string, string> GetIntroductoryPriceDictionary();
+		void RestoreTransactions(System.Action<bool> callback);
 	}
 
 	public interface IStoreConfiguration

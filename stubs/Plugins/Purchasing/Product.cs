@@ -46,31 +46,21 @@ namespace UnityEngine.Purchasing
 	{
 		private readonly Dictionary<string, Product> byId = new Dictionary<string, Product>();
 
+		internal IEnumerable<Product> All
+		{
+			get { return this.byId.Values; }
+		}
+
 		internal void Add(Product product)
 		{
 			this.byId[product.definition.id] = product;
 		}
 
-		/// <summary>The product with that id (or store-specific id), null when the store has none.</summary>
+		/// <summary>The product with that id, null when the store has none.</summary>
 		public Product WithID(string id)
 		{
-			if (id == null)
-			{
-				return null;
-			}
 			Product product;
-			if (this.byId.TryGetValue(id, out product))
-			{
-				return product;
-			}
-			foreach (Product p in this.byId.Values)
-			{
-				if (p.definition.storeSpecificId == id)
-				{
-					return p;
-				}
-			}
-			return null;
+			return id != null && this.byId.TryGetValue(id, out product) ? product : null;
 		}
 	}
 

@@ -3,7 +3,7 @@
 // text. There is no real store and no money: every InitiatePurchase is answered, on the player loop, with the listener's
 // OnPurchaseFailed — unless a test's own code has set UnityPurchasing.StandInPays, in which case the store reports the
 // purchase through ProcessPurchase with a stand-in receipt (the game's own receipt check still decides what is granted).
-// Every request is logged.
+// RestoreTransactions (Apple's restore) re-delivers the paid products through ProcessPurchase. Every request is logged.
 using System.Collections.Generic;
 using System.Text;
 using Newtonsoft.Json;
@@ -51,7 +51,7 @@ namespace UnityEngine.Purchasing
 					controller.products.Add(new Product(d, new ProductMetadata(StandInPrice)));
 				}
 				Debug.Log("Unity IAP (stand-in): initialized");
-				listener.OnInitialized(controller, new StandInExtensionProvider());
+				listener.OnInitialized(controller, new StandInExtensionProvider(controller));
 			});
 		}
 	}
@@ -60,8 +60,8 @@ namespace UnityEngine.Purchasing
 	{
 		private static int transactions;
 
-		private readonly IStoreListener listener;
-		private readonly ProductCollection collection = new ProductCollection();
+		internal readonly IStoreListener listener;
+		internal readonly ProductCollection collection = new ProductCollection();
 
 		internal StandInStoreController(IStoreListener listener)
 		{
@@ -81,12 +81,6 @@ namespace UnityEngine.Purchasing
 
 			ServiceLoop.Soon(() =>
 			{
-				if (product == null)
-				{
-					Debug.Log("Unity IAP (stand-in): purchase failed, unknown product " + productId);
-					this.listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, productId, ProductType.Consumable), new ProductMetadata("")), PurchaseFailureReason.ProductUnavailable);
-					return;
-				}
 				if (!pays)
 				{
 					Debug.Log("Unity IAP (stand-in): purchase failed, " + productId + ": PurchasingUnavailable");
@@ -109,6 +103,13 @@ namespace UnityEngine.Purchasing
 
 	internal class StandInExtensionProvider : IExtensionProvider, IAppleExtensions
 	{
+		private readonly StandInStoreController store;
+
+		internal StandInExtensionProvider(StandInStoreController store)
+		{
+			this.store = store;
+		}
+
 		public T GetExtension<T>() where T : IStoreExtension
 		{
 			if (this is T)
@@ -123,6 +124,24 @@ namespace UnityEngine.Purchasing
 		{
 			Debug.Log("Unity IAP (stand-in): GetIntroductoryPriceDictionary (none)");
 			return new Dictionary<string, string>();
+		}
+
+		/// <summary>Re-delivers, on the player loop, every product the store has taken payment for, then reports success.</summary>
+		public void RestoreTransactions(System.Action<bool> callback)
+		{
+			Debug.Log("Unity IAP (stand-in): RestoreTransactions");
+			ServiceLoop.Soon(() =>
+			{
+				foreach (Product p in this.store.collection.All)
+				{
+					if (p.receipt != null)
+					{
+						Debug.Log("Unity IAP (stand-in): restoring " + p.definition.id);
+						this.store.listener.ProcessPurchase(new PurchaseEventArgs(p));
+					}
+				}
+				callback(true);
+			});
 		}
 	}
 }

@@ -57,6 +57,8 @@ namespace SayKit
 
 		public static readonly ConfigParam NoAdsButtonMinLevel = new ConfigParam("no_ads_button_min_level");
 		public static readonly ConfigParam NoAdsButtonChance = new ConfigParam("no_ads_button_chance");
+		public static readonly ConfigParam NoAdsPopupEveryLevels = new ConfigParam("no_ads_popup_every_levels");
+		public static readonly ConfigParam NoAdsPopupChance = new ConfigParam("no_ads_popup_chance");
 
 		public static readonly ConfigParam MadsEnabled = new ConfigParam("mads_enabled");
 		public static readonly ConfigParam MadsPersistData = new ConfigParam("mads_persist_data");
@@ -105,22 +107,12 @@ namespace SayKit
 			{
 				Type element = type.GetElementType();
 				List<object> items = new List<object>();
-				if (token.Type == JTokenType.Array)
+				foreach (string part in Text(token).Split(','))
 				{
-					foreach (JToken t in token)
+					string p = part.Trim();
+					if (p.Length > 0)
 					{
-						items.Add(Convert(t, element));
-					}
-				}
-				else
-				{
-					foreach (string part in Text(token).Split(','))
-					{
-						string p = part.Trim();
-						if (p.Length > 0)
-						{
-							items.Add(Convert(new JValue(p), element));
-						}
+						items.Add(Convert(new JValue(p), element));
 					}
 				}
 				Array array = Array.CreateInstance(element, items.Count);
@@ -130,30 +122,8 @@ namespace SayKit
 				}
 				return array;
 			}
-			if (type == typeof(string))
-			{
-				return Text(token);
-			}
-			if (type == typeof(bool))
-			{
-				if (token.Type == JTokenType.Boolean)
-				{
-					return token.Value<bool>();
-				}
-				string s = Text(token).Trim();
-				bool b;
-				if (bool.TryParse(s, out b))
-				{
-					return b;
-				}
-				return double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture) != 0;
-			}
-			object raw = token.Type == JTokenType.String ? (object)Text(token).Trim() : ((JValue)token).Value;
-			if (raw is string && (type == typeof(int) || type == typeof(long)))
-			{
-				raw = double.Parse((string)raw, NumberStyles.Float, CultureInfo.InvariantCulture);
-			}
-			return System.Convert.ChangeType(raw, type, CultureInfo.InvariantCulture);
+			double number = double.Parse(Text(token), NumberStyles.Float, CultureInfo.InvariantCulture);
+			return type == typeof(bool) ? number != 0 : System.Convert.ChangeType(number, type, CultureInfo.InvariantCulture);
 		}
 
 		private static string Text(JToken token)
