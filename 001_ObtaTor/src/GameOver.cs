@@ -46,6 +46,7 @@ public class GameOver : UIPanel
 
 	public override void Show(bool with_animation = true)
 	{
+		ManualAdSystem.instance.OnLose();
 		bool challenge = StaticHelper.levelController.currentLevel.IsChallenge();
 		this.regularBackground.SetActive(!challenge);
 		this.challengeState.SetActive(challenge);
