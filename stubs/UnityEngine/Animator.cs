@@ -21,12 +21,6 @@ namespace UnityEngine
 			this.m_Bools = copy;
 		}
 
-		/// <summary>The bool or trigger parameter's value (false when never set).</summary>
-		public bool GetBool(string name)
-		{
-			bool value;
-			return this.m_Bools.TryGetValue(name, out value) && value;
-		}
 	}
 
 	/// <summary>Information about an animator state; the stand-in plays no states, so it carries no values.</summary>

@@ -4,8 +4,5 @@ namespace UnityEngine.Assertions
 {
 	public static class Assert
 	{
-		public static void IsTrue(bool condition)
-		{
-		}
 	}
 }

@@ -31,15 +31,6 @@ namespace UnityEngine
 			return JsonConvert.SerializeObject(obj, s_Settings);
 		}
 
-		public static T FromJson<T>(string json)
-		{
-			if (string.IsNullOrEmpty(json))
-			{
-				return default(T);
-			}
-			return JsonConvert.DeserializeObject<T>(json, s_Settings);
-		}
-
 		/// <summary>Whether Unity's serializer writes a field of this type.</summary>
 		internal static bool IsSerializableType(Type t, int depth = 0)
 		{

@@ -16,29 +16,11 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 		public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
 
-		public static string LayerToName(int layer)
-		{
-			if (layer < 0 || layer >= layerNames.Length) return "";
-			return layerNames[layer];
-		}
-
 		public static int NameToLayer(string layerName)
 		{
 			if (string.IsNullOrEmpty(layerName)) return -1;
 			for (int i = 0; i < layerNames.Length; i++) if (layerNames[i] == layerName) return i;
 			return -1;
-		}
-
-		public static int GetMask(params string[] layerNames)
-		{
-			if (layerNames == null) throw new ArgumentNullException("layerNames");
-			int mask = 0;
-			foreach (string name in layerNames)
-			{
-				int layer = NameToLayer(name);
-				if (layer != -1) mask |= 1 << layer;
-			}
-			return mask;
 		}
 
 		public override string ToString() { return m_Mask.ToString(); }

@@ -34,11 +34,6 @@ namespace UnityEngine
 			s_GlobalFloats[name] = value;
 		}
 
-		public static float GetGlobalFloat(string name)
-		{
-			float value;
-			return s_GlobalFloats.TryGetValue(name, out value) ? value : 0f;
-		}
 	}
 
 	public class Material : Object
@@ -147,17 +142,6 @@ namespace UnityEngine
 		public void SetVector(string name, Vector4 value)
 		{
 			this.m_Vectors = With(this.m_Vectors, name, value);
-		}
-
-		public Vector4 GetVector(string name)
-		{
-			Vector4 value;
-			if (this.m_Vectors.TryGetValue(name, out value))
-			{
-				return value;
-			}
-			Color c;
-			return this.m_Colors.TryGetValue(name, out c) ? new Vector4(c.r, c.g, c.b, c.a) : Vector4.zero;
 		}
 
 		public void SetTextureScale(string name, Vector2 value)

@@ -91,12 +91,6 @@ namespace UnityEngine
 			if (a == b) return 0f;
 			return Clamp01((value - a) / (b - a));
 		}
-		public static float LerpAngle(float a, float b, float t)
-		{
-			float delta = Repeat(b - a, 360f);
-			if (delta > 180f) delta -= 360f;
-			return a + delta * Clamp01(t);
-		}
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			if (Abs(target - current) <= maxDelta) return target;
@@ -108,26 +102,9 @@ namespace UnityEngine
 			if (delta > 180f) delta -= 360f;
 			return delta;
 		}
-		public static float MoveTowardsAngle(float current, float target, float maxDelta)
-		{
-			float delta = DeltaAngle(current, target);
-			if (-maxDelta < delta && delta < maxDelta) return target;
-			return MoveTowards(current, current + delta, maxDelta);
-		}
 		public static float Repeat(float t, float length)
 		{
 			return Clamp(t - Floor(t / length) * length, 0f, length);
-		}
-		public static float PingPong(float t, float length)
-		{
-			t = Repeat(t, length * 2f);
-			return length - Abs(t - length);
-		}
-		public static float SmoothStep(float from, float to, float t)
-		{
-			t = Clamp01(t);
-			t = t * t * (3f - 2f * t);
-			return from + (to - from) * t;
 		}
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
@@ -150,51 +127,6 @@ namespace UnityEngine
 				currentVelocity = (result - originalTarget) / deltaTime;
 			}
 			return result;
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
-		}
-
-		public static bool IsPowerOfTwo(int value) { return value > 0 && (value & (value - 1)) == 0; }
-		public static int NextPowerOfTwo(int value)
-		{
-			if (value <= 0) return 0;
-			int p = 1;
-			while (p < value) p <<= 1;
-			return p;
-		}
-
-		// A plain 2D gradient noise in 0..1 (own implementation, hashed lattice gradients with quintic fade).
-		public static float PerlinNoise(float x, float y)
-		{
-			int x0 = FloorToInt(x), y0 = FloorToInt(y);
-			float fx = x - x0, fy = y - y0;
-			float u = Fade(fx), v = Fade(fy);
-			float n00 = Grad(x0, y0, fx, fy);
-			float n10 = Grad(x0 + 1, y0, fx - 1f, fy);
-			float n01 = Grad(x0, y0 + 1, fx, fy - 1f);
-			float n11 = Grad(x0 + 1, y0 + 1, fx - 1f, fy - 1f);
-			float nx0 = n00 + (n10 - n00) * u;
-			float nx1 = n01 + (n11 - n01) * u;
-			float n = nx0 + (nx1 - nx0) * v;
-			return Clamp01(n * 0.5f / 0.7072f + 0.5f);
-		}
-
-		static float Fade(float t) { return t * t * t * (t * (t * 6f - 15f) + 10f); }
-
-		static float Grad(int ix, int iy, float dx, float dy)
-		{
-			unchecked
-			{
-				uint h = (uint)ix * 0x8da6b343u ^ (uint)iy * 0xd8163841u;
-				h ^= h >> 13;
-				h *= 0x5bd1e995u;
-				h ^= h >> 15;
-				float angle = (h & 0xffff) / 65536f * 2f * MathF.PI;
-				return MathF.Cos(angle) * dx + MathF.Sin(angle) * dy;
-			}
 		}
 	}
 }

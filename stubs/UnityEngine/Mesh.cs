@@ -67,12 +67,6 @@ namespace UnityEngine
 			this.SetChannel(channel, uvs);
 		}
 
-		public void GetUVs(int channel, List<Vector2> uvs)
-		{
-			uvs.Clear();
-			uvs.AddRange(this.GetChannel(channel));
-		}
-
 		private void SetChannel(int channel, Vector2[] uvs)
 		{
 			if (channel < 0 || channel >= UvChannels)

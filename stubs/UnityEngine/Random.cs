@@ -8,8 +8,6 @@ namespace UnityEngine
 	{
 		static System.Random generator = new System.Random();
 
-		public static void InitState(int seed) { generator = new System.Random(seed); }
-
 		// 0..1, both ends included.
 		public static float value { get { return generator.Next(0, 0x1000001) / (float)0x1000000; } }
 

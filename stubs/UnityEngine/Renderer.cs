@@ -113,18 +113,6 @@ namespace UnityEngine
 			this.m_PropertyBlock = copy;
 		}
 
-		/// <summary>Fills the block with the values last set on this renderer.</summary>
-		public void GetPropertyBlock(MaterialPropertyBlock dest)
-		{
-			if (this.m_PropertyBlock != null)
-			{
-				this.m_PropertyBlock.CopyTo(dest);
-			}
-			else
-			{
-				new MaterialPropertyBlock().CopyTo(dest);
-			}
-		}
 	}
 
 	public class MeshRenderer : Renderer

@@ -50,18 +50,6 @@ namespace UnityEngine
 			this.m_Pixels[y * this.m_Width + x] = color;
 		}
 
-		/// <summary>The pixel's colour; coordinates outside the texture are clamped to its edge.</summary>
-		public Color GetPixel(int x, int y)
-		{
-			if (this.m_Pixels == null || this.m_Width <= 0 || this.m_Height <= 0)
-			{
-				return default(Color);
-			}
-			x = Mathf.Clamp(x, 0, this.m_Width - 1);
-			y = Mathf.Clamp(y, 0, this.m_Height - 1);
-			return this.m_Pixels[y * this.m_Width + x];
-		}
-
 		/// <summary>Uploads the pixels to the graphics card in Unity; with no renderer the set pixels are already final.</summary>
 		public void Apply()
 		{

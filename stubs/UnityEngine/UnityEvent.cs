@@ -29,22 +29,6 @@ namespace UnityEngine.Events
 			this.m_Listeners = listeners;
 		}
 
-		public void RemoveListener(UnityAction call)
-		{
-			if (this.m_Listeners == null)
-			{
-				return;
-			}
-			List<UnityAction> listeners = new List<UnityAction>(this.m_Listeners);
-			listeners.RemoveAll(l => l == call);
-			this.m_Listeners = listeners;
-		}
-
-		public void RemoveAllListeners()
-		{
-			this.m_Listeners = null;
-		}
-
 		/// <summary>Calls every listener in order; a listener added or removed meanwhile counts from the next Invoke.</summary>
 		public void Invoke()
 		{

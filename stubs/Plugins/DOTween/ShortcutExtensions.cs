@@ -35,30 +35,15 @@ namespace DG.Tweening
 			return Tweens.ValueV3(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, snapping);
 		}
 
-		public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-		{
-			return Tweens.Axis(target, () => target.localPosition, v => target.localPosition = v, 0, endValue, duration, snapping);
-		}
-
 		public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
 		{
 			return Tweens.Axis(target, () => target.localPosition, v => target.localPosition = v, 1, endValue, duration, snapping);
-		}
-
-		public static Tweener DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-		{
-			return Tweens.Axis(target, () => target.localPosition, v => target.localPosition = v, 2, endValue, duration, snapping);
 		}
 
 		/// <summary>Moves in numJumps arcs of jumpPower height (world position) to endValue.</summary>
 		public static Tweener DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
 		{
 			return Jump(target, () => target.position, v => target.position = v, endValue, jumpPower, numJumps, duration, snapping);
-		}
-
-		public static Tweener DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
-		{
-			return Jump(target, () => target.localPosition, v => target.localPosition = v, endValue, jumpPower, numJumps, duration, snapping);
 		}
 
 		static Tweener Jump(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping)
@@ -102,21 +87,6 @@ namespace DG.Tweening
 			return DOScale(target, new Vector3(endValue, endValue, endValue), duration);
 		}
 
-		public static Tweener DOScaleX(this Transform target, float endValue, float duration)
-		{
-			return Tweens.Axis(target, () => target.localScale, v => target.localScale = v, 0, endValue, duration, false);
-		}
-
-		public static Tweener DOScaleY(this Transform target, float endValue, float duration)
-		{
-			return Tweens.Axis(target, () => target.localScale, v => target.localScale = v, 1, endValue, duration, false);
-		}
-
-		public static Tweener DOScaleZ(this Transform target, float endValue, float duration)
-		{
-			return Tweens.Axis(target, () => target.localScale, v => target.localScale = v, 2, endValue, duration, false);
-		}
-
 		// ---- Transform: punches and shakes (they end where they started) ----
 
 		/// <summary>Punches the local scale towards start + punch, then swings back (elasticity 0..1) and settles.</summary>
@@ -139,24 +109,11 @@ namespace DG.Tweening
 			return DOPunchPosition(target, punch, duration, vibrato, elasticity, snapping);
 		}
 
-		/// <summary>Punches the local rotation by Euler angles.</summary>
-		public static Tweener DOPunchRotation(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
-		{
-			return OscillateRotation(target, () => Oscillation.PunchPoints(punch, vibrato, elasticity, duration), duration);
-		}
-
 		/// <summary>Shakes the local position by up to strength on each axis.</summary>
 		public static Tweener DOShakePosition(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true, ShakeRandomnessMode randomnessMode = ShakeRandomnessMode.Full)
 		{
 			return Oscillate(target, () => target.localPosition, v => target.localPosition = v,
 				() => Oscillation.ShakePoints(new Vector3(strength, strength, strength), vibrato, randomness, fadeOut, duration, randomnessMode), duration, snapping);
-		}
-
-		/// <summary>Shakes the local rotation by up to strength degrees on each axis.</summary>
-		public static Tweener DOShakeRotation(this Transform target, float duration, float strength = 90f, int vibrato = 10, float randomness = 90f, bool fadeOut = true, ShakeRandomnessMode randomnessMode = ShakeRandomnessMode.Full)
-		{
-			return OscillateRotation(target,
-				() => Oscillation.ShakePoints(new Vector3(strength, strength, strength), vibrato, randomness, fadeOut, duration, randomnessMode), duration);
 		}
 
 		/// <summary>Shakes the local scale by up to strength on each axis.</summary>
@@ -232,17 +189,6 @@ namespace DG.Tweening
 			}, endValue, duration, snapping);
 		}
 
-		public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
-		{
-			return Tweens.ValueV2(target, () => target.sizeDelta, v => target.sizeDelta = v, endValue, duration, snapping);
-		}
-
-		public static Tweener DOPunchAnchorPos(this RectTransform target, Vector2 punch, float duration, int vibrato = 10, float elasticity = 1f, bool snapping = false)
-		{
-			return Oscillate(target, () => AnchorPos3(target), v => target.anchoredPosition = new Vector2(v.x, v.y),
-				() => Oscillation.PunchPoints(new Vector3(punch.x, punch.y, 0f), vibrato, elasticity, duration), duration, snapping);
-		}
-
 		static Vector3 AnchorPos3(RectTransform target)
 		{
 			Vector2 a = target.anchoredPosition;
@@ -314,17 +260,7 @@ namespace DG.Tweening
 			return Tweens.ValueC(target, () => target.color, c => target.color = c, endValue, duration);
 		}
 
-		/// <summary>Tweens a named float property of the material.</summary>
-		public static Tweener DOFloat(this Material target, float endValue, string property, float duration)
-		{
-			return Tweens.ValueF(target, () => target.GetFloat(property), v => target.SetFloat(property, v), endValue, duration, false);
-		}
-
 		// ---- Camera ----
 
-		public static Tweener DOFieldOfView(this Camera target, float endValue, float duration)
-		{
-			return Tweens.ValueF(target, () => target.fieldOfView, v => target.fieldOfView = v, endValue, duration, false);
-		}
 	}
 }

@@ -187,21 +187,9 @@ namespace DG.Tweening
 			return s;
 		}
 
-		public static Sequence PrependInterval(this Sequence s, float interval)
-		{
-			if (s != null) s.DoPrependInterval(interval);
-			return s;
-		}
-
 		public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
 		{
 			if (s != null) s.DoInsertCallback(s.LoopDuration, callback);
-			return s;
-		}
-
-		public static Sequence PrependCallback(this Sequence s, TweenCallback callback)
-		{
-			if (s != null) s.DoPrependCallback(callback);
 			return s;
 		}
 

@@ -78,18 +78,6 @@ namespace Lean.Touch
 			return camera.ScreenPointToRay(new Vector3(ScreenPosition.x, ScreenPosition.y, 0f));
 		}
 
-		/// <summary>The world point at a depth (distance along the camera's view) under the current position.</summary>
-		public Vector3 GetWorldPosition(float distance, Camera camera = null)
-		{
-			return GetWorldAt(ScreenPosition, distance, camera);
-		}
-
-		/// <summary>The world point at a depth under the position of the frame before.</summary>
-		public Vector3 GetLastWorldPosition(float distance, Camera camera = null)
-		{
-			return GetWorldAt(LastScreenPosition, distance, camera);
-		}
-
 		static Vector3 GetWorldAt(Vector2 screen, float distance, Camera camera)
 		{
 			if (camera == null) camera = Camera.main;
