@@ -18,6 +18,7 @@ public class BallVisual: MonoBehaviour {
 	private static Dictionary<Texture2D, Material> textureMaterialCache;
 
 	private void Awake(){
+		if (StaticHelper.visualController.currentBallVisual != null) ApplyVisualData(StaticHelper.visualController.currentBallVisual);
 	}
 
 	/// <summary>

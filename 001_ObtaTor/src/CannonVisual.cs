@@ -17,7 +17,7 @@ public class CannonVisual : MonoBehaviour {
 	public void Start() {
 		// The customize preview has no Cannon and no level; it applies its look itself.
 		if (cannon == null) return;
-		ApplyVisualData(LevelController.Instance.currentLevel.cannonVisual);
+		ApplyVisualData(LevelController.Instance.currentLevel.cannonVisual ?? StaticHelper.unlockController.GetSelected<CannonVisualData>());
 		cannon.OnShoot += Cannon_OnShoot;
 	}
 

@@ -43,14 +43,13 @@ public class ChallengeProgressBar : MonoBehaviour
 		// sit at -270, -90, 90 and 270. The fixed 360 offset is half of 720. A challenge with no
 		// children throws DivideByZeroException here.
 		int num = (int)blobOwner.sizeDelta.x / blobs.Length;
-		// These are children of the prefab, not of the clone, so toggling them changes what later
-		// Instantiate calls copy.
-		Transform @object = pBlob.transform.GetChild(0);
-		Transform disabledObject = pBlob.transform.GetChild(1);
 		for (int i = 0; i < blobs.Length; i++)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(pBlob, default(Vector3), default(Quaternion), blobOwner);
 			GameObject blob2 = gameObject;
+			// The clone's own lamps: lit for a beaten boss, unlit for the rest.
+			Transform @object = blob2.transform.GetChild(0);
+			Transform disabledObject = blob2.transform.GetChild(1);
 			blob2.transform.localPosition = new Vector3((float)(num / 2 + num * i) - 360f, 0f, 0f);
 			if (i < StaticHelper.challengeController.data.indexInSet)
 			{

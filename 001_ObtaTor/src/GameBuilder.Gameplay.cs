@@ -68,6 +68,7 @@ public partial class GameBuilder
         cannon.balls = balls;
         cannon.aimTransform = Make("Aim", cannonObject.transform).transform;
         cannon.aimTransform.rotation = Quaternion.Euler(90, 0, 0);
+        Make("Visual", cannonObject.transform).AddComponent<CannonVisual>();
         Counter<CountInfo>(cannonObject.transform, shotsCount);
     }
 

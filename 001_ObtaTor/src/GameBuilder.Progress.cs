@@ -44,7 +44,8 @@ public partial class GameBuilder
         cannon0.id = "cannon0";
         var cannon1 = ScriptableObject.CreateInstance<CannonVisualData>();
         cannon1.id = "cannon1";
-        cannon0.visualPrefab = cannon1.visualPrefab = Make("CannonModel", templates);
+        foreach (var cannon in new[] { cannon0, cannon1 })
+            cannon.visualPrefab = Make("CannonModel " + cannon.id, templates).AddComponent<Animator>().gameObject;
         cannon1.visualPrefab.AddComponent<MeshRenderer>();
         unlocks.cannons.starting = cannon0;
         unlocks.cannons.pages = new[] { Page("cannons", UnlockPageType.Random, cannon0, cannon1) };

@@ -25,6 +25,9 @@ public partial class GameBuilder
     public void Controllers()
     {
         Make("Environment", null);
+        var shaderConfig = Make("ShaderConfig", root).AddComponent<ShaderConfig>();
+        shaderConfig.WorldCurveStart = 0.5f;
+        shaderConfig.WorldCurveStrength = 2f;
 
         var levelController = Make("LevelController", root, false).AddComponent<LevelController>();
         Levels(levelController);

@@ -88,6 +88,7 @@ public class HeaderLevel : UIHeader
 
 	protected override void ShowAnimation(bool with_animation = true)
 	{
+		base.ShowAnimation(with_animation);
 		this.starViewCanvas.GetAnimator().dua.SetScriptBased(0f, 1f, null, null);
 		this.starViewCanvas.GetAnimator().dua.Play(null);
 	}

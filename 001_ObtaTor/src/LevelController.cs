@@ -138,7 +138,8 @@ public class LevelController : Singleton<LevelController>
 
     void Start ()
     {
-        StartLevel();
+
+
     }
 
 

@@ -82,12 +82,12 @@ public class UIDirector : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The level is loaded behind the menu already, so only the screens change.
+	/// Starts the level; its load shows the HUD once the menu is hidden.
 	/// </summary>
 	public void LoadLevel()
 	{
 		mainMenu.Hide();
-		ShowGameplay();
+		LevelController.Instance.StartLevel();
 	}
 
 	/// <summary>

@@ -128,6 +128,13 @@ public partial class VisualController : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// The saved selection is the look of the balls shot from now on.
+	/// </summary>
+	private void Start() {
+		UnlockController_OnDataChanged();
+	}
+
+	/// <summary>
 	/// A level that names its own visual overrides the player's choice and the challenge rotation.
 	/// </summary>
 	private void LevelController_OnLevelCompleted() {

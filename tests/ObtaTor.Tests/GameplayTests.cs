@@ -22,12 +22,17 @@ public class GameplayTests
 		}
 	}
 
-	// Starts the game on the normal level of that index (0-based), the camera settled.
+	// Starts the game, presses Start and skips to the normal level of that index (0-based), the camera settled.
 	static void Play(int level = 0, string save = null)
 	{
 		GameHost.Start(save);
-		GameHost.Run(0.1f);
-		for (int i = 0; i < level; i++) LC.SkipLevel();
+		GameHost.Run(2f);
+		GameHost.Click("Runner/Canvas/MainMenu/Buttons/Start");
+		for (int i = 0; i < level; i++)
+		{
+			GameHost.Run(0.1f);
+			LC.SkipLevel();
+		}
 		GameHost.Run(1.1f);
 	}
 
@@ -175,8 +180,9 @@ public class GameplayTests
 	public void BossTargetComesFromItsMultiplierItsKeyFliesToTheCountAndFlyingBallsDoNotBlockTheWin()
 	{
 		GameHost.Start();
+		GameHost.Run(2f);
 		LC.data.levelIndex = LC.data.levelsWithoutChallenge = 3;
-		GameHost.Run(0.1f);
+		GameHost.Click("Runner/Canvas/MainMenu/Buttons/Start");
 		Assert.True(LC.currentLevel.IsChallenge());
 		BucketBase boss = LC.currentLevel.GetBuckets()[0];
 		float multiplier = StaticHelper.challengeController.GetBossForChallenge().ballMultiplier;

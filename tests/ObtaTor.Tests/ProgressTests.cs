@@ -17,10 +17,8 @@ public class ProgressTests
 	static string Text(string path) => GameHost.Find(path).GetComponent<Text>().text;
 	static BallVisualData Ball(int i) => UC.balls.GetByName("ball" + i);
 
-	static string Start(params string[] prefs) => Boot(2f, prefs);
-
-	// Starts the game on a save holding the given key/JSON pairs and plays it for some seconds.
-	static string Boot(float run, params string[] prefs)
+	// Starts the game on a save holding the given key/JSON pairs and waits for the main menu.
+	static string Start(params string[] prefs)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "obtator-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
@@ -28,9 +26,14 @@ public class ProgressTests
 		for (int i = 0; i < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
 		PlayerPrefs.Save();
 		GameHost.Start(dir);
-		GameHost.Run(run);
+		GameHost.Run(2f);
 		return dir;
 	}
+
+	static void Play() => GameHost.Click(C + "MainMenu/Buttons/Start");
+
+	// The looks (textures) of the balls in flight.
+	static Texture[] ShotLooks() => GameHost.Find("Runner/Balls").transform.GetComponentsInChildren<BallVisual>().Select(b => b.mr.sharedMaterial.mainTexture).Distinct().ToArray();
 
 	static void Until(Func<bool> done, float max = 30f)
 	{
@@ -86,12 +89,16 @@ public class ProgressTests
 		GameHost.Click(C + "Customize/Close");
 		GameHost.Run(1f);
 		Assert.False(On(C + "Customize"));
+		Play();
+		GameHost.Run(0.5f);
+		Assert.Equal(new[] { bought.textures[0] }, ShotLooks());
 	}
 
 	[Fact]
 	public void ChestRoomOpensAChestPerKeyPaysItAndLeavesToTheNextLevel()
 	{
 		Start("KEYCONTROLLER_DATA_KEY", "{\"keys\":3}");
+		Play();
 		Until(() => On(C + "GameWin/ChestRoom"));
 		GameHost.Click(C + "GameWin/ChestRoom");
 		GameHost.Run(1f);
@@ -140,6 +147,7 @@ public class ProgressTests
 	public void LuckyBoxClaimPaysThroughAnAdAndResetsTheRareChanceDeclineKeepsIt()
 	{
 		Start();
+		Play();
 		Until(() => D.luckyBox.IsInteractable());
 		LuckyBox box = D.luckyBox;
 		Assert.Equal(0.2f, box.data.rareChance, 3);
@@ -179,7 +187,8 @@ public class ProgressTests
 	[Fact]
 	public void BossWinMovesTheSetOnShowsTheBossListPaysItsBallAndChangesTheWorld()
 	{
-		Boot(1f, "LEVEL_DATA", "{\"levelIndex\":3,\"levelsWithoutChallenge\":3}", "CHALLENGECONTROLLER_DATA_KEY", Boss(0, "\"Boss1\""));
+		Start("LEVEL_DATA", "{\"levelIndex\":3,\"levelsWithoutChallenge\":3}", "CHALLENGECONTROLLER_DATA_KEY", Boss(0, "\"Boss1\""));
+		Play();
 		var vc = StaticHelper.visualController;
 		Assert.Equal(vc.challengeVisualPresets[0], vc.currentVisualPreset);
 		Assert.True(On(C + "BossTransition/Canvas/Background"));
@@ -210,9 +219,20 @@ public class ProgressTests
 	}
 
 	[Fact]
+	public void BossProgressBarLightsTheBeatenBosses()
+	{
+		Start("LEVEL_DATA", "{\"levelIndex\":3,\"levelsWithoutChallenge\":3}", "CHALLENGECONTROLLER_DATA_KEY", Boss(2, "\"Boss1\",\"Boss2\",\"Boss3\"").Replace("}", ",\"indexInSet\":1}"));
+		Play();
+		Until(() => On(C + "GameWin/ChallengeProgressBar"));
+		Func<Transform, string> lamps = blob => string.Join("+", new[] { "On", "Off" }.Where(n => blob.Find(n).gameObject.activeSelf));
+		Assert.Equal("On|On|Off", string.Join("|", GameHost.Find(C + "GameWin/ChallengeProgressBar/Blobs").transform.Cast<Transform>().Select(lamps)));
+	}
+
+	[Fact]
 	public void GivingUpABossCountsItAndStartsANormalLevel()
 	{
 		string save = Start("LEVEL_DATA", "{\"levelIndex\":3,\"levelsWithoutChallenge\":3}", "CHALLENGECONTROLLER_DATA_KEY", Boss(1, "\"Boss3\",\"Boss1\""));
+		Play();
 		StaticHelper.levelController.LevelFailed();
 		Until(() => D.gameOver.IsInteractable());
 		GameHost.Click(C + "GameOver/RematchState/GiveUp");
@@ -233,6 +253,7 @@ public class ProgressTests
 	public void NewBossSetSizeAndPicks(int sets, string picked, int size, string first)
 	{
 		Start("CHALLENGECONTROLLER_DATA_KEY", Boss(sets, "\"Boss1\"", picked).Replace("}", ",\"recentPickedBosses\":[\"Boss1\",\"Boss2\",\"Boss3\"]}"));
+		Play();
 		Until(() => On(C + "GameWin"));
 		Assert.Equal(size, CC.data.currentSetBosses.Count);
 		Assert.Equal(first, CC.data.currentSetBosses[0]);
@@ -278,11 +299,12 @@ public class ProgressTests
 		string save = Start();
 		Assert.True(UC.IsUnlocked(Ball(0)) && !UC.IsUnlocked(Ball(2)));
 		Assert.Equal("cannon0", UC.GetSelected<CannonVisualData>().id);
-		var visual = StaticHelper.gameController.ballPrefab.GetComponentInChildren<BallVisual>(true);
-		UnityEngine.Object.Instantiate(visual.gameObject).name = "Probe";
+		Play();
+		GameHost.Run(0.5f);
+		Assert.Equal(new[] { Ball(0).textures[0] }, ShotLooks());
 		UC.SetUnlocked(Ball(2), false);
 		UC.SetSelected(Ball(2));
-		Assert.Equal(Ball(2).textures[0], GameHost.Find("Probe").GetComponent<MeshRenderer>().sharedMaterial.mainTexture);
+		Assert.Equal(new[] { Ball(2).textures[0] }, ShotLooks());
 		GameHost.Start(save);
 		Assert.True(UC.IsUnlocked(Ball(2)));
 		Assert.Equal(Ball(2), UC.GetSelected<BallVisualData>());

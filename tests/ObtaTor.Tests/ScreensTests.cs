@@ -39,7 +39,14 @@ public class ScreensTests
 		GameHost.Run(2f);
 	}
 
-	// The first level plays itself behind the menu and is won; waits for Next or the cannon offer.
+	// From the menu, Start plays the first level.
+	static void Play()
+	{
+		Menu();
+		GameHost.Click(C + "MainMenu/Buttons/Start");
+	}
+
+	// The level plays itself and is won; waits for Next or the cannon offer.
 	static void Win()
 	{
 		Until(() => On(C + "GameWin/Next") || On(C + "GameWin/CannonOpen/GetIt"));
@@ -49,8 +56,8 @@ public class ScreensTests
 	static void Lose(int tries)
 	{
 		Menu();
-		StaticHelper.gameController.DebugNextLevel();
-		StaticHelper.gameController.DebugNextLevel();
+		LC.data.levelIndex = LC.data.currentLevelId = 2;
+		GameHost.Click(C + "MainMenu/Buttons/Start");
 		LC.currentLevelTries = tries;
 		Until(() => D.gameOver.IsInteractable());
 	}
@@ -89,7 +96,7 @@ public class ScreensTests
 	[InlineData(3, true)]
 	public void WinScreenShowsWonLevelAndNextStartsTheNext(int keys, bool chest)
 	{
-		Menu();
+		Play();
 		StaticHelper.keyController.data.keys = keys;
 		Win();
 		Assert.Equal("Level 1", GameHost.Find(C + "GameWin/Level").GetComponent<Text>().text);
@@ -118,7 +125,7 @@ public class ScreensTests
 	[Fact]
 	public void ReplayReplaysTheWonLevelWithoutMovingOn()
 	{
-		Menu();
+		Play();
 		Win();
 		GameHost.Click(C + "GameWin/Replay");
 		GameHost.Run(0.5f);
@@ -137,7 +144,7 @@ public class ScreensTests
 	[InlineData(0.9f, true, true, true)]
 	public void CannonUnlockProgressAndTheLastThreeRule(float before, bool inLastThree, bool declined, bool offered)
 	{
-		Menu();
+		Play();
 		StaticHelper.gameController.data.cannonUnlockProgress = before;
 		if (inLastThree) PersistentData.SaveJsonData(new List<string> { "x", "cannon1" }, "KEY_CANNON_UNLOCK_LAST_3_CANNONS");
 		if (declined) PersistentData.SaveJsonData("cannon1", "KEY_CANNON_UNLOCK_NEXT_CANNON");
@@ -153,7 +160,7 @@ public class ScreensTests
 	[InlineData(false)]
 	public void OfferedCannonIsClaimedThroughAnAdOrDeclined(bool claim)
 	{
-		Menu();
+		Play();
 		var uc = StaticHelper.unlockController;
 		var cannon = uc.cannons.GetByName("cannon1");
 		StaticHelper.gameController.data.cannonUnlockProgress = 0.9f;
@@ -174,12 +181,18 @@ public class ScreensTests
 		PersistentData.TryLoadJsonData("KEY_CANNON_UNLOCK_LAST_3_CANNONS", out List<string> last);
 		Assert.Equal(claim ? "b,c,cannon1" : "a,b,c", string.Join(",", last));
 		Assert.Equal(!claim, PersistentData.TryLoadJsonData("KEY_CANNON_UNLOCK_NEXT_CANNON", out string next) && next == "cannon1");
+		GameHost.Click(C + "GameWin/Next");
+		GameHost.Run(0.5f);
+		Transform model = LC.currentLevel.GetCannons()[0].transform.Find("Visual").GetChild(0);
+		Assert.Equal("CannonModel " + (claim ? "cannon1" : "cannon0") + "(Clone)", model.name);
+		var triggers = (Dictionary<string, bool>)typeof(Animator).GetField("m_Bools", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(model.GetComponent<Animator>());
+		Assert.True(triggers["Shoot"]);
 	}
 
 	[Fact]
 	public void NoAdsButtonStaysWhenThePurchaseIsNotPaid()
 	{
-		Menu();
+		Play();
 		Win();
 		Assert.Contains("Purchase of product fail: cannon_shot_no_ads", Log(() => { D.gameWin.OnNoAdsButton(); GameHost.Run(0.5f); }));
 		Assert.True(On(C + "GameWin/NoAds"));
@@ -272,7 +285,9 @@ public class ScreensTests
 	[InlineData(19, "-")]
 	public void LevelHeaderShowsTheLevelNumber(int index, string label)
 	{
-		Menu();
+		Play();
+		GameHost.Run(1f);
+		Assert.Equal(1f, D.headerLevel.GetComponent<CanvasGroup>().alpha);
 		LC.data.levelIndex = index;
 		D.headerLevel.Show();
 		Assert.Equal(label, GameHost.Find(C + "HeaderLevel/Level").GetComponent<Text>().text);
@@ -305,7 +320,7 @@ public class ScreensTests
 	[InlineData(5, true)]
 	public void RatePopupOpensTheStoreOnlyOnFiveStars(int stars, bool store)
 	{
-		Menu();
+		Play();
 		LC.data.levelIndex = 3;
 		Win();
 		GameHost.Run(0.5f);

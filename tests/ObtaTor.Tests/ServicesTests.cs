@@ -172,7 +172,8 @@ public class ServicesTests
 		string log = Log(() =>
 		{
 			Start();
-			GameHost.Run(1f);
+			GameHost.Run(2f);
+			GameHost.Click(Menu + "Buttons/Start");
 			LevelController.Instance.LevelFailed();
 		});
 		Assert.Contains("level_started {level=1, difficulty=5}", log);
