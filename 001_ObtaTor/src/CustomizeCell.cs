@@ -185,6 +185,8 @@ public partial class CustomizeCell : MonoBehaviour
 			if (!(state == State.LOCKED))
 			{
 				display.rectTransform.localScale = new Vector3(data.Scale, data.Scale, 0f);
+				// Unlocked balls drop the sprite and are drawn by the material.
+				display.sprite = null;
 			}
 			else
 			{

@@ -41,8 +41,8 @@ public class GameController : Singleton<GameController> {
         // Adding zero coins skips the UI update but still writes the loaded data back to storage.
         AddCoins(0, false);
 
-        // These lambdas and handlers are subscribed to static events and never removed, so every
-        // Awake adds another subscription.
+        // These lambdas and handlers are never removed: the ad event is static, so every Awake adds
+        // another subscription to it.
         MaxSdkManager.OnRewardedAdWatched += (amount) => {
             AddCoins(amount);
         };

@@ -15,7 +15,7 @@ public enum GuiTextStyle
 }
 
 /// <summary>
-/// Shows one hint label at a time on the UI root: a title, a text and, when buttonText is given, a
+/// Shows one hint label at a time on the UI root: a title, a text and, when bjuttonText is given, a
 /// button that closes the label and calls onClickButtonAndClose. A label without a button closes
 /// itself after AUTO_CLOSE_SECONDS.
 /// </summary>
@@ -33,11 +33,11 @@ public static class GuiController
 
     public static void ShowPermanentLabel(string title, string text, LabelPos pos = LabelPos.UpperMiddle,
         GuiTextPosition textPosition = GuiTextPosition.up, bool warp = false, GuiTextStyle textStyle = GuiTextStyle.Text1,
-        float delay = 0f, string buttonText = null, Action onClickButtonAndClose = null,
+        float delay = 0f, string bjuttonText = null, Action onClickButtonAndClose = null,
         HorizontalAlignmentOptions labelAlignment = HorizontalAlignmentOptions.Center,
         HorizontalAlignmentOptions textAlignment = HorizontalAlignmentOptions.Center)
     {
-        DOVirtual.DelayedCall(delay, () => Show(title, text, pos, buttonText, onClickButtonAndClose));
+        DOVirtual.DelayedCall(delay, () => Show(title, text, pos, bjuttonText, onClickButtonAndClose));
     }
 
     private static void Show(string title, string text, LabelPos pos, string buttonText, Action onClickButtonAndClose)

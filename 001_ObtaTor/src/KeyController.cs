@@ -48,7 +48,7 @@ public class KeyController : MonoBehaviour {
         // The first-key hint appears only when the lifetime total reaches exactly 1.
         if(data.totalPickedUpKeys == 1) {
             GuiController.ShowPermanentLabel("You found your first key!", "Get 3 keys to unlock new levels!", pos: GuiController.LabelPos.UpperMiddle, delay: 1, warp: true, 
-            textStyle: GuiTextStyle.Text1, buttonText: "Continue", onClickButtonAndClose: () => {}, labelAlignment: TMPro.HorizontalAlignmentOptions.Center, textAlignment: TMPro.HorizontalAlignmentOptions.Center);
+            textStyle: GuiTextStyle.Text1, bjuttonText: "Continue", onClickButtonAndClose: () => {}, labelAlignment: TMPro.HorizontalAlignmentOptions.Center, textAlignment: TMPro.HorizontalAlignmentOptions.Center);
         }
     }
 

@@ -140,7 +140,7 @@ public class Level : MonoBehaviour {
     }
     
     public int GetTotalRequiredBallsForStars() {
-        // Index 2 holds the Star2 requirement, which is the total shown as star progress.
+        // Index 2 is the total shown as star progress; with no star buckets it is 0.
         return requiredBallsForStars[2];
     }
 
@@ -149,8 +149,7 @@ public class Level : MonoBehaviour {
     }
     
     private void CalculateRequiredBallForStars() {
-        // Slot 0 is fixed at 0 and slots 1 to 3 come from the Star1 to Star3 buckets; if one is
-        // missing, the later slots stay 0.
+        // No level has star buckets, so every slot stays 0.
         requiredBallsForStars = new int[4];
     }
 
@@ -407,8 +406,8 @@ public class Level : MonoBehaviour {
             errorMessage += "\n  A_BucketsFilled Failed.";
 
             foreach (BucketBase b in buckets) {
-                // Only exact Bucket instances list their missing counts; other unfilled, non-star
-                // buckets get the generic line.
+                // Only unfilled exact Bucket instances list their missing counts; every other bucket,
+                // filled or not, gets the generic line.
                 if (b.IsFilled() == false && b.GetType() == typeof(Bucket)) {
                     Bucket bucket = (Bucket)b;
                     int missing = bucket.requiredBalls - bucket.balls.Count;

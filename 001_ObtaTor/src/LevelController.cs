@@ -163,7 +163,7 @@ public class LevelController : Singleton<LevelController>
         }   
     }
     /// <summary>
-    /// Assumes currentLevel is set and has at least one skin; otherwise this throws.
+    /// The 1-based number of the level being played.
     /// </summary>
     public int GetSaykitTrackingLevelIndex() => data.levelIndex + 1;
 

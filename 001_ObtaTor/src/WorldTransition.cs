@@ -311,7 +311,7 @@ public class WorldTransition : MonoBehaviour
             obs.gameObject.SetActive(false);
     }
 
-    [Button]
+    [VisibleInInspector]
     void PlayCurrentLevel()
     {
         canvas.DOFade(0f, 0.3f).OnComplete(() => canvas.gameObject.SetActive(false));

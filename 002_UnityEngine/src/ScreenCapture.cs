@@ -8,8 +8,8 @@ namespace UnityEngine;
 public static class ScreenCapture
 {
 	/// <summary>
-	/// Implemented natively by the engine; superSize multiplies the screen resolution of the saved
-	/// image.
+	/// The stand-in engine draws nothing: this writes a blank 1x1 PNG to filename and ignores
+	/// superSize.
 	/// </summary>
 	public static void CaptureScreenshot(string filename, int superSize) => System.IO.File.WriteAllBytes(filename, System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR42mNgAAIAAAUAAen63NgAAAAASUVORK5CYII=")); // no renderer: a blank 1x1 PNG
 }
