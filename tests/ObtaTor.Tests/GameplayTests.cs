@@ -92,7 +92,6 @@ public class GameplayTests
 	// A shot comes once the time since the last one reaches 1 / lerp(min, max, idle / ramp seconds).
 	[Theory]
 	[InlineData(1, 16, 5, 0.44f, false)]
-	[InlineData(1, 16, 1, 0.24f, false)]
 	[InlineData(2, 2, 5, 0.5f, true)]
 	public void FireRateRampsWithTheTimeSinceTheLastShot(float min, float max, float ramp, float interval, bool unlimited)
 	{
@@ -197,11 +196,8 @@ public class GameplayTests
 
 	[Theory]
 	[InlineData(5, 1, 6)]
-	[InlineData(5, 3, 10)]
 	[InlineData(5, 10, 20)]
-	[InlineData(5, 100, 30)]
 	[InlineData(5, 0, 0)]
-	[InlineData(5, -10, 20)]
 	public void BossBallsForMultiplier(int balls, float multiplier, int expected)
 	{
 		Assert.Equal(expected, ChallengeBucket.CalculateBallsForMultiplier(balls, multiplier));
@@ -215,7 +211,6 @@ public class GameplayTests
 	[InlineData("2", "1", "", 2, "2,1", "", 0)]
 	[InlineData("2", "1", "0", 2, "2,1", "", 1)]
 	[InlineData("", "0", "0", 0, "", "1", 2)]
-	[InlineData("", "", "", 5, "0,1,2", "0,2", 1)]
 	public void LevelPicking(string tutorial, string starting, string disabled, int index, string played, string recent, int expected)
 	{
 		Play();

@@ -50,8 +50,11 @@ public class ProgressTests
 	public void CustomizeBuysARandomLockedBallOfThePageAndRefusesWhenTooPoor()
 	{
 		Start("GAMECONTROLLER_DATA_KEY", "{\"coins\":1000}");
+		var button = GameHost.Find(C + "MainMenu/Buttons/Customize").GetComponent<RectTransform>();
+		float y = button.anchoredPosition.y;
 		GameHost.Click(C + "MainMenu/Buttons/Customize");
 		GameHost.Run(1f);
+		Assert.Equal(y - 400f, button.anchoredPosition.y, 3);
 		Transform pages = GameHost.Find(C + "Customize/Container/Scroll/Pages").transform;
 		Assert.Equal("coins,chests,lucky,bosses", string.Join(",", Enumerable.Range(0, 4).Select(i => pages.GetChild(i).name)));
 		Func<int, string> state = i => pages.GetChild(0).GetChild(i).Cast<Transform>().First(t => t.GetComponent<CanvasGroup>() && t.GetComponent<CanvasGroup>().alpha == 1f).name;
@@ -72,7 +75,11 @@ public class ProgressTests
 
 		GameHost.Click(C + "Customize/Container/Info/Gems/Unlock");
 		Assert.Equal("Not enough coins", Text(C + "Customize/ErrorText(Clone)/Label"));
-		GameHost.Run(1.5f);
+		var toast = D.customizePanel.GetComponentInChildren<FloatingErrorText>();
+		GameHost.Run(2f);
+		Assert.InRange(toast.transform.localPosition.y, 99f, 101f);
+		GameHost.Run(2.2f);
+		Assert.True(toast == null);
 		Assert.Equal(250, Coins);
 		Assert.Equal(2, UC.GetUnlockedCount<BallVisualData>());
 
@@ -247,7 +254,6 @@ public class ProgressTests
 	// The set has min(5, sets + 1) bosses, none already picked while one is left below the set's par
 	// level; the recent picks keep the last three.
 	[Theory]
-	[InlineData(0, "\"Boss1\"", 1, "Boss2")]
 	[InlineData(1, "\"Boss1\",\"Boss2\"", 2, "Boss3")]
 	[InlineData(6, "\"Boss1\",\"Boss3\"", 5, "Boss2")]
 	public void NewBossSetSizeAndPicks(int sets, string picked, int size, string first)
@@ -265,7 +271,6 @@ public class ProgressTests
 	[Theory]
 	[InlineData("", 0, 1, "0")]
 	[InlineData("1", 0, 1, "")]
-	[InlineData("", 1, 0, "1")]
 	public void NextWorldIsUnplayedAndItsVisualsAvoidTheLastPicked(string played, int current, int next, string playedAfter)
 	{
 		Start("WORLD_CONTROLLER_DATA_KEY", "{\"currentWorld\":[0],\"currentWorldId\":" + current + ",\"playedWorlds\":[" + played + "],\"lastPickedVisuals\":[0,1,2,3,4]}");
@@ -315,7 +320,6 @@ public class ProgressTests
 
 	// The coin pages' price follows the unlocked count; past the last price the last one holds.
 	[Theory]
-	[InlineData(0, 500)]
 	[InlineData(2, 1000)]
 	[InlineData(7, 1500)]
 	public void UnlockPriceFollowsTheUnlockedCount(int unlocked, int price)

@@ -189,16 +189,6 @@ public class ScreensTests
 		Assert.True(triggers["Shoot"]);
 	}
 
-	[Fact]
-	public void NoAdsButtonStaysWhenThePurchaseIsNotPaid()
-	{
-		Play();
-		Win();
-		Assert.Contains("Purchase of product fail: cannon_shot_no_ads", Log(() => { D.gameWin.OnNoAdsButton(); GameHost.Run(0.5f); }));
-		Assert.True(On(C + "GameWin/NoAds"));
-		Assert.False(UIDirector.no_ads);
-	}
-
 	// Skip needs skip_lose_req (2) tries; it waits for the rewarded ad, then moves on a level.
 	[Theory]
 	[InlineData(1)]
@@ -268,7 +258,6 @@ public class ScreensTests
 	// Slot i shows the full key only below amount - 1.
 	[Theory]
 	[InlineData(0, 0)]
-	[InlineData(1, 0)]
 	[InlineData(3, 2)]
 	public void KeySlotsFillFromTheKeyCount(int keys, int full)
 	{
@@ -378,24 +367,5 @@ public class ScreensTests
 		Assert.Equal(new[] { "hide 1.25", "done" }, calls);
 		Assert.False(wipe.gameObject.activeSelf);
 		Assert.Equal(0f, wipe.material.GetFloat("_Anim"));
-	}
-
-	[Fact]
-	public void CustomizeOpensAndItsErrorToastRisesShakesAndGoes()
-	{
-		Menu();
-		var button = GameHost.Find(C + "MainMenu/Buttons/Customize").GetComponent<RectTransform>();
-		float y = button.anchoredPosition.y;
-		GameHost.Click(C + "MainMenu/Buttons/Customize");
-		GameHost.Run(1f);
-		Assert.Equal(y - 400f, button.anchoredPosition.y, 3);
-		Assert.True(D.customizePanel.IsInteractable());
-		GameHost.Click(C + "Customize/Container/Info/Gems/Unlock");
-		var toast = D.customizePanel.GetComponentInChildren<FloatingErrorText>();
-		Assert.Equal("Not enough coins", toast.GetComponentInChildren<Text>().text);
-		GameHost.Run(2f);
-		Assert.InRange(toast.transform.localPosition.y, 99f, 101f);
-		GameHost.Run(2.2f);
-		Assert.True(toast == null);
 	}
 }

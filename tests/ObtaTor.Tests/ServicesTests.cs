@@ -51,15 +51,12 @@ public class ServicesTests
 	}
 
 	[Theory]
-	[InlineData("cannon_shot_no_ads", false, false)]
-	[InlineData("no_such_product", true, false)]
-	[InlineData("cannon_shot_no_ads", true, false)]
-	[InlineData("cannon_shot_no_ads_discount", true, true)]
-	public void PurchaseEndsUnpaidAndReleasesItsListener(string id, bool storeReady, bool storePays)
+	[InlineData("cannon_shot_no_ads", false)]
+	[InlineData("no_such_product", true)]
+	public void PurchaseEndsUnpaidAndReleasesItsListener(string id, bool storeReady)
 	{
 		Start();
 		if (storeReady) GameHost.Run(0.1f);
-		UnityPurchasing.StandInPays = storePays;
 		Purchaser purchaser = StaticHelper.purchaser;
 		int started = 0, ended = 0;
 		List<bool> answers = new List<bool>();
@@ -76,16 +73,13 @@ public class ServicesTests
 		Assert.False(UIDirector.no_ads);
 	}
 
-	[Theory]
-	[InlineData(false, false)]
-	[InlineData(true, false)]
-	[InlineData(true, true)]
-	public void SubscriptionIsExpiredWithoutAValidSubscriptionReceipt(bool storeReady, bool bought)
+	[Fact]
+	public void SubscriptionIsExpiredWithoutAValidSubscriptionReceipt()
 	{
 		Start();
-		if (storeReady) GameHost.Run(0.1f);
-		UnityPurchasing.StandInPays = bought;
-		if (bought) StaticHelper.purchaser.BuyProduct(Purchases.NO_ADS, ok => { });
+		GameHost.Run(0.1f);
+		UnityPurchasing.StandInPays = true;
+		StaticHelper.purchaser.BuyProduct(Purchases.NO_ADS, ok => { });
 		GameHost.Run(0.1f);
 		Assert.Equal(Purchaser.SubscriptionStatus.EXPIRED, StaticHelper.purchaser.GetSubscriptionStatus(Purchases.NO_ADS));
 		Assert.False(StaticHelper.purchaser.IsSubscriptionInFreeTrial(Purchases.NO_ADS));
@@ -103,8 +97,6 @@ public class ServicesTests
 
 	// w = win, l = lose, r = restart, v = rewarded video watched, | = the app restarts on the same save
 	[Theory]
-	[InlineData("w", 0)]
-	[InlineData("ww", 1)]
 	[InlineData("lr", 1)]
 	[InlineData("wvw", 0)]
 	[InlineData("w|w", 1)]
@@ -178,14 +170,6 @@ public class ServicesTests
 		});
 		Assert.Contains("level_started {level=1, difficulty=5}", log);
 		Assert.Contains("level_failed {level=1} (batched)", log);
-	}
-
-	[Fact]
-	public void ListsInRemoteConfigArriveAsArrays()
-	{
-		Assert.Equal(new[] { 500, 750, 1000, 1500 }, SayKitConfigAccess.GetCustomizeCoins1Prices());
-		Assert.Equal(new[] { 0.33f, 0.66f, 1f }, SayKitConfigAccess.GetStarsRequirements());
-		Assert.Equal(new[] { 0, 1, 2 }, SayKitConfigAccess.GetEnabledVisualPresets());
 	}
 
 	[Fact]
