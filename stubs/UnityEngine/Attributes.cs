@@ -129,20 +129,12 @@ namespace UnityEngine
 	public enum RuntimeInitializeLoadType
 	{
 		AfterSceneLoad = 0,
-		BeforeSceneLoad = 1,
-		AfterAssembliesLoaded = 2,
-		BeforeSplashScreen = 3,
 		SubsystemRegistration = 4
 	}
 
 	[AttributeUsage(AttributeTargets.Method)]
 	public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
 	{
-		public RuntimeInitializeOnLoadMethodAttribute()
-		{
-			this.loadType = RuntimeInitializeLoadType.AfterSceneLoad;
-		}
-
 		public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType)
 		{
 			this.loadType = loadType;

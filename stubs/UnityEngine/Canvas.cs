@@ -1,21 +1,10 @@
-// Stand-in for Unity's Canvas, CanvasGroup and RenderMode (UnityEngine): the canvas holds its render settings; the
-// group holds the alpha, interactable and raycast flags that apply to the UI below it. Nothing is drawn.
+// Stand-in for Unity's Canvas and CanvasGroup (UnityEngine): the canvas lays nothing out; the group holds the alpha,
+// interactable and raycast flags that apply to the UI below it. Nothing is drawn.
 namespace UnityEngine
 {
-	public enum RenderMode
-	{
-		ScreenSpaceOverlay = 0,
-		ScreenSpaceCamera = 1,
-		WorldSpace = 2
-	}
-
 	[RequireComponent(typeof(RectTransform))]
 	public sealed class Canvas : Behaviour
 	{
-		public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
-		public Camera worldCamera;
-		public int sortingOrder;
-
 		/// <summary>Brings every canvas's layout up to date; the stand-in lays nothing out, so there is nothing to do.</summary>
 		public static void ForceUpdateCanvases()
 		{
@@ -27,7 +16,6 @@ namespace UnityEngine
 		[SerializeField] private float m_Alpha = 1f;
 		public bool interactable = true;
 		public bool blocksRaycasts = true;
-		public bool ignoreParentGroups;
 
 		public float alpha
 		{

@@ -48,9 +48,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>Nearest hit of the ray with the shape at a distance in [0, maxDistance]; a ray starting inside misses.</summary>
-		internal virtual bool RaycastShape(Ray ray, float maxDistance, out float distance, out Vector3 normal)
+		internal virtual bool RaycastShape(Ray ray, float maxDistance, out float distance)
 		{
-			return this.GetWorldBox().Raycast(ray, maxDistance, out distance, out normal);
+			return this.GetWorldBox().Raycast(ray, maxDistance, out distance);
 		}
 	}
 
@@ -96,10 +96,9 @@ namespace UnityEngine
 			return new OrientedBox(this.WorldCenter, Quaternion.identity, new Vector3(r, r, r));
 		}
 
-		internal override bool RaycastShape(Ray ray, float maxDistance, out float distance, out Vector3 normal)
+		internal override bool RaycastShape(Ray ray, float maxDistance, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			Vector3 c = this.WorldCenter;
 			float r = this.WorldRadius;
 			Vector3 d = ray.direction;
@@ -126,7 +125,6 @@ namespace UnityEngine
 				return false;
 			}
 			distance = t;
-			normal = (ray.origin + d * t - c).normalized;
 			return true;
 		}
 	}
@@ -218,14 +216,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>Slab test in the box's frame; a ray starting inside misses, as in Unity.</summary>
-		public bool Raycast(Ray ray, float maxDistance, out float distance, out Vector3 normal)
+		public bool Raycast(Ray ray, float maxDistance, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			Vector3 rel = ray.origin - this.center;
 			float tEnter = float.NegativeInfinity;
 			float tExit = float.PositiveInfinity;
-			Vector3 enterNormal = Vector3.zero;
 			for (int i = 0; i < 3; i++)
 			{
 				Vector3 axis = this.Axis(i);
@@ -242,18 +238,15 @@ namespace UnityEngine
 				}
 				float t1 = (-e - o) / d;
 				float t2 = (e - o) / d;
-				Vector3 n = -axis;
 				if (t1 > t2)
 				{
 					float tmp = t1;
 					t1 = t2;
 					t2 = tmp;
-					n = axis;
 				}
 				if (t1 > tEnter)
 				{
 					tEnter = t1;
-					enterNormal = n;
 				}
 				if (t2 < tExit)
 				{
@@ -269,7 +262,6 @@ namespace UnityEngine
 				return false;
 			}
 			distance = tEnter;
-			normal = enterNormal;
 			return true;
 		}
 	}

@@ -73,10 +73,5 @@ namespace UnityEngine
 		{
 			return this.m_GameObject.GetComponentInParent<T>(false);
 		}
-
-		public T GetComponentInParent<T>(bool includeInactive)
-		{
-			return this.m_GameObject.GetComponentInParent<T>(includeInactive);
-		}
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's Debug (UnityEngine): the console. Each message is one line on standard output ("Warning: " /
-// "Error: " prefixes for warnings and errors; newlines in a message become spaces). This is a release build:
-// isDebugBuild is false.
+// "Error: " prefixes for warnings and errors; newlines in a message become spaces).
 using System;
 
 namespace UnityEngine
@@ -8,11 +7,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		private static readonly object s_Lock = new object();
-
-		public static bool isDebugBuild
-		{
-			get { return false; }
-		}
 
 		private static void Write(string prefix, object message)
 		{

@@ -1,7 +1,7 @@
 // Part of the stand-in Unity engine, in Unity's place as the player: the host API that steps the player loop.
 // Step() plays one frame: Time advances; fixed steps (FixedUpdate, then Physics.Simulate) run by an accumulator of
-// scaled time; Start for new scripts; Update; coroutines and Invokes; the Updating event (tweens, MEC); LateUpdate;
-// end-of-frame coroutines; pending Destroys; then the frame's key presses are cleared.
+// scaled time; Start for new scripts; Update; Invokes; the Updating event (tweens, MEC); LateUpdate; pending Destroys;
+// then the frame's key presses are cleared.
 // Reset() wipes the world for a fresh start; RunRuntimeInitializeMethods() plays the engine's start-up calls.
 using System;
 using System.Collections.Generic;
@@ -22,7 +22,7 @@ namespace UnityEngine
 		/// <summary>Raised by Reset() after the world is wiped: plug-ins clear their own state.</summary>
 		public static event Action Resetting;
 
-		/// <summary>Raised every frame after Update, coroutines and Invokes, before LateUpdate.</summary>
+		/// <summary>Raised every frame after Update and Invokes, before LateUpdate.</summary>
 		public static event Action Updating;
 
 		/// <summary>Set by Application.Quit().</summary>
@@ -31,7 +31,6 @@ namespace UnityEngine
 		public static void Reset(string persistentDataPath)
 		{
 			Lifecycle.DestroyEverything();
-			Coroutines.Clear();
 			Invokes.Clear();
 			Time.Reset();
 			s_FixedAccumulator = 0;
@@ -88,9 +87,6 @@ namespace UnityEngine
 			switch (type)
 			{
 				case RuntimeInitializeLoadType.SubsystemRegistration: return 0;
-				case RuntimeInitializeLoadType.AfterAssembliesLoaded: return 1;
-				case RuntimeInitializeLoadType.BeforeSplashScreen: return 2;
-				case RuntimeInitializeLoadType.BeforeSceneLoad: return 3;
 				default: return 4;
 			}
 		}
@@ -137,11 +133,9 @@ namespace UnityEngine
 
 			Lifecycle.RunStarts();
 			Lifecycle.RunUpdate();
-			Coroutines.RunUpdatePhase();
 			Invokes.Run();
 			Raise(Updating);
 			Lifecycle.RunLateUpdate();
-			Coroutines.RunEndOfFramePhase();
 			Lifecycle.RunPendingDestroys();
 
 			Input.EndFrame();

@@ -1,6 +1,6 @@
 // Stand-in for Unity's event-system types (UnityEngine.EventSystems): UIBehaviour (the base of the UI components), the
-// pointer handler interfaces that UI scripts implement, and the pointer event data passed to them. Nothing here reads
-// a pointer: the host calls the handlers.
+// pointer handler interfaces that UI scripts declare, and the pointer event data type their handlers take. Nothing
+// here reads a pointer or calls a handler.
 namespace UnityEngine.EventSystems
 {
 	public interface IEventSystemHandler
@@ -9,50 +9,22 @@ namespace UnityEngine.EventSystems
 
 	public interface IPointerDownHandler : IEventSystemHandler
 	{
-		void OnPointerDown(PointerEventData eventData);
 	}
 
 	public interface IPointerUpHandler : IEventSystemHandler
 	{
-		void OnPointerUp(PointerEventData eventData);
 	}
 
 	public abstract class UIBehaviour : MonoBehaviour
 	{
 	}
 
-	/// <summary>The scene's event system; the stand-in keeps none of its own state.</summary>
-	public class EventSystem : UIBehaviour
-	{
-	}
-
 	public class BaseEventData
 	{
-		private readonly EventSystem m_EventSystem;
-
-		public BaseEventData(EventSystem eventSystem)
-		{
-			this.m_EventSystem = eventSystem;
-		}
 	}
 
-	/// <summary>One pointer's press: where it is and where it went down, in screen pixels.</summary>
+	/// <summary>One pointer's press; nothing makes one here, so it carries no values.</summary>
 	public class PointerEventData : BaseEventData
 	{
-		public enum InputButton
-		{
-			Left = 0,
-			Right = 1,
-			Middle = 2
-		}
-
-		public Vector2 position;
-		public Vector2 pressPosition;
-		public InputButton button;
-		public int pointerId;
-
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem)
-		{
-		}
 	}
 }

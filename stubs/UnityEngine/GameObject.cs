@@ -13,10 +13,6 @@ namespace UnityEngine
 		private string m_Tag = "Untagged";
 		private int m_Layer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, null)
 		{
 		}
@@ -276,11 +272,7 @@ namespace UnityEngine
 			{
 				return;
 			}
-			bool received = Messages.SendToObject(this, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-			}
+			Messages.SendToObject(this, methodName, value);
 		}
 
 		// ---- find ----
@@ -293,7 +285,6 @@ namespace UnityEngine
 
 	public enum SendMessageOptions
 	{
-		RequireReceiver = 0,
 		DontRequireReceiver = 1
 	}
 }

@@ -219,11 +219,6 @@ namespace UnityEngine
 						{
 							RefreshBehaviour(b);
 						}
-						MonoBehaviour mb = c as MonoBehaviour;
-						if (mb != null && !g.activeInHierarchy)
-						{
-							Coroutines.StopAll(mb);
-						}
 					}
 				}
 			}
@@ -462,7 +457,6 @@ namespace UnityEngine
 				{
 					Messages.Send(mb, "OnDestroy");
 				}
-				Coroutines.StopAll(mb);
 				Invokes.CancelAll(mb);
 				s_Scripts.RemoveRef(mb);
 			}

@@ -1,6 +1,6 @@
-// Stand-in for Unity's Material, MaterialPropertyBlock and Shader (UnityEngine): a material keeps its shader and the
-// property values set on it (colors, floats, textures, vectors, texture offsets and scales) by property name; nothing
-// is drawn. Shader.Find gives a shader of that name; global shader values are kept by name.
+// Stand-in for Unity's Material, MaterialPropertyBlock and Shader (UnityEngine): a material keeps the property values
+// set on it (colors, floats, textures, vectors, texture offsets and scales) by property name; nothing is drawn, so a
+// property block is taken and not kept. Shader.Find gives a shader of that name; global shader values are kept by name.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,10 +12,6 @@ namespace UnityEngine
 		static Shader()
 		{
 			EngineLoop.Resetting += () => s_GlobalFloats = new Dictionary<string, float>();
-		}
-
-		public Shader()
-		{
 		}
 
 		private Shader(string name)
@@ -41,8 +37,6 @@ namespace UnityEngine
 		private const string MainTexture = "_MainTex";
 		private const string MainColor = "_Color";
 
-		[SerializeField] private Shader m_Shader;
-
 		private Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
 		private Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 		private Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
@@ -55,22 +49,14 @@ namespace UnityEngine
 
 		public Material(Shader shader)
 		{
-			this.m_Shader = shader;
 			this.name = shader != null ? shader.name : "";
 		}
 
-		/// <summary>A copy of the source's shader and values.</summary>
+		/// <summary>A copy of the source's values.</summary>
 		public Material(Material source)
 		{
 			this.name = source.name;
-			this.m_Shader = source.m_Shader;
 			this.CopyPropertiesFromMaterial(source);
-		}
-
-		public Shader shader
-		{
-			get { return this.m_Shader; }
-			set { this.m_Shader = value; }
 		}
 
 		public Color color
@@ -186,28 +172,11 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Per-renderer property values kept beside the shared material.</summary>
+	/// <summary>Per-renderer property values beside the shared material (nothing draws, so none are kept).</summary>
 	public class MaterialPropertyBlock
 	{
-		private Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-
 		public void SetFloat(string name, float value)
 		{
-			Dictionary<string, float> copy = new Dictionary<string, float>(this.m_Floats);
-			copy[name] = value;
-			this.m_Floats = copy;
-		}
-
-		public float GetFloat(string name)
-		{
-			float value;
-			return this.m_Floats.TryGetValue(name, out value) ? value : 0f;
-		}
-
-		/// <summary>Copies this block's values into another block (Renderer keeps its own copy).</summary>
-		internal void CopyTo(MaterialPropertyBlock target)
-		{
-			target.m_Floats = this.m_Floats;
 		}
 	}
 }

@@ -3,7 +3,6 @@
 // script's class and its base classes (cached per type); an exception thrown inside a message is logged through
 // Debug.LogException and the loop goes on, as in Unity.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -57,11 +56,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal static bool Has(Type type, string name)
-		{
-			return Find(type, name).Length > 0;
-		}
-
 		/// <summary>Calls a method, logging what it throws. Returns what it returned.</summary>
 		internal static object Call(object target, MethodInfo method, object[] args)
 		{
@@ -80,20 +74,13 @@ namespace UnityEngine
 			return null;
 		}
 
-		/// <summary>Sends a lifecycle message (Awake, OnEnable, Start, ...) if the script has it; an IEnumerator result
-		/// is started as a coroutine.</summary>
+		/// <summary>Sends a lifecycle message (Awake, OnEnable, Start, ...) if the script has it.</summary>
 		internal static void Send(MonoBehaviour mb, string name)
 		{
 			MethodInfo m = FindParameterless(mb.GetType(), name);
-			if (m == null)
+			if (m != null)
 			{
-				return;
-			}
-			object result = Call(mb, m, null);
-			IEnumerator routine = result as IEnumerator;
-			if (routine != null && !mb.m_Destroyed)
-			{
-				Coroutines.Start(mb, routine);
+				Call(mb, m, null);
 			}
 		}
 
@@ -132,11 +119,6 @@ namespace UnityEngine
 				return false;
 			}
 			result = Call(mb, best, args);
-			IEnumerator routine = result as IEnumerator;
-			if (routine != null && !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy)
-			{
-				Coroutines.Start(mb, routine);
-			}
 			return true;
 		}
 

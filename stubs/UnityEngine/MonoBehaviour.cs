@@ -1,6 +1,5 @@
 // Stand-in for Unity's MonoBehaviour (UnityEngine): the base of game scripts. The player loop sends it messages by name
-// (Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, ...); it runs coroutines and Invokes.
-using System.Collections;
+// (Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, ...); it runs Invokes.
 
 namespace UnityEngine
 {
@@ -11,11 +10,6 @@ namespace UnityEngine
 		internal bool m_Live;
 		internal bool m_Started;
 		internal bool m_StartQueued;
-
-		public Coroutine StartCoroutine(IEnumerator routine)
-		{
-			return Coroutines.Start(this, routine);
-		}
 
 		public void Invoke(string methodName, float time)
 		{

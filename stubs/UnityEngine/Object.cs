@@ -93,15 +93,6 @@ namespace UnityEngine
 			return this.m_InstanceId;
 		}
 
-		public override string ToString()
-		{
-			if (this.m_Destroyed)
-			{
-				return "null";
-			}
-			return this.name + " (" + this.GetType().FullName + ")";
-		}
-
 		// ---- Destroy ----
 
 		public static void Destroy(Object obj)
@@ -144,16 +135,6 @@ namespace UnityEngine
 			return Cloner.Instantiate(original, parent, false, false, default(Vector3), default(Quaternion));
 		}
 
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Cloner.Instantiate(original, parent, instantiateInWorldSpace, false, default(Vector3), default(Quaternion));
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Instantiate(original, null, true, true, position, rotation);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
 		{
 			return Cloner.Instantiate(original, parent, true, true, position, rotation);
@@ -189,11 +170,6 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return Registry.FindAll<T>(false);
-		}
-
-		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
-		{
-			return Registry.FindAll<T>(includeInactive);
 		}
 
 		public static T FindAnyObjectByType<T>() where T : Object

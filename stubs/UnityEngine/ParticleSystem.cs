@@ -1,6 +1,6 @@
-// Stand-in for Unity's ParticleSystem and ParticleSystemStopBehavior (UnityEngine): keeps the playing and emitting
-// state and a count of the particles emitted and not yet cleared; nothing is simulated or drawn. Play, Stop and
-// Clear reach the particle systems on child objects too unless told otherwise, as in Unity.
+// Stand-in for Unity's ParticleSystem and ParticleSystemStopBehavior (UnityEngine): keeps the playing state; no particle
+// is counted, simulated or drawn. Play and Stop reach the particle systems on child objects too unless told otherwise,
+// as in Unity.
 namespace UnityEngine
 {
 	public enum ParticleSystemStopBehavior
@@ -12,23 +12,10 @@ namespace UnityEngine
 	public sealed class ParticleSystem : Component
 	{
 		[SerializeField] private bool m_IsPlaying;
-		[SerializeField] private bool m_IsEmitting;
-		[SerializeField] private int m_ParticleCount;
 
 		public bool isPlaying
 		{
 			get { return this.m_IsPlaying; }
-		}
-
-		public bool isEmitting
-		{
-			get { return this.m_IsEmitting; }
-		}
-
-		/// <summary>Particles emitted since the last clear.</summary>
-		public int particleCount
-		{
-			get { return this.m_ParticleCount; }
 		}
 
 		public void Play()
@@ -41,7 +28,6 @@ namespace UnityEngine
 			foreach (ParticleSystem ps in this.Systems(withChildren))
 			{
 				ps.m_IsPlaying = true;
-				ps.m_IsEmitting = true;
 			}
 		}
 
@@ -55,29 +41,16 @@ namespace UnityEngine
 			foreach (ParticleSystem ps in this.Systems(withChildren))
 			{
 				ps.m_IsPlaying = false;
-				ps.m_IsEmitting = false;
-				if (stopBehavior == ParticleSystemStopBehavior.StopEmittingAndClear)
-				{
-					ps.m_ParticleCount = 0;
-				}
 			}
 		}
 
 		public void Clear(bool withChildren)
 		{
-			foreach (ParticleSystem ps in this.Systems(withChildren))
-			{
-				ps.m_ParticleCount = 0;
-			}
 		}
 
-		/// <summary>Emits the particles at once, whether or not the system is playing.</summary>
+		/// <summary>Emits the particles at once, whether or not the system is playing (none are counted).</summary>
 		public void Emit(int count)
 		{
-			if (count > 0)
-			{
-				this.m_ParticleCount += count;
-			}
 		}
 
 		private ParticleSystem[] Systems(bool withChildren)

@@ -10,52 +10,16 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		internal Collider m_Collider;
-		internal Vector3 m_Point;
-		internal Vector3 m_Normal;
-		internal float m_Distance;
 
 		public Collider collider
 		{
 			get { return this.m_Collider; }
-		}
-
-		public Vector3 point
-		{
-			get { return this.m_Point; }
-			set { this.m_Point = value; }
-		}
-
-		public Vector3 normal
-		{
-			get { return this.m_Normal; }
-			set { this.m_Normal = value; }
-		}
-
-		public float distance
-		{
-			get { return this.m_Distance; }
-			set { this.m_Distance = value; }
-		}
-
-		public Transform transform
-		{
-			get { return this.m_Collider != null ? this.m_Collider.transform : null; }
-		}
-
-		public Rigidbody rigidbody
-		{
-			get { return this.m_Collider != null ? this.m_Collider.attachedRigidbody : null; }
 		}
 	}
 
 	public class Collision
 	{
 		private readonly Collider m_Collider;
-
-		public Collision(Collider collider)
-		{
-			this.m_Collider = collider;
-		}
 
 		public Collider collider
 		{
@@ -71,18 +35,10 @@ namespace UnityEngine
 		{
 			get { return this.m_Collider != null ? this.m_Collider.transform : null; }
 		}
-
-		public Rigidbody rigidbody
-		{
-			get { return this.m_Collider != null ? this.m_Collider.attachedRigidbody : null; }
-		}
 	}
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4;
-		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-
 		private static readonly Vector3 DefaultGravity = new Vector3(0f, -9.81f, 0f);
 
 		public static Vector3 gravity = DefaultGravity;
@@ -308,34 +264,6 @@ namespace UnityEngine
 
 		// ---- raycasts ----
 
-		public static bool Raycast(Ray ray)
-		{
-			RaycastHit hit;
-			return Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Ray ray, float maxDistance)
-		{
-			RaycastHit hit;
-			return Raycast(ray, out hit, maxDistance, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Ray ray, float maxDistance, int layerMask)
-		{
-			RaycastHit hit;
-			return Raycast(ray, out hit, maxDistance, layerMask);
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-		{
-			return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
-		}
-
 		/// <summary>The nearest hit of the ray with an enabled collider (triggers too, Unity's default) on an active object in the layer mask.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
@@ -361,15 +289,11 @@ namespace UnityEngine
 					continue;
 				}
 				float distance;
-				Vector3 normal;
-				if (c.RaycastShape(unit, maxDistance, out distance, out normal) && distance < best)
+				if (c.RaycastShape(unit, maxDistance, out distance) && distance < best)
 				{
 					best = distance;
 					found = true;
 					hitInfo.m_Collider = c;
-					hitInfo.m_Distance = distance;
-					hitInfo.m_Normal = normal;
-					hitInfo.m_Point = unit.origin + unit.direction * distance;
 				}
 			}
 			return found;

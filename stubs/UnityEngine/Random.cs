@@ -1,5 +1,5 @@
 // Stand-in for Unity's Random (UnityEngine.Random): one seeded System.Random behind Range (int: max exclusive,
-// float: max inclusive), value (0..1 inclusive), points in/on the unit circle and sphere, and random rotations.
+// float: max inclusive), value (0..1 inclusive), and points in/on the unit circle and sphere.
 using System;
 
 namespace UnityEngine
@@ -50,17 +50,5 @@ namespace UnityEngine
 		{
 			get { return onUnitSphere * MathF.Cbrt(value); }
 		}
-
-		public static Quaternion rotation
-		{
-			get
-			{
-				// Uniform rotation from three uniform numbers (Shoemake).
-				float u1 = value, u2 = (float)(generator.NextDouble() * 2.0 * Math.PI), u3 = (float)(generator.NextDouble() * 2.0 * Math.PI);
-				float s1 = MathF.Sqrt(1f - u1), s2 = MathF.Sqrt(u1);
-				return new Quaternion(s1 * MathF.Sin(u2), s1 * MathF.Cos(u2), s2 * MathF.Sin(u3), s2 * MathF.Cos(u3));
-			}
-		}
-		public static Quaternion rotationUniform { get { return rotation; } }
 	}
 }

@@ -1,19 +1,11 @@
 // Stand-in for Unity's Renderer, MeshRenderer, MeshFilter and LineRenderer (UnityEngine): they hold the materials,
-// property block, mesh and line points set on them; nothing is drawn. As in Unity, Renderer.material and
-// MeshFilter.mesh hand out a copy of the shared asset on first access, owned by that renderer or filter.
+// mesh and line points set on them; nothing is drawn. As in Unity, Renderer.material and MeshFilter.mesh hand out a
+// copy of the shared asset on first access, owned by that renderer or filter.
 namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		[SerializeField] private bool m_Enabled = true;
 		[SerializeField] private Material[] m_Materials = new Material[0];
-		[SerializeField] private MaterialPropertyBlock m_PropertyBlock;
-
-		public bool enabled
-		{
-			get { return this.m_Enabled; }
-			set { this.m_Enabled = value; }
-		}
 
 		public Material sharedMaterial
 		{
@@ -100,17 +92,9 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Keeps a copy of the block's values for this renderer (null clears them).</summary>
+		/// <summary>Takes the block's values for this renderer; nothing draws, so they are not kept.</summary>
 		public void SetPropertyBlock(MaterialPropertyBlock properties)
 		{
-			if (properties == null)
-			{
-				this.m_PropertyBlock = null;
-				return;
-			}
-			MaterialPropertyBlock copy = new MaterialPropertyBlock();
-			properties.CopyTo(copy);
-			this.m_PropertyBlock = copy;
 		}
 
 	}
@@ -178,16 +162,6 @@ namespace UnityEngine
 			Vector3[] positions = (Vector3[])this.m_Positions.Clone();
 			positions[index] = position;
 			this.m_Positions = positions;
-		}
-
-		public Vector3 GetPosition(int index)
-		{
-			if (index < 0 || index >= this.m_Positions.Length)
-			{
-				Debug.LogError("LineRenderer.GetPosition index out of bounds!");
-				return Vector3.zero;
-			}
-			return this.m_Positions[index];
 		}
 	}
 }

@@ -1,12 +1,8 @@
 // Stand-in for Unity's UnityEngine.Rendering namespace: the game names the namespace only; ShadowCastingMode is the
-// one type it holds here (how a renderer casts shadows), kept as the values Unity gives it.
+// one type it holds here (how a renderer casts shadows), with none of its values, as the game names none.
 namespace UnityEngine.Rendering
 {
 	public enum ShadowCastingMode
 	{
-		Off = 0,
-		On = 1,
-		TwoSided = 2,
-		ShadowsOnly = 3
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Rigidbody (UnityEngine) with ForceMode, RigidbodyConstraints and CollisionDetectionMode:
-// a body that Physics.Simulate integrates each fixed step (gravity, accumulated forces, drag, velocity, angular
-// velocity, frozen axes). It keeps its pose in its Transform; there is no collision response.
+// a body that Physics.Simulate integrates each fixed step (gravity, accumulated forces, velocity, angular velocity,
+// frozen axes). It keeps its pose in its Transform; there is no collision response.
 using System;
 
 namespace UnityEngine
@@ -8,32 +8,23 @@ namespace UnityEngine
 	public enum ForceMode
 	{
 		Force = 0,
-		Acceleration = 5,
-		Impulse = 1,
 		VelocityChange = 2
 	}
 
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0,
 		FreezePositionX = 2,
 		FreezePositionY = 4,
 		FreezePositionZ = 8,
 		FreezeRotationX = 16,
 		FreezeRotationY = 32,
-		FreezeRotationZ = 64,
-		FreezePosition = 14,
-		FreezeRotation = 112,
-		FreezeAll = 126
+		FreezeRotationZ = 64
 	}
 
 	public enum CollisionDetectionMode
 	{
-		Discrete = 0,
-		Continuous = 1,
-		ContinuousDynamic = 2,
-		ContinuousSpeculative = 3
+		Continuous = 1
 	}
 
 	public class Rigidbody : Component
@@ -45,16 +36,13 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float drag;
-		public float angularDrag = 0.05f;
 		public RigidbodyConstraints constraints;
 		public CollisionDetectionMode collisionDetectionMode;
 
 		[SerializeField] private float m_Mass = 1f;
 
-		// Force (mass divided) and acceleration gathered since the last step, in world units per second squared.
+		// Force (mass divided) gathered since the last step, in world units per second squared.
 		[SerializeField] private Vector3 m_PendingAcceleration;
-		[SerializeField] private Vector3 m_PendingAngularAcceleration;
 		[SerializeField] private bool m_HasPendingPosition;
 		[SerializeField] private Vector3 m_PendingPosition;
 		[SerializeField] private bool m_HasPendingRotation;
@@ -83,11 +71,6 @@ namespace UnityEngine
 			this.AddForce(force, ForceMode.Force);
 		}
 
-		public void AddForce(float x, float y, float z)
-		{
-			this.AddForce(new Vector3(x, y, z), ForceMode.Force);
-		}
-
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (this.isKinematic)
@@ -99,43 +82,8 @@ namespace UnityEngine
 				case ForceMode.Force:
 					this.m_PendingAcceleration += force / this.m_Mass;
 					break;
-				case ForceMode.Acceleration:
-					this.m_PendingAcceleration += force;
-					break;
-				case ForceMode.Impulse:
-					this.velocity += force / this.m_Mass;
-					break;
 				case ForceMode.VelocityChange:
 					this.velocity += force;
-					break;
-			}
-		}
-
-		public void AddTorque(Vector3 torque)
-		{
-			this.AddTorque(torque, ForceMode.Force);
-		}
-
-		public void AddTorque(Vector3 torque, ForceMode mode)
-		{
-			if (this.isKinematic)
-			{
-				return;
-			}
-			// The inertia tensor is taken as the mass on every axis.
-			switch (mode)
-			{
-				case ForceMode.Force:
-					this.m_PendingAngularAcceleration += torque / this.m_Mass;
-					break;
-				case ForceMode.Acceleration:
-					this.m_PendingAngularAcceleration += torque;
-					break;
-				case ForceMode.Impulse:
-					this.angularVelocity += torque / this.m_Mass;
-					break;
-				case ForceMode.VelocityChange:
-					this.angularVelocity += torque;
 					break;
 			}
 		}
@@ -169,9 +117,7 @@ namespace UnityEngine
 			}
 
 			Vector3 acceleration = this.m_PendingAcceleration;
-			Vector3 angularAcceleration = this.m_PendingAngularAcceleration;
 			this.m_PendingAcceleration = Vector3.zero;
-			this.m_PendingAngularAcceleration = Vector3.zero;
 
 			if (this.isKinematic)
 			{
@@ -184,18 +130,10 @@ namespace UnityEngine
 			}
 
 			Vector3 v = this.velocity + acceleration * dt;
-			if (this.drag > 0f)
-			{
-				v *= Mathf.Max(0f, 1f - this.drag * dt);
-			}
 			v = FreezeAxes(v, this.constraints, RigidbodyConstraints.FreezePositionX, RigidbodyConstraints.FreezePositionY, RigidbodyConstraints.FreezePositionZ);
 			this.velocity = v;
 
-			Vector3 w = this.angularVelocity + angularAcceleration * dt;
-			if (this.angularDrag > 0f)
-			{
-				w *= Mathf.Max(0f, 1f - this.angularDrag * dt);
-			}
+			Vector3 w = this.angularVelocity;
 			w = FreezeAxes(w, this.constraints, RigidbodyConstraints.FreezeRotationX, RigidbodyConstraints.FreezeRotationY, RigidbodyConstraints.FreezeRotationZ);
 			if (w.magnitude > MaxAngularSpeed)
 			{

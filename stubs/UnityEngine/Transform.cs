@@ -68,19 +68,6 @@ namespace UnityEngine
 			return b == 0f ? a : a / b;
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_Parent != null)
-				{
-					t = t.m_Parent;
-				}
-				return t;
-			}
-		}
-
 		public int childCount
 		{
 			get { return this.m_Children.Count; }

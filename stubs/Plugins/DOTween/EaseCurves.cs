@@ -24,40 +24,14 @@ namespace DG.Tweening
 				case Ease.InSine: return 1f - Cos(t * HalfPi);
 				case Ease.OutSine: return Sin(t * HalfPi);
 				case Ease.InOutSine: return -(Cos(Pi * t) - 1f) / 2f;
-				case Ease.InQuad: return In(t, 2);
 				case Ease.OutQuad: return Out(t, 2);
 				case Ease.InOutQuad: return InOut(t, 2);
 				case Ease.InCubic: return In(t, 3);
 				case Ease.OutCubic: return Out(t, 3);
 				case Ease.InOutCubic: return InOut(t, 3);
-				case Ease.InQuart: return In(t, 4);
 				case Ease.OutQuart: return Out(t, 4);
-				case Ease.InOutQuart: return InOut(t, 4);
-				case Ease.InQuint: return In(t, 5);
-				case Ease.OutQuint: return Out(t, 5);
-				case Ease.InOutQuint: return InOut(t, 5);
-				case Ease.InExpo: return t <= 0f ? 0f : Pow(2f, 10f * t - 10f);
-				case Ease.OutExpo: return t >= 1f ? 1f : 1f - Pow(2f, -10f * t);
-				case Ease.InOutExpo:
-					if (t <= 0f) return 0f;
-					if (t >= 1f) return 1f;
-					return t < 0.5f ? Pow(2f, 20f * t - 10f) / 2f : (2f - Pow(2f, -20f * t + 10f)) / 2f;
-				case Ease.InCirc: return 1f - Sqrt(1f - t * t);
 				case Ease.OutCirc: return Sqrt(1f - (t - 1f) * (t - 1f));
-				case Ease.InOutCirc:
-					return t < 0.5f
-						? (1f - Sqrt(1f - 4f * t * t)) / 2f
-						: (Sqrt(1f - (-2f * t + 2f) * (-2f * t + 2f)) + 1f) / 2f;
-				case Ease.InElastic: return ElasticIn(t, overshoot, period > 0f ? period : DefaultElasticPeriod);
 				case Ease.OutElastic: return 1f - ElasticIn(1f - t, overshoot, period > 0f ? period : DefaultElasticPeriod);
-				case Ease.InOutElastic:
-				{
-					// The in-out curve is the in curve squeezed into each half, with a longer period.
-					float p = period > 0f ? period : DefaultElasticPeriod * 1.5f;
-					return t < 0.5f
-						? ElasticIn(2f * t, overshoot, p) / 2f
-						: 1f - ElasticIn(2f - 2f * t, overshoot, p) / 2f;
-				}
 				case Ease.InBack: return BackIn(t, overshoot);
 				case Ease.OutBack: return 1f - BackIn(1f - t, overshoot);
 				case Ease.InOutBack:
@@ -65,10 +39,6 @@ namespace DG.Tweening
 					float s = overshoot * 1.525f;
 					return t < 0.5f ? BackIn(2f * t, s) / 2f : 1f - BackIn(2f - 2f * t, s) / 2f;
 				}
-				case Ease.InBounce: return 1f - BounceOut(1f - t);
-				case Ease.OutBounce: return BounceOut(t);
-				case Ease.InOutBounce:
-					return t < 0.5f ? (1f - BounceOut(1f - 2f * t)) / 2f : (1f + BounceOut(2f * t - 1f)) / 2f;
 				default: return t;
 			}
 		}
@@ -107,18 +77,6 @@ namespace DG.Tweening
 			}
 			float u = t - 1f;
 			return -(a * Pow(2f, 10f * u) * Sin((u - shift) * TwoPi / period));
-		}
-
-		/// <summary>Bounce-out: four falling arcs of shrinking height landing on 1.</summary>
-		static float BounceOut(float t)
-		{
-			const float k = 7.5625f;
-			const float w = 2.75f;
-			if (t < 1f / w) return k * t * t;
-			if (t < 2f / w) { t -= 1.5f / w; return k * t * t + 0.75f; }
-			if (t < 2.5f / w) { t -= 2.25f / w; return k * t * t + 0.9375f; }
-			t -= 2.625f / w;
-			return k * t * t + 0.984375f;
 		}
 
 		static float Sin(float x) { return (float)Math.Sin(x); }

@@ -1,5 +1,5 @@
 // Stand-in for DOTween's punch, shake, jump and rotation plug-ins (DG.Tweening): the offset paths of punches and
-// shakes (ending back at the start), the arcs of jumps, and the Euler/quaternion paths of the RotateModes.
+// shakes (ending back at the start), the arcs of jumps, and the Euler paths of the RotateModes.
 using System;
 using UnityEngine;
 
@@ -37,15 +37,14 @@ namespace DG.Tweening
 		/// Waypoints of a shake: offsets of the given strength per axis in random directions, each turned away from
 		/// the reverse of the previous one by up to randomness degrees, shrinking to 0 with fadeOut, ending at 0.
 		/// </summary>
-		internal static Vector3[] ShakePoints(Vector3 strength, int vibrato, float randomness, bool fadeOut, float duration, ShakeRandomnessMode mode)
+		internal static Vector3[] ShakePoints(Vector3 strength, int vibrato, float randomness, bool fadeOut, float duration)
 		{
 			int n = Segments(vibrato, duration);
 			Vector3[] points = new Vector3[n];
-			float spread = mode == ShakeRandomnessMode.Harmonic ? randomness * 0.5f : randomness;
 			Vector3 dir = RandomDirection();
 			for (int i = 0; i < n - 1; i++)
 			{
-				if (i > 0) dir = Turn(new Vector3(-dir.x, -dir.y, -dir.z), UnityEngine.Random.Range(-spread, spread));
+				if (i > 0) dir = Turn(new Vector3(-dir.x, -dir.y, -dir.z), UnityEngine.Random.Range(-randomness, randomness));
 				float amp = fadeOut ? (n - i) / (float)n : 1f;
 				points[i] = new Vector3(dir.x * strength.x * amp, dir.y * strength.y * amp, dir.z * strength.z * amp);
 			}
@@ -110,13 +109,6 @@ namespace DG.Tweening
 		/// </summary>
 		internal static Action<float> Rotation(Tweener tw, Quaternion start, Vector3 endValue, RotateMode mode, Action<Quaternion> set)
 		{
-			switch (mode)
-			{
-				case RotateMode.WorldAxisAdd:
-					return e => set(Quaternion.Euler(Tweens.Scale(endValue, e)) * start);
-				case RotateMode.LocalAxisAdd:
-					return e => set(start * Quaternion.Euler(Tweens.Scale(endValue, e)));
-			}
 			Vector3 from = start.eulerAngles;
 			Vector3 to = tw.isRelative ? Tweens.Add(from, endValue) : endValue;
 			if (mode == RotateMode.Fast && !tw.isRelative)

@@ -71,15 +71,6 @@ namespace DG.Tweening
 			DoInsert(lastInsertAt, t);
 		}
 
-		internal void DoPrepend(Tween t)
-		{
-			if (Locked || t == null || !t.active || t.parent != null) return;
-			float shift = t.delay + t.FullDuration;
-			if (float.IsInfinity(shift)) shift = t.delay + t.LoopDuration;
-			Shift(shift);
-			DoInsert(0f, t);
-		}
-
 		internal void DoInsertCallback(float at, TweenCallback callback)
 		{
 			if (Locked || callback == null) return;
@@ -91,25 +82,6 @@ namespace DG.Tweening
 		{
 			if (Locked) return;
 			duration += Math.Max(0f, interval);
-		}
-
-		internal void DoPrependInterval(float interval)
-		{
-			if (Locked) return;
-			Shift(Math.Max(0f, interval));
-		}
-
-		internal void DoPrependCallback(TweenCallback callback)
-		{
-			if (Locked || callback == null) return;
-			entries.Add(new Entry { at = 0f, callback = callback, order = -1 - entries.Count });
-		}
-
-		void Shift(float amount)
-		{
-			foreach (Entry e in entries) e.at += amount;
-			duration += amount;
-			lastInsertAt += amount;
 		}
 
 		internal override void Startup()
@@ -155,11 +127,6 @@ namespace DG.Tweening
 				}
 				Tween t = e.tween;
 				if (!t.active || t.complete || pos + Epsilon < e.at) continue;
-				if (!t.startFired)
-				{
-					t.startFired = true;
-					t.Fire(t.onStart);
-				}
 				t.GoTo(Math.Max(0f, Math.Min(pos - e.at, t.FullDuration)));
 			}
 		}
@@ -193,7 +160,7 @@ namespace DG.Tweening
 				}
 				return;
 			}
-			// Restart (Incremental repeats as Restart here): later tweens are undone first so that the earliest
+			// Restart: later tweens are undone first so that the earliest
 			// start values win where several tweens drive the same property.
 			for (int i = sorted.Length - 1; i >= 0; i--)
 			{

@@ -1,6 +1,6 @@
 // Stand-in for DOTween's shortcut extensions (DG.Tweening): DO... methods that tween the properties of Transform,
-// RectTransform, Rigidbody, CanvasGroup, Graphic/Image, Material and Camera, each remembering its target so that
-// DOKill / DOComplete / DOTween.Kill(target) find it.
+// RectTransform, Rigidbody, CanvasGroup and Graphic/Image, each remembering its target so that DOKill / DOComplete /
+// DOTween.Kill(target) find it.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,26 +9,6 @@ namespace DG.Tweening
 	public static class ShortcutExtensions
 	{
 		// ---- Transform: position ----
-
-		public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
-		{
-			return Tweens.ValueV3(target, () => target.position, v => target.position = v, endValue, duration, snapping);
-		}
-
-		public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-		{
-			return Tweens.Axis(target, () => target.position, v => target.position = v, 0, endValue, duration, snapping);
-		}
-
-		public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
-		{
-			return Tweens.Axis(target, () => target.position, v => target.position = v, 1, endValue, duration, snapping);
-		}
-
-		public static Tweener DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-		{
-			return Tweens.Axis(target, () => target.position, v => target.position = v, 2, endValue, duration, snapping);
-		}
 
 		public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
 		{
@@ -59,7 +39,6 @@ namespace DG.Tweening
 					setter(Tweens.Snap(v, snapping));
 				};
 			});
-			t.incrementalAllowed = false;
 			return t;
 		}
 
@@ -113,14 +92,14 @@ namespace DG.Tweening
 		public static Tweener DOShakePosition(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true, ShakeRandomnessMode randomnessMode = ShakeRandomnessMode.Full)
 		{
 			return Oscillate(target, () => target.localPosition, v => target.localPosition = v,
-				() => Oscillation.ShakePoints(new Vector3(strength, strength, strength), vibrato, randomness, fadeOut, duration, randomnessMode), duration, snapping);
+				() => Oscillation.ShakePoints(new Vector3(strength, strength, strength), vibrato, randomness, fadeOut, duration), duration, snapping);
 		}
 
 		/// <summary>Shakes the local scale by up to strength on each axis.</summary>
 		public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool fadeOut = true, ShakeRandomnessMode randomnessMode = ShakeRandomnessMode.Full)
 		{
 			return Oscillate(target, () => target.localScale, v => target.localScale = v,
-				() => Oscillation.ShakePoints(new Vector3(strength, strength, strength), vibrato, randomness, fadeOut, duration, randomnessMode), duration, false);
+				() => Oscillation.ShakePoints(new Vector3(strength, strength, strength), vibrato, randomness, fadeOut, duration), duration, false);
 		}
 
 		static Tweener Oscillate(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, System.Func<Vector3[]> points, float duration, bool snapping)
@@ -131,19 +110,6 @@ namespace DG.Tweening
 				Vector3[] path = points();
 				return e => setter(Tweens.Snap(Tweens.Add(start, Oscillation.Along(path, e)), snapping));
 			});
-			t.incrementalAllowed = false;
-			return t;
-		}
-
-		static Tweener OscillateRotation(Transform target, System.Func<Vector3[]> points, float duration)
-		{
-			Tweener t = new Tweener(target, duration, tw =>
-			{
-				Quaternion start = target.localRotation;
-				Vector3[] path = points();
-				return e => target.localRotation = start * Quaternion.Euler(Oscillation.Along(path, e));
-			});
-			t.incrementalAllowed = false;
 			return t;
 		}
 
@@ -202,21 +168,6 @@ namespace DG.Tweening
 			return Tweens.ValueV3(target, () => target.position, v => target.MovePosition(v), endValue, duration, snapping);
 		}
 
-		public static Tweener DOMoveX(this Rigidbody target, float endValue, float duration, bool snapping = false)
-		{
-			return Tweens.Axis(target, () => target.position, v => target.MovePosition(v), 0, endValue, duration, snapping);
-		}
-
-		public static Tweener DOMoveY(this Rigidbody target, float endValue, float duration, bool snapping = false)
-		{
-			return Tweens.Axis(target, () => target.position, v => target.MovePosition(v), 1, endValue, duration, snapping);
-		}
-
-		public static Tweener DOMoveZ(this Rigidbody target, float endValue, float duration, bool snapping = false)
-		{
-			return Tweens.Axis(target, () => target.position, v => target.MovePosition(v), 2, endValue, duration, snapping);
-		}
-
 		public static Tweener DORotate(this Rigidbody target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
 		{
 			return new Tweener(target, duration, tw => Oscillation.Rotation(tw, target.rotation, endValue, mode, q => target.MoveRotation(q)));
@@ -247,20 +198,5 @@ namespace DG.Tweening
 			if (endValue > 1f) endValue = 1f;
 			return Tweens.ValueF(target, () => target.fillAmount, v => target.fillAmount = v, endValue, duration, false);
 		}
-
-		// ---- Material ----
-
-		public static Tweener DOFade(this Material target, float endValue, float duration)
-		{
-			return Tweens.Alpha(target, () => target.color, c => target.color = c, endValue, duration);
-		}
-
-		public static Tweener DOColor(this Material target, Color endValue, float duration)
-		{
-			return Tweens.ValueC(target, () => target.color, c => target.color = c, endValue, duration);
-		}
-
-		// ---- Camera ----
-
 	}
 }

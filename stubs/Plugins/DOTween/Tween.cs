@@ -27,22 +27,19 @@ namespace DG.Tweening
 		internal Ease ease = Ease.OutQuad;
 		internal Func<float, float> customEase;
 		internal float overshootOrAmplitude = EaseCurves.DefaultOvershoot;
-		internal float period;
 		internal bool easeParamsSet;
 		internal bool autoKill = true;
 		internal bool isIndependentUpdate;
-		internal UpdateType updateType = UpdateType.Normal;
 		internal bool isRelative;
 		internal GameObject link;
 		internal bool hasLink;
 
-		internal TweenCallback onStart, onPlay, onUpdate, onComplete, onKill, onStepComplete;
+		internal TweenCallback onPlay, onComplete, onStepComplete;
 
 		internal bool active = true;
 		internal bool playing = true;
 		internal bool complete;
 		internal bool startupDone;
-		internal bool startFired;
 		internal bool playFired;
 
 		/// <summary>The sequence this tween was added to (it then advances only through it).</summary>
@@ -85,8 +82,8 @@ namespace DG.Tweening
 		internal float EaseValue(float t)
 		{
 			if (customEase != null) return customEase(t);
-			if (easeParamsSet) return EaseCurves.Evaluate(ease, t, overshootOrAmplitude, period);
-			bool elastic = ease == Ease.InElastic || ease == Ease.OutElastic || ease == Ease.InOutElastic;
+			if (easeParamsSet) return EaseCurves.Evaluate(ease, t, overshootOrAmplitude, 0f);
+			bool elastic = ease == Ease.OutElastic;
 			return EaseCurves.Evaluate(ease, t, elastic ? 1f : EaseCurves.DefaultOvershoot, 0f);
 		}
 
@@ -117,12 +114,6 @@ namespace DG.Tweening
 				elapsedDelay = delay;
 			}
 			if (!startupDone) Startup();
-			if (!startFired)
-			{
-				startFired = true;
-				Fire(onStart);
-				if (!active) return;
-			}
 			if (!playFired)
 			{
 				playFired = true;
@@ -134,7 +125,7 @@ namespace DG.Tweening
 
 		/// <summary>
 		/// Moves forward to a time across loops (clamped to the full duration), rendering the end of each loop it
-		/// passes, firing OnStepComplete per loop, OnUpdate, and completing at the end.
+		/// passes, firing OnStepComplete per loop, and completing at the end.
 		/// </summary>
 		internal void GoTo(float to)
 		{
@@ -154,8 +145,6 @@ namespace DG.Tweening
 					if (!active) return;
 				}
 				position = 0f;
-				Fire(onUpdate);
-				if (!active) return;
 				Finish();
 				return;
 			}
@@ -172,8 +161,6 @@ namespace DG.Tweening
 				if (!active) return;
 				if (loops >= 0 && completedLoops >= Math.Max(1, loops))
 				{
-					Fire(onUpdate);
-					if (!active) return;
 					Finish();
 					return;
 				}
@@ -181,8 +168,6 @@ namespace DG.Tweening
 			}
 			position = to;
 			Render(to - completedLoops * d, completedLoops);
-			if (!active) return;
-			Fire(onUpdate);
 		}
 
 		/// <summary>Puts the tween at a time across loops without any callbacks (rewind, backwards sequences).</summary>
@@ -232,12 +217,6 @@ namespace DG.Tweening
 			if (!active || complete || loops < 0) return;
 			elapsedDelay = delay;
 			if (!startupDone) Startup();
-			if (!startFired)
-			{
-				startFired = true;
-				Fire(onStart);
-				if (!active) return;
-			}
 			this.muteInner = !withCallbacks;
 			try
 			{
@@ -272,21 +251,10 @@ namespace DG.Tweening
 			active = false;
 			playing = false;
 			OnKilled();
-			Fire(onKill);
 		}
 
 		internal virtual void OnKilled()
 		{
-		}
-
-		internal void Rewind(bool includeDelay)
-		{
-			if (startupDone) RenderSilently(0f);
-			position = 0f;
-			completedLoops = 0;
-			complete = false;
-			if (includeDelay) elapsedDelay = 0f;
-			BeginLoop(0);
 		}
 
 		/// <summary>
@@ -310,16 +278,13 @@ namespace DG.Tweening
 
 	/// <summary>
 	/// A tween of values: at its start it reads the start values and builds the function that sets the eased
-	/// progress (0..1, beyond 1 for Incremental loops, outside for overshooting eases).
+	/// progress (0..1, outside for overshooting eases).
 	/// </summary>
 	public class Tweener : Tween
 	{
 		readonly float duration;
 		readonly Func<Tweener, Action<float>> setup;
 		Action<float> apply;
-
-		/// <summary>False for punches and shakes, whose Incremental loops repeat as Restart.</summary>
-		internal bool incrementalAllowed = true;
 
 		internal Tweener(object target, float duration, Func<Tweener, Action<float>> setup)
 		{
@@ -355,7 +320,6 @@ namespace DG.Tweening
 			if (p > 1f) p = 1f;
 			if (loopType == LoopType.Yoyo && loopIndex % 2 == 1) p = 1f - p;
 			float e = EaseValue(p);
-			if (loopType == LoopType.Incremental && incrementalAllowed) e += loopIndex;
 			apply(e);
 		}
 	}

@@ -1,6 +1,6 @@
-// Stand-in for DOTween's TweenExtensions (DG.Tweening): controls on a tween (Kill, Complete, Play, Pause, Restart,
-// IsActive, IsPlaying). Extension methods, so that calling them on a null tween does nothing. Tweens inside a
-// sequence are controlled through the sequence.
+// Stand-in for DOTween's TweenExtensions (DG.Tweening): controls on a tween (Kill, Play, Pause, IsActive). Extension
+// methods, so that calling them on a null tween does nothing. Tweens inside a sequence are controlled through the
+// sequence.
 namespace DG.Tweening
 {
 	public static class TweenExtensions
@@ -10,19 +10,6 @@ namespace DG.Tweening
 		{
 			if (t == null || !t.active || t.parent != null) return;
 			t.Kill(complete);
-		}
-
-		/// <summary>Sends the tween to its end, firing its OnComplete (no effect with infinite loops).</summary>
-		public static void Complete(this Tween t)
-		{
-			Complete(t, false);
-		}
-
-		/// <summary>withCallbacks: also fire the callbacks inside a sequence on the way to its end.</summary>
-		public static void Complete(this Tween t, bool withCallbacks)
-		{
-			if (t == null || !t.active || t.parent != null) return;
-			t.CompleteNow(withCallbacks);
 		}
 
 		public static T Play<T>(this T t) where T : Tween
@@ -43,26 +30,10 @@ namespace DG.Tweening
 			return t;
 		}
 
-		/// <summary>Back to the start values and playing again (with its delay unless includeDelay is false).</summary>
-		public static void Restart(this Tween t, bool includeDelay = true)
-		{
-			if (t == null || !t.active || t.parent != null) return;
-			t.Rewind(includeDelay);
-			if (!includeDelay) t.elapsedDelay = t.delay;
-			t.playing = true;
-			t.playFired = false;
-		}
-
 		/// <summary>True until the tween is killed.</summary>
 		public static bool IsActive(this Tween t)
 		{
 			return t != null && t.active;
-		}
-
-		/// <summary>True while the tween is active, not paused and not complete.</summary>
-		public static bool IsPlaying(this Tween t)
-		{
-			return t != null && t.active && t.playing && !t.complete;
 		}
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for DOTween's TweenSettingsExtensions (DG.Tweening): chained settings (SetEase, SetDelay, SetLoops,
-// SetRelative, SetAutoKill, SetUpdate, SetLink), callbacks (OnStart, OnPlay, OnUpdate, OnComplete, OnKill,
-// OnStepComplete) and Sequence building (Append, Join, Insert, Prepend, intervals and callbacks). A null tween is
-// handed back unchanged.
+// SetRelative, SetAutoKill, SetUpdate, SetLink), callbacks (OnPlay, OnComplete) and Sequence building (Append, Join,
+// Insert, intervals and callbacks). A null tween is handed back unchanged.
 using UnityEngine;
 
 namespace DG.Tweening
@@ -25,18 +24,6 @@ namespace DG.Tweening
 			if (t == null) return t;
 			t.SetEase(ease);
 			t.overshootOrAmplitude = overshoot;
-			t.period = 0f;
-			t.easeParamsSet = true;
-			return t;
-		}
-
-		/// <summary>With the amplitude and period (fraction of the duration) of the Elastic eases.</summary>
-		public static T SetEase<T>(this T t, Ease ease, float amplitude, float period) where T : Tween
-		{
-			if (t == null) return t;
-			t.SetEase(ease);
-			t.overshootOrAmplitude = amplitude;
-			t.period = period;
 			t.easeParamsSet = true;
 			return t;
 		}
@@ -89,15 +76,6 @@ namespace DG.Tweening
 			return t;
 		}
 
-		/// <summary>The update loop is recorded; all of them advance once per frame here.</summary>
-		public static T SetUpdate<T>(this T t, UpdateType updateType, bool isIndependentUpdate = false) where T : Tween
-		{
-			if (t == null) return t;
-			t.updateType = updateType;
-			t.isIndependentUpdate = isIndependentUpdate;
-			return t;
-		}
-
 		/// <summary>Kills the tween when the GameObject is destroyed.</summary>
 		public static T SetLink<T>(this T t, GameObject gameObject) where T : Tween
 		{
@@ -109,24 +87,10 @@ namespace DG.Tweening
 
 		// ---- callbacks ----
 
-		/// <summary>Called the first time the tween starts playing, after its delay.</summary>
-		public static T OnStart<T>(this T t, TweenCallback action) where T : Tween
-		{
-			if (t != null) t.onStart = action;
-			return t;
-		}
-
 		/// <summary>Called when the tween starts playing after its delay, and each time it resumes from a pause.</summary>
 		public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween
 		{
 			if (t != null) t.onPlay = action;
-			return t;
-		}
-
-		/// <summary>Called each frame the tween advances.</summary>
-		public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
-		{
-			if (t != null) t.onUpdate = action;
 			return t;
 		}
 
@@ -137,33 +101,12 @@ namespace DG.Tweening
 			return t;
 		}
 
-		/// <summary>Called when the tween is killed (also by autoKill after completing).</summary>
-		public static T OnKill<T>(this T t, TweenCallback action) where T : Tween
-		{
-			if (t != null) t.onKill = action;
-			return t;
-		}
-
-		/// <summary>Called at the end of each loop.</summary>
-		public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween
-		{
-			if (t != null) t.onStepComplete = action;
-			return t;
-		}
-
 		// ---- sequences (content can be added until the sequence starts playing) ----
 
 		/// <summary>Adds a tween at the end of the sequence.</summary>
 		public static Sequence Append(this Sequence s, Tween t)
 		{
 			if (s != null) s.DoAppend(t);
-			return s;
-		}
-
-		/// <summary>Adds a tween at the start, moving everything else later.</summary>
-		public static Sequence Prepend(this Sequence s, Tween t)
-		{
-			if (s != null) s.DoPrepend(t);
 			return s;
 		}
 

@@ -1,22 +1,13 @@
 // Stand-in for Lean Touch's LeanFinger (namespace Lean.Touch): one finger on the screen, with its screen positions
-// (start, last, current), age and state, and rays / world points through a camera (Camera.main by default).
+// (start, last, current) and state, and rays / world points through a camera (Camera.main by default).
 using UnityEngine;
 
 namespace Lean.Touch
 {
 	public class LeanFinger
 	{
-		/// <summary>Which finger this is (0 for the one the host feeds).</summary>
-		public int Index;
-
-		/// <summary>Seconds since the finger went down.</summary>
-		public float Age;
-
 		/// <summary>True while the finger touches the screen this frame.</summary>
 		public bool Set;
-
-		/// <summary>Whether it touched the screen the frame before.</summary>
-		public bool LastSet;
 
 		/// <summary>Where the finger went down.</summary>
 		public Vector2 StartScreenPosition;
@@ -26,24 +17,6 @@ namespace Lean.Touch
 
 		/// <summary>Where it is now.</summary>
 		public Vector2 ScreenPosition;
-
-		/// <summary>True on the frame the finger went down.</summary>
-		public bool Down
-		{
-			get { return Set && !LastSet; }
-		}
-
-		/// <summary>True on the frame the finger was released.</summary>
-		public bool Up
-		{
-			get { return !Set && LastSet; }
-		}
-
-		/// <summary>How far it moved on screen since the frame before.</summary>
-		public Vector2 ScreenDelta
-		{
-			get { return new Vector2(ScreenPosition.x - LastScreenPosition.x, ScreenPosition.y - LastScreenPosition.y); }
-		}
 
 		/// <summary>
 		/// The start point in the world on the plane through the world origin that faces the main camera

@@ -72,12 +72,9 @@ namespace Lean.Touch
 				downPending = false;
 				finger = new LeanFinger
 				{
-					Index = 0,
 					StartScreenPosition = downPosition,
 					LastScreenPosition = downPosition,
 					ScreenPosition = deviceHeld ? devicePosition : downPosition,
-					Age = 0f,
-					LastSet = false,
 					Set = true
 				};
 				Raise(OnFingerDown, finger);
@@ -87,8 +84,6 @@ namespace Lean.Touch
 
 			finger.LastScreenPosition = finger.ScreenPosition;
 			finger.ScreenPosition = devicePosition;
-			finger.LastSet = finger.Set;
-			finger.Age += Time.unscaledDeltaTime;
 			if (deviceHeld || downPending)
 			{
 				downPending = false;

@@ -7,61 +7,22 @@ using UnityEngine;
 
 namespace MEC
 {
-	/// <summary>Names one running coroutine.</summary>
-	public struct CoroutineHandle : IEquatable<CoroutineHandle>
+	/// <summary>What starting a coroutine hands back. The game keeps none, so it names nothing here.</summary>
+	public struct CoroutineHandle
 	{
-		readonly int id;
-
-		internal CoroutineHandle(int id)
-		{
-			this.id = id;
-		}
-
-		internal int Id
-		{
-			get { return id; }
-		}
-
-		public bool Equals(CoroutineHandle other)
-		{
-			return id == other.id;
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is CoroutineHandle && Equals((CoroutineHandle)obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return id;
-		}
-
-		public static bool operator ==(CoroutineHandle a, CoroutineHandle b)
-		{
-			return a.id == b.id;
-		}
-
-		public static bool operator !=(CoroutineHandle a, CoroutineHandle b)
-		{
-			return a.id != b.id;
-		}
 	}
 
 	public static class Timing
 	{
 		sealed class Routine
 		{
-			internal int id;
 			internal IEnumerator<float> body;
-			internal string tag;
 			internal float resumeAt;
 			internal bool alive = true;
 			internal int lastFrame;
 		}
 
 		static readonly List<Routine> routines = new List<Routine>();
-		static int nextId;
 		static bool hooked;
 
 		/// <summary>The clock that yielded times refer to: the engine's scaled time.</summary>
@@ -73,17 +34,11 @@ namespace MEC
 		/// <summary>Starts a coroutine: it runs to its first yield at once, then on the player loop.</summary>
 		public static CoroutineHandle RunCoroutine(IEnumerator<float> coroutine)
 		{
-			return RunCoroutine(coroutine, null);
-		}
-
-		/// <summary>As above, with a tag that KillCoroutines(tag) can stop it by.</summary>
-		public static CoroutineHandle RunCoroutine(IEnumerator<float> coroutine, string tag)
-		{
 			Hook();
 			if (coroutine == null) return default(CoroutineHandle);
-			Routine r = new Routine { id = ++nextId, body = coroutine, tag = tag };
+			Routine r = new Routine { body = coroutine };
 			if (Step(r)) routines.Add(r);
-			return new CoroutineHandle(r.id);
+			return default(CoroutineHandle);
 		}
 
 		/// <summary>The value to yield to wait this many seconds.</summary>
@@ -103,36 +58,6 @@ namespace MEC
 		{
 			yield return WaitForSeconds(delay);
 			action();
-		}
-
-		/// <summary>Stops one coroutine. Returns how many were stopped (0 or 1).</summary>
-		public static int KillCoroutines(CoroutineHandle handle)
-		{
-			int n = 0;
-			foreach (Routine r in routines)
-			{
-				if (r.alive && r.id == handle.Id)
-				{
-					r.alive = false;
-					n++;
-				}
-			}
-			return n;
-		}
-
-		/// <summary>Stops every coroutine started with this tag. Returns how many.</summary>
-		public static int KillCoroutines(string tag)
-		{
-			int n = 0;
-			foreach (Routine r in routines)
-			{
-				if (r.alive && tag != null && r.tag == tag)
-				{
-					r.alive = false;
-					n++;
-				}
-			}
-			return n;
 		}
 
 		static void Hook()

@@ -1,6 +1,6 @@
 // Stand-in for Unity IAP's configuration (UnityEngine.Purchasing): StandardPurchasingModule, and ConfigurationBuilder,
 // which collects the products to sell (AddProduct) and hands out the store configuration (Configure<T>, e.g. the Google
-// Play public key). The stand-in module's one configuration object records what it is told and logs it.
+// Play public key). The stand-in module's one configuration object logs what it is told.
 using System;
 using System.Collections.Generic;
 
@@ -24,11 +24,8 @@ namespace UnityEngine.Purchasing
 
 	internal class StandInStoreConfiguration : IGooglePlayConfiguration
 	{
-		internal string publicKey;
-
 		public void SetPublicKey(string key)
 		{
-			this.publicKey = key;
 			Debug.Log("Unity IAP (stand-in): Google Play public key set (" + (string.IsNullOrEmpty(key) ? "empty" : key.Length + " characters") + ")");
 		}
 	}

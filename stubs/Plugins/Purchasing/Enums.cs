@@ -3,9 +3,8 @@ namespace UnityEngine.Purchasing
 {
 	public enum ProductType
 	{
-		Consumable,
-		NonConsumable,
-		Subscription
+		NonConsumable = 1,
+		Subscription = 2
 	}
 
 	public enum PurchaseProcessingResult
@@ -21,7 +20,6 @@ namespace UnityEngine.Purchasing
 
 	public enum InitializationFailureReason
 	{
-		PurchasingUnavailable,
-		NoProductsAvailable
+		NoProductsAvailable = 1
 	}
 }

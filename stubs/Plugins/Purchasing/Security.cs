@@ -5,8 +5,5 @@ namespace UnityEngine.Purchasing.Security
 {
 	public class IAPSecurityException : System.Exception
 	{
-		public IAPSecurityException(string message) : base(message)
-		{
-		}
 	}
 }

@@ -1,6 +1,6 @@
-// Stand-in for Unity's Selectable and Button (UnityEngine.UI): a clickable UI element with its interactable flag and
-// target graphic; Button's onClick event holds the listeners to call. Nothing reads a pointer: the host invokes
-// onClick itself (the event system's part).
+// Stand-in for Unity's Selectable and Button (UnityEngine.UI): a clickable UI element with its interactable flag;
+// Button's onClick event holds the listeners to call. Nothing reads a pointer: the host invokes onClick itself (the
+// event system's part).
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -10,18 +10,11 @@ namespace UnityEngine.UI
 	public class Selectable : UIBehaviour
 	{
 		[SerializeField] private bool m_Interactable = true;
-		[SerializeField] private Graphic m_TargetGraphic;
 
 		public bool interactable
 		{
 			get { return this.m_Interactable; }
 			set { this.m_Interactable = value; }
-		}
-
-		public Graphic targetGraphic
-		{
-			get { return this.m_TargetGraphic; }
-			set { this.m_TargetGraphic = value; }
 		}
 	}
 
