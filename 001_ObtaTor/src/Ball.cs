@@ -251,8 +251,8 @@ public class Ball : MonoBehaviour
     private bool CanSelfDestroy()
     {
         // lastY still holds the previous step's height here; with level 75, any value from 74.5 to
-        // 75.5 qualifies.
-        if (Mathf.Abs(lastY - liquidLevel) < 0.5f) return true;
+        // 75.5 qualifies once the height has stayed put for idleCheckDuration seconds.
+        if (Mathf.Abs(lastY - liquidLevel) < 0.5f && unchangedYTimer >= idleCheckDuration) return true;
         return false;
     }
 }

@@ -3,8 +3,6 @@ using UnityEngine;
 
 public class BallTrajectoryPreview : MonoBehaviour
 {
-    private const float DELTA = 0.01f;
-
     public float spacing;
     public int numObjects;
     public GameObject objectPrefab;
@@ -48,10 +46,11 @@ public class BallTrajectoryPreview : MonoBehaviour
             // sits at this transform.
             go.transform.position = p;
 
-            Vector3 v = cannon.aimTransform.forward;
-            // t grows by spacing per marker, so spacing 0.1 gives t = 0, 0.1, 0.2.
-            float t = i * spacing;
-            p = transform.position + v * t + t * (t - DELTA) * Physics.gravity + Physics.gravity;
+            // The launch speed of a shot: the cannon pushes with twice its force for one physics step.
+            Vector3 v = cannon.aimTransform.forward * (cannon.force * 2 * Time.fixedDeltaTime);
+            // The next marker sits spacing later along the flight, so spacing 0.1 gives t = 0, 0.1, 0.2.
+            float t = (i + 1) * spacing;
+            p = transform.position + v * t + 0.5f * t * t * Physics.gravity;
         }
     }
 }

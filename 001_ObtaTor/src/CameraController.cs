@@ -22,6 +22,13 @@ public class CameraController : MonoBehaviour
         
     }
 
+    private void OnDestroy()
+    {
+        // The level controller may outlive this camera; a destroyed one has dropped its handlers.
+        if (StaticHelper.levelController)
+            StaticHelper.levelController.OnLevelLoaded -= LevelController_OnLevelLoaded;
+    }
+
     /// <summary>
     /// Tutorial levels snap the camera to the start at once; after the tutorial it eases there over
     /// one second. Rotation snaps in both paths.

@@ -23,7 +23,7 @@ public class CameraFollow : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		bool flag = this.lookAt;
+		bool flag = this.lookAt && this.Target != null;
 		if (flag)
 		{
 			base.transform.LookAt(this.Target.transform);

@@ -12,9 +12,10 @@ public class CannonBodyRotation : MonoBehaviour
 
     private void Awake()
     {
-        RotationSpecifier rotationSpecifier = gameObject.AddComponent<RotationSpecifier>();
-        // A RotationSpecifier is added each Awake, and SetRotation ignores the rotation it is
-        // passed.
+        // A RotationSpecifier is added once (a copy already holds one); SetRotation ignores the
+        // rotation it is passed.
+        if (!TryGetComponent(out RotationSpecifier rotationSpecifier))
+            rotationSpecifier = gameObject.AddComponent<RotationSpecifier>();
         rotationSpecifier.OnRotated += (RotationSpecifier r) => SetRotation(r.transform.rotation);
 
         SetRotation(transform.rotation);

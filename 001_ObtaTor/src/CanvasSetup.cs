@@ -16,7 +16,7 @@ public class CanvasSetup : MonoBehaviour
 	private void FixReferences()
 	{
 		// Blocker children are identified by name.
-		for (int i = 0; i < base.transform.childCount; i++)
+		for (int i = 0, n = base.transform.childCount; i < n; i++)
 		{
 			Transform child = base.transform.GetChild(i);
 			if (child.IsChildOf(base.transform))
@@ -24,9 +24,9 @@ public class CanvasSetup : MonoBehaviour
 				if (child.name.Contains("[Top] Blocker"))
 				{
 					child.SetAsLastSibling();
-					// The loop stops at the first top blocker, so a bottom blocker placed after it
-					// is never handled.
-					return;
+					// The next child now stands at i, and the moved blocker past the n still to look at.
+					i--;
+					n--;
 				}
 				if (child.name.Contains("[Bottom] Blocker"))
 				{

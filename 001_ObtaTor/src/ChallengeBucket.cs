@@ -83,8 +83,7 @@ public class ChallengeBucket : BucketBase
         if (trigger.killBall)
             trigger.SkipAnimation();
 
-        // The material comes from the kill particles transform here, not the bucket's own.
-        CreateMaterialInstance(ballKillParticles.transform);
+        CreateMaterialInstance(this.transform);
 
         if (isGolden)
             mat.SetTexture("_texture", map.buckets.goldenTexture2);

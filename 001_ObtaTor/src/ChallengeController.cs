@@ -89,11 +89,10 @@ public class ChallengeController : MonoBehaviour
     {
         if(LevelController.Instance.currentLevel.IsChallenge())
         {
-            // Must advance the set first so the boss counted is the next one, not the one just
-            // beaten.
-            CheckGenerateNewSet();
-
+            // The boss just beaten is counted before the set moves on to the next one.
             BossData bossData = GetBossForChallenge();
+
+            CheckGenerateNewSet();
 
             bossData.completedAmount++;
 
@@ -157,6 +156,7 @@ public class ChallengeController : MonoBehaviour
         if(data.indexInSet >= data.currentSetBosses.Count)
         {
             DebugRandomizeCurrentSetBosses();
+            data.indexInSet = 0;
         }
 
         BossData bossData = GetBossWithId(data.currentSetBosses[data.indexInSet]);

@@ -103,7 +103,8 @@ public class ChallengeProgressBar : MonoBehaviour
 		if (with_animation)
 		{
 			float num = fill.fillAmount;
-			for (int i = last; i <= next; i++)
+			// Up to the next boss's blob; with every boss beaten there is none past the last.
+			for (int i = last; i <= next && i < blobs.Length; i++)
 			{
 				blobs[i].GetComponent<Animator>().SetTrigger("Active");
 				StaticHelper.audio.bossLineStepReached.Play();

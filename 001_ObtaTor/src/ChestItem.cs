@@ -55,6 +55,7 @@ public class ChestItem : MonoBehaviour
 
 	public void Hide()
 	{
+		lockedTween.Kill();
 		// Runs on unscaled time, so it completes while the game is paused. The whole chest is
 		// disabled after the fade.
 		rewardPanel.DOFade(0f, 0.3f).SetUpdate(isIndependentUpdate: true).OnComplete(delegate
@@ -164,7 +165,9 @@ public class ChestItem : MonoBehaviour
 		// SetHidden sets opened back to true, so clicks stay ignored while locked.
 		opened = false;
 		SetHidden();
-		// Seven 0.1s turns make a 0.7s shake. It repeats forever on unscaled time.
+		// Seven 0.1s turns make a 0.7s shake. It repeats on unscaled time until the chest is locked
+		// again or hidden.
+		lockedTween.Kill();
 		lockedTween = DOTween.Sequence().Append(chestObject.transform.DOLocalRotate(new Vector3(0f, 0f, 5f), 0.1f)).Append(chestObject.transform.DOLocalRotate(new Vector3(0f, 0f, -5f), 0.1f))
 			.Append(chestObject.transform.DOLocalRotate(new Vector3(0f, 0f, 3f), 0.1f))
 			.Append(chestObject.transform.DOLocalRotate(new Vector3(0f, 0f, -3f), 0.1f))
@@ -204,6 +207,7 @@ public class ChestItem : MonoBehaviour
 	private void PlayShowRewardAnimation()
 	{
 		rewardPanel.gameObject.SetActive(value: true);
+		rewardPanel.alpha = 1f;
 		OnRewardAnimationFinished();
 	}
 

@@ -91,8 +91,8 @@ public class ControllableAngleMove : Controllable
 		float randLength = 0.5f;
 
 		Vector2 newPos = new Vector2(
-		  transform.localPosition.x + (randLength - (Random.Range(randLength, randLength * 2)) * (Random.value > 0.5f ? 1 : -1)),
-		  transform.localPosition.y + (randLength - (Random.Range(randLength, randLength * 2)) * (Random.value > 0.5f ? 1 : -1))
+		  transform.localPosition.x + (randLength - Random.Range(randLength, randLength * 2)) * (Random.value > 0.5f ? 1 : -1),
+		  transform.localPosition.y + (randLength - Random.Range(randLength, randLength * 2)) * (Random.value > 0.5f ? 1 : -1)
 	   );
 
 		angle = startAngle + (-90.0f + Random.Range(0.0f, 180.0f));
@@ -133,9 +133,7 @@ public class ControllableAngleMove : Controllable
 	// returns angle sent from left to right side (360 -> 180 -> 0)
 	private float GetAngleFromWorldPoint(Vector2 point)
 	{
-		float m = ((point.y - startWorldOffset.y) / (point.x - startWorldOffset.x));
-
-		float a = (float)(360 - ((Mathf.Atan2(m, 1) * Mathf.Rad2Deg) - (startAngle < 0 ? 45 : -45)));
+		float a = (float)(360 - ((Mathf.Atan2(point.y - startWorldOffset.y, point.x - startWorldOffset.x) * Mathf.Rad2Deg) - (startAngle < 0 ? 45 : -45)));
 		
 		return a;
 	}

@@ -93,11 +93,11 @@ public class ControllableMove : Controllable
         float randRot    = 20f;
 
         Vector2 newPos = new Vector2(
-            transform.localPosition.x + (randLength - (Random.Range(randLength, randLength * 2)) * (Random.value > 0.5f ? 1 : -1)),
-            transform.localPosition.y + (randLength - (Random.Range(randLength, randLength * 2)) * (Random.value > 0.5f ? 1 : -1))
+            transform.localPosition.x + (randLength - Random.Range(randLength, randLength * 2)) * (Random.value > 0.5f ? 1 : -1),
+            transform.localPosition.y + (randLength - Random.Range(randLength, randLength * 2)) * (Random.value > 0.5f ? 1 : -1)
         );
 
-        float randRotation = (randRot - (Random.Range(randRot, randRot * 2)) * (Random.value > 0.5f ? 1 : -1));
+        float randRotation = (randRot - Random.Range(randRot, randRot * 2)) * (Random.value > 0.5f ? 1 : -1);
 
         transform.SetLocalX(newPos.x);
         transform.SetLocalY(newPos.y);
@@ -147,8 +147,8 @@ public class ControllableMove : Controllable
         Vector2 startOffset = new Vector2(transform.position.x, transform.position.y);
         Vector2 offsetPoint = point - startOffset; 
 
-        Vector2 lineOrigin  = new Vector2(-length / 2.0f, 0);
-        Vector2 lineEnd     = new Vector2(length / 2.0f, 0);
+        Vector2 lineOrigin  = GetMinPoint() - startOffset;
+        Vector2 lineEnd     = GetMaxPoint() - startOffset;
 
         return startOffset + FindNearestPointOnLine(lineOrigin, lineEnd, offsetPoint);
     }

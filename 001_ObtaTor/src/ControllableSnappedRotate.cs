@@ -63,7 +63,8 @@ public class ControllableSnappedRotate : Controllable
 		// A drag shorter than about 22.6 pixels counts as a tap and resets the target to zero.
 		if (delta.sqrMagnitude > 512)
 		{
-			float angle = Vector2.Angle(finger.LastScreenPosition - finger.StartScreenPosition, new Vector2(finger.LastScreenPosition.x, 0) - finger.StartScreenPosition);
+			// The drag's angle from the screen's horizontal.
+			float angle = Vector2.Angle(finger.LastScreenPosition - finger.StartScreenPosition, Vector2.right);
 
 			// With no vertical movement the target rotation is left as it was.
 			if (finger.LastScreenPosition.y != finger.StartScreenPosition.y)

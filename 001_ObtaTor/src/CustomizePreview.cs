@@ -107,11 +107,15 @@ public class CustomizePreview : MonoBehaviour
     }
     
     /// <summary>
-    /// Each call appends four BallData entries to balls, and nothing shown removes them, so the
-    /// list grows with every shot.
+    /// Each call replaces the four copies of the last shot, and their BallData entries, with new
+    /// ones.
     /// </summary>
     public void Fire()
     {
+        foreach (BallData old in balls)
+            Destroy(old.visual.transform.parent.gameObject);
+        balls.Clear();
+
         // Shooting stays off until the 0.8 s shake completes, so Update cannot fire again
         // mid-shake.
         shooting = false;

@@ -3,9 +3,10 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The level templates and the ball prefab. The game's levels are built at its own scale: buckets
-/// stand at y 0 (a ball vanishes at its bucket's liquid height, or at y 75), cannons drop balls from
-/// y 130. Level 2 also holds the obstacles (each under a BallSpawner: key Space), the controllables,
-/// a hidden key and the decor; the boss level a key in the balls' path.
+/// stand at y 0, cannons drop balls from y 130. Nothing stops a ball here, so none settles at its
+/// bucket's liquid height: balls fall through the buckets, whose triggers reach into the floor, and
+/// vanish there. Level 2 also holds the obstacles (each under a BallSpawner: key Space), the
+/// controllables, a hidden key and the decor; the boss level a key in the balls' path.
 /// </summary>
 public partial class GameBuilder
 {
@@ -78,8 +79,8 @@ public partial class GameBuilder
         bucket.requiredBalls = requiredBalls;
         bucket.visual = Make(typeof(T).Name + " Visual", bucket.transform).transform;
         bucket.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
-        var trigger = Box(Make("Trigger", bucket.transform), 0, 57.5f, 4);
-        trigger.size = new Vector3(4, 135, 4);
+        var trigger = Box(Make("Trigger", bucket.transform), 0, 32.5f, 4);
+        trigger.size = new Vector3(4, 185, 4);
         trigger.gameObject.AddComponent<Rigidbody>().isKinematic = true;
         trigger.gameObject.AddComponent<BucketTriggerArea>();
         if (count) Counter<CountInfo>(bucket.transform, count);

@@ -41,15 +41,21 @@ public class GameController : Singleton<GameController> {
         // Adding zero coins skips the UI update but still writes the loaded data back to storage.
         AddCoins(0, false);
 
-        // These lambdas and handlers are never removed: the ad event is static, so every Awake adds
-        // another subscription to it.
-        MaxSdkManager.OnRewardedAdWatched += (amount) => {
-            AddCoins(amount);
-        };
+        // The ad event is static and outlives this controller, so OnDestroy removes the handler again.
+        MaxSdkManager.OnRewardedAdWatched += MaxSdkManager_OnRewardedAdWatched;
         LevelController.Instance.OnLevelLoaded += LevelController_OnLevelLoaded;
         LevelController.Instance.OnLevelCompleted += LevelController_OnLevelCompleted;
         LevelController.Instance.OnLevelFailed += LevelController_OnLevelFailed;
         
+    }
+
+    protected override void OnDestroy() {
+        base.OnDestroy();
+        MaxSdkManager.OnRewardedAdWatched -= MaxSdkManager_OnRewardedAdWatched;
+    }
+
+    void MaxSdkManager_OnRewardedAdWatched(int amount) {
+        AddCoins(amount);
     }
 
     public void Restart() {

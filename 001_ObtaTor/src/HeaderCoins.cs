@@ -82,8 +82,8 @@ public class HeaderCoins : UIHeader
 		this.visual.GetChild(3).DOLocalRotate(new Vector3(0f, 0f, 24f), this.value_time, RotateMode.Fast).SetEase(this.value_ease).SetAutoKill(true);
 		this.visual.GetChild(4).DOLocalRotate(new Vector3(0f, 0f, -24f), this.value_time, RotateMode.Fast).SetEase(this.value_ease).SetAutoKill(true);
 		this.visual.GetChild(5).DOLocalRotate(new Vector3(0f, 0f, 24f), this.value_time, RotateMode.Fast).SetEase(this.value_ease).SetAutoKill(true);
-		// Ends with the label set to CoinsStatic with no animation, replacing the eased text.
-		this.SetValue(StaticHelper.gameController.data.coins, false);
+		// Ends with the label set to the new value with no animation, replacing the eased text.
+		this.SetValue(this.currentValue, false);
 	}
 
 	protected override void ShowAnimation(bool with_animation = true)

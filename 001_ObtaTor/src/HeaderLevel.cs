@@ -215,13 +215,14 @@ public class HeaderLevel : UIHeader
 			LeanTween.scale(this.stars[(int)GlobalParameters.pActualStarType].gameObject, to, 0.15f);
 		};
 		// Runs when the meter finishes. Short of the target it keeps moving forward. Past it, it
-		// re-targets to the reached value.
-		Action<StaticRadialVisualScript, float> value = delegate(StaticRadialVisualScript m, float fam)
+		// re-targets to the reached value. Reaching the target removes both handlers.
+		Action<StaticRadialVisualScript, float> value = null;
+		value = delegate(StaticRadialVisualScript m, float fam)
 		{
 			if (fam >= this.expectedVisualProgress)
 			{
-				// This removes the pulse handler, which is never subscribed in the shown code.
 				m.finished -= @event;
+				m.finished -= value;
 				if (fam > this.expectedVisualProgress)
 				{
 					this.SetStarProgress(fam, true);
@@ -233,6 +234,7 @@ public class HeaderLevel : UIHeader
 			}
 			this.lastVisualProgress = fam;
 		};
+		staticRadialVisualScript.finished += @event;
 		staticRadialVisualScript.finished += value;
 		if (p > 0f)
 		{

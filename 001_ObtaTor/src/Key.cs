@@ -13,14 +13,15 @@ public class Key : MonoBehaviour {
     Vector3 originalScale;
     Camera cam;
     int flyKeyIndex;
+    System.Action onLevelLoaded;
 
     protected void Awake() {
         visual = transform.GetChild(0);
         
 
 
-        // This lambda is never unsubscribed, so it keeps running after the key is destroyed.
-        LevelController.Instance.OnLevelLoaded += () => {
+        // Kept so that OnDestroy can unsubscribe it.
+        onLevelLoaded = () => {
             // A destroyed key has nothing left to show or hide.
             if(this == null) return;
             gameObject.SetActive(StaticHelper.keyController.keySpawned);
@@ -28,6 +29,11 @@ public class Key : MonoBehaviour {
             if(gameObject.activeSelf == false)
                 StaticHelper.keyController.KeyPickedUp();
         };
+        LevelController.Instance.OnLevelLoaded += onLevelLoaded;
+    }
+
+    protected void OnDestroy() {
+        if(StaticHelper.levelController) StaticHelper.levelController.OnLevelLoaded -= onLevelLoaded;
     }
 
     protected void Update () {

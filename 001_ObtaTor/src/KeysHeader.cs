@@ -53,8 +53,8 @@ public class KeysHeader : UIHeader
 	public void OnKeyReachedUI()
 	{
 		this.UpdateAmount();
-		// An amount of 0 gives index -1 here and GetChild throws.
-		Transform child = this.container.transform.GetChild(this.GetCurrentAmount() - 1);
+		// Clamped to slot 0 as in SetAmount, so an amount of zero still has a slot to bounce.
+		Transform child = this.container.transform.GetChild(Mathf.Max(0, this.GetCurrentAmount() - 1));
 		Image component = child.GetChild(0).GetComponent<Image>();
 		LeanTween.cancel(component.gameObject);
 		component.transform.localScale = Vector3.one;
@@ -81,11 +81,10 @@ public class KeysHeader : UIHeader
 		{
 			child.GetChild(0).GetComponent<Image>().color = AssetTable.instance.keysView.lastKeyColor;
 		}
-		// Slot i shows the full icon only when i + 1 is below the amount; an amount of 3 fills
-		// slots 0 and 1.
+		// Slot i shows the full icon when i is below the amount; an amount of 3 fills slots 0 to 2.
 		for (int i = 0; i < 5; i++)
 		{
-			bool active = i + 1 < currentAmount;
+			bool active = i < currentAmount;
 			Transform child2 = this.container.GetChild(i);
 			child2.GetChild(0).gameObject.SetActive(active);
 			child2.GetChild(1).gameObject.SetActive(!active);
@@ -110,10 +109,10 @@ public class KeysHeader : UIHeader
 		int result = StaticHelper.keyController.data.keys;
 		if (!StaticHelper.keyController.HaveEnoughKeysForChestRoom() && StaticHelper.levelController.currentLevel != null && StaticHelper.levelController.currentLevel.IsChallenge())
 		{
-			// Counts unfulfilled or key-typed items minus one, or the challenge's key count minus
+			// Counts the plain keys not yet picked up minus one, or the challenge's key count minus
 			// one.
 			result = ((GlobalParameters.ChallengeMeta == null) ? ((from k in StaticHelper.challengeController.list
-			where !k.IsUnlocked() || k.GetType() == typeof(Key)
+			where !k.IsUnlocked() && k.GetType() == typeof(Key)
 			select k).Count<Key>() - 1) : (GlobalParameters.ChallengeMeta.keys - 1));
 		}
 		return result;

@@ -140,8 +140,8 @@ public class Level : MonoBehaviour {
     }
     
     public int GetTotalRequiredBallsForStars() {
-        // Index 2 is the total shown as star progress; with no star buckets it is 0.
-        return requiredBallsForStars[2];
+        // Index 3, the Star3 slot, is the total shown as star progress; with no star buckets it is 0.
+        return requiredBallsForStars[3];
     }
 
     public int GetStarInt() {
@@ -413,7 +413,7 @@ public class Level : MonoBehaviour {
                     int missing = bucket.requiredBalls - bucket.balls.Count;
                     errorMessage += "\n\t" + missing + "x " + bucket.name + " is missing.";
 
-                } else {
+                } else if (b.IsFilled() == false) {
                     errorMessage += "\n  A bucket (name missing)";
                 }
             }

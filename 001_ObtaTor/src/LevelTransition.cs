@@ -37,10 +37,15 @@ public class LevelTransition : MonoBehaviour
 		}, 1.25f, 1f).SetEase(Ease.Linear).OnComplete(delegate
 		{
 			// Swaps in a copy centred at (0.5, 0.5) so the reveal does not edit the shared
-			// material; each call makes a new copy.
+			// material; each call makes a new copy and destroys the last one's.
+			Material previous = this.mat;
 			this.mat = new Material(this.transitionImg.material);
 			this.mat.SetVector("_CenterPoint", new Vector4(0.5f, 0.5f, 0f, 0f));
 			this.transitionImg.material = this.mat;
+			if (previous != null)
+			{
+				UnityEngine.Object.Destroy(previous);
+			}
 			// OnHide runs while the screen is fully covered, so the level can change out of sight.
 			if (OnHide != null)
 			{

@@ -240,15 +240,13 @@ public class LuckyBox : UIPanel
 		else
 		{
 			float xlast = cfg.rare_base_chance;
-			float accum = 0f;
-			// The tween runs 0.7 to 2.1, a span of 1.4, so accumulated progress times everyPrc
-			// reaches the full rise above base. Example: base 0.1, chance 0.38 gives 0.2 per unit
-			// and ends at 38%.
+			// The tween runs 0.7 to 2.1, a span of 1.4, so the span still to run times everyPrc
+			// is the rise still to come: the label climbs from base to the stored chance. Example:
+			// base 0.1, chance 0.38 gives 0.2 per unit and ends at 38%.
 			float everyPrc = (data.rareChance - cfg.rare_base_chance) / 1.4f;
 			this.rarePrcLbl.text = ((int)(xlast * 100f)) + "%";
 			DOVirtual.Float(0.7f, 2.1f, 1f, (float x) => {
-				accum += x - 0.7f;
-				float curPrc = xlast + accum * everyPrc;
+				float curPrc = data.rareChance - (2.1f - x) * everyPrc;
 				// Clamp stops per-frame rounding from overshooting the stored chance.
 				if (curPrc > data.rareChance) curPrc = data.rareChance;
 				this.rarePrcLbl.text = ((int)(curPrc * 100)) + "%";
@@ -280,8 +278,8 @@ public class LuckyBox : UIPanel
 			rewardBall = GetBallReward();
 		}
 
-		this.background.color = backgroundRare;
-		this.rareRibbon.gameObject.SetActive(true);
+		this.background.color = rare ? backgroundRare : backgroundBasic;
+		this.rareRibbon.gameObject.SetActive(rare);
 
 		if (this.reward == REWARD.CURRENCY)
 		{
@@ -392,16 +390,16 @@ public class LuckyBox : UIPanel
 	}
 
 	/// <summary>
-	/// Reset and reschedule are saved before the reward is rolled, so the chance update is kept
-	/// even if the reward screen does not finish.
+	/// The reward is rolled on the chance built up so far; reset and reschedule are then saved
+	/// before the reveal, so the chance update is kept even if the reward screen does not finish.
 	/// </summary>
 	private void OnAdOK()
 	{
+		RollReward();
 		ResetRare();
 
 
 		SaveData();
-		RollReward();
 		InitSecondState();
 
 		// The reward shown is paid: its coins, and the ball when there is one.
@@ -452,7 +450,7 @@ public class LuckyBox : UIPanel
 		}
 
 		// Lucky Box #4"unique ball" is last "not rare" lucky box 
-		if (rare == false && (StaticHelper.levelController.data.levelIndex == UIDirector.LUCKY_BOX_TEST + 5) && this.data.buyBall == false)
+		else if (rare == false && (StaticHelper.levelController.data.levelIndex == UIDirector.LUCKY_BOX_TEST + 5) && this.data.buyBall == false)
 		{
 			this.reward = REWARD.BALL;
 			rare = false;

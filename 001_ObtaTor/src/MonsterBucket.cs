@@ -116,8 +116,8 @@ public class MonsterBucket : BucketBase
 
         matSeq.Kill();
 
-        // Stops the write in the emissive tween callback; CreateMaterialInstance clears the flag
-        // again on its next call.
+        // Stops the write in the emissive tween callback while the colours are set; cleared again
+        // before the new tween starts.
         pauseMatSeq = true;
 
         if (starHealth <= 0)
@@ -138,6 +138,7 @@ public class MonsterBucket : BucketBase
 			mat.SetColor("_emissive", map.buckets.flashColor);
 		}
 
+		pauseMatSeq = false;
 		matSeq = DOTween.Sequence();
 
 		float emissiveLerp = 0f;

@@ -47,6 +47,7 @@ public class ScaleCompensator : MonoBehaviour
         // The 0.0001 floor keeps the divisions below finite when this object is scaled to zero.
         float _x = Mathf.Max(scale.x, 0.0001f);
         float _y = Mathf.Max(scale.y, 0.0001f);
+        float _z = Mathf.Max(scale.z, 0.0001f);
 
         switch (axis)
         {
@@ -57,6 +58,7 @@ public class ScaleCompensator : MonoBehaviour
                 target.localScale = defaults / _y;
                 break;
             case Axis.Z:
+                target.localScale = defaults / _z;
                 break;
             case Axis.XYZ:
                 // Divides by the mean of X and Y, so a scale of (2, 4) divides defaults by 3.

@@ -32,7 +32,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
         shuttingDown = true;
     }
 
-    private void OnDestroy()
+    protected virtual void OnDestroy()
     {
         shuttingDown = true;
     }

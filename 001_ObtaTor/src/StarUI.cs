@@ -35,6 +35,9 @@ public class StarUI : MonoBehaviour
     public Transform visual;
 
     Vector2 offset;
+
+    bool drifting;
+    Vector3 driftGoal;
     
     protected void Awake()
     {        
@@ -93,12 +96,16 @@ public class StarUI : MonoBehaviour
             }
             else
             {                
-                // The goal moves with the star each frame, 80 sideways and 500 up. The remaining
-                // distance therefore stays near 506 and the ≤5 check never passes, so this branch
-                // only ends when OnReachedUI's tween destroys the object.
+                // The goal is fixed on the first drift frame, 80 sideways and 500 up from there;
+                // the star is destroyed once it is within 5 of it.
+                if (!drifting)
+                {
+                    driftGoal = new Vector3(transform.position.x + rotDirection * 80f, transform.position.y + 500f);
+                    drifting = true;
+                }
                 transform.position = Vector3.MoveTowards(
                     transform.position, 
-                    new Vector3(transform.position.x + rotDirection * 80f, transform.position.y + 500f) ,
+                    driftGoal,
                     flySpeed * Time.deltaTime);
 
                 flySpeed += flyAcceleration * Time.deltaTime;
@@ -109,7 +116,7 @@ public class StarUI : MonoBehaviour
                 transform.eulerAngles = new Vector3(0f, rotY, rotZ);
                 
 
-                if (Vector3.Distance(transform.position, new Vector3(transform.position.x + rotDirection * 80f, transform.position.y + 500f)) <= 5)
+                if (Vector3.Distance(transform.position, driftGoal) <= 5)
                 {                
                     Destroy(gameObject);
                 }

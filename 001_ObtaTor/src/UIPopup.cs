@@ -60,13 +60,14 @@ public class UIPopup : MonoBehaviour
 
 	protected virtual void ShowAnimation(bool with_animation = true)
 	{
-		// No tween: alpha keeps its value for 0.35 seconds, then jumps to 1.
+		// No tween: alpha keeps its value for 0.35 seconds, then jumps to 1. The call is the group's,
+		// so a Hide before then kills it.
 		DOVirtual.DelayedCall(0.35f, delegate()
 		{
 			this.canvasGroup.alpha = 1.0f;
 			this.canvasGroup.gameObject.AddComponent<GraphicRaycaster>();
 			this.OnShowFinished();
-		});
+		}).SetTarget(this.canvasGroup);
 	}
 
 	public virtual void Hide(bool with_animation = true)
@@ -90,10 +91,11 @@ public class UIPopup : MonoBehaviour
 	{
 		DOVirtual.DelayedCall(0.35f, delegate()
 		{
-			// The object stays active and drawn at its old alpha until this runs.
+			// The object stays active and drawn at its old alpha until this runs, or until a Show
+			// kills this call.
 			this.canvasGroup.alpha = 0.0f;
 			this.OnHideFinished();
-		});
+		}).SetTarget(this.canvasGroup);
 	}
 
 	public virtual void OnShowFinished()

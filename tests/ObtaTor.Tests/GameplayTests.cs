@@ -62,6 +62,8 @@ public class GameplayTests
 		Assert.Equal((6 - bucket.balls.Count).ToString(), Text("Needed"));
 		Until(() => bucket.IsFilled());
 		Assert.True(LevelBalls() > 0 && !LC.currentLevelCompleted, "balls still flying");
+		// A ball that only passes the liquid height falls on (nothing here lets one settle there).
+		Until(() => Object.FindObjectsOfType<Ball>().Any(b => b.transform.position.y < 0));
 		Until(() => LC.currentLevelCompleted);
 		Until(() => LevelBalls() == 0);
 		Assert.Equal("0", Text("Needed"));
@@ -155,13 +157,17 @@ public class GameplayTests
 		Assert.Equal(90, GameHost.Find(L2 + "Paddle/Target").transform.eulerAngles.z, 0);
 		Assert.Equal(new Vector2(0, 100), GameInput.Instance.lastRotateDelta);
 		Touch(L2 + "Flipper", new Vector2(0, 100));
-		Assert.Equal(180, GameHost.Find(L2 + "Flipper/Target").transform.eulerAngles.z, 0);
+		Assert.Equal(90, GameHost.Find(L2 + "Flipper/Target").transform.eulerAngles.z, 0);
 		Touch(L2 + "Slider", new Vector2(20, 10));
 		Transform slider = GameHost.Find(L2 + "Slider").transform, target = GameHost.Find(L2 + "Slider/Target").transform;
 		Assert.True(target.position.x > slider.position.x + 1 && target.position.y == slider.position.y);
 		Touch(L2 + "Arc", new Vector2(0, 100));
 		Transform arc = GameHost.Find(L2 + "Arc").transform;
 		Assert.Equal(4, Vector3.Distance(arc.position, GameHost.Find(L2 + "Arc/Target").transform.position), 3);
+		Touch(L2 + "Arc", new Vector2(-100, 0));
+		Vector3 left = GameHost.Find(L2 + "Arc/Target").transform.position;
+		Touch(L2 + "Arc", new Vector2(100, 0));
+		Assert.True(Vector3.Distance(left, GameHost.Find(L2 + "Arc/Target").transform.position) > 1, "left and right drags meet");
 		Assert.Null(GameHost.Find(L2 + "Paddle/rotateIcon"));
 	}
 
@@ -192,6 +198,8 @@ public class GameplayTests
 		Assert.Null(GameHost.Find("Runner/LevelController/Boss 1(Clone)/Key"));
 		Until(() => LC.currentLevelCompleted);
 		Assert.True(boss.IsFilled() && LevelBalls() > 0);
+		// The filled look goes on the bucket, not on its kill particles.
+		Assert.NotSame(boss.GetComponent<MeshRenderer>().sharedMaterial, ((ChallengeBucket)boss).ballKillParticles.GetComponent<MeshRenderer>().sharedMaterial);
 	}
 
 	[Theory]
@@ -277,6 +285,12 @@ public class GameplayTests
 		KeyController.Data keys = PersistentData.LoadJsonData<KeyController.Data>("KEYCONTROLLER_DATA_KEY");
 		Assert.Equal(1, keys.keys);
 		Assert.InRange(keys.keyCooldown, min, max);
+		// Loading the level again leaves no handler of the destroyed level's key behind.
+		Func<int> handlers = () => ((Delegate)typeof(LevelController).GetField("OnLevelLoaded", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LC)).GetInvocationList().Length;
+		int before = handlers();
+		LC.StartLevel();
+		GameHost.Run(0.1f);
+		Assert.Equal(before, handlers());
 		Assert.Equal("You found your first key!", Get<Text>("Runner/Canvas/Label/Title").text);
 	}
 
@@ -291,9 +305,29 @@ public class GameplayTests
 		Assert.Equal(0.05f, GameHost.Find(D + "Line/Center/Left").transform.localScale.x, 4);
 		Assert.Equal(0.018f, GameHost.Find(D + "Box/Tip").transform.localScale.y, 4);
 		Assert.Equal(0.5f, GameHost.Find(D + "Squash/Label").transform.localScale.x, 4);
+		var squash = GameHost.Find(D + "Squash");
+		squash.GetComponent<ScaleCompensator>().GetType().GetField("axis", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(squash.GetComponent<ScaleCompensator>(), ScaleCompensator.Axis.Z);
+		squash.transform.localScale = new Vector3(1, 1, 4);
+		GameHost.Run(0.1f);
+		Assert.Equal(0.25f, GameHost.Find(D + "Squash/Label").transform.localScale.z, 4);
 		Assert.Equal(new Vector2(3, 1), Get<MeshRenderer>(D + "Tiles").sharedMaterial.mainTextureScale);
 		Assert.NotNull(Get<MeshRenderer>(D + "Skin").material.mainTexture);
+		// The markers lie on the path of the cannon's next shot, spacing (0.5 s) apart.
+		Cannon cannon = LC.currentLevel.GetCannons()[0];
+		Transform preview = GameHost.Find(L2 + "Trajectory").transform;
+		preview.position = cannon.aimTransform.position;
 		GameHost.Key("L");
-		Assert.Equal(3, GameHost.Find(L2 + "Trajectory").transform.childCount);
+		Assert.Equal(3, preview.childCount);
+		Ball shot = null;
+		float shotTime = 0;
+		cannon.OnShoot += () => { if (!shot) { shot = GameHost.Find("Runner/Balls").transform.GetComponentsInChildren<Ball>().Last(); shotTime = Time.time; } };
+		cannon.balls = 5;
+		cannon.lastShotTime = -10;
+		for (int frame = 0; !shot || Time.time - shotTime < 0.999f; frame++)
+		{
+			Assert.True(frame < 300, "no shot");
+			GameHost.Run(1 / 60f);
+		}
+		Assert.Equal(0, Vector3.Distance((Vector2)preview.GetChild(2).position, (Vector2)shot.transform.position), 0);
 	}
 }

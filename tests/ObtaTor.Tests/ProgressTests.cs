@@ -61,7 +61,9 @@ public class ProgressTests
 		Assert.Equal("Selected,Locked,Locked", string.Join(",", Enumerable.Range(0, 3).Select(state)));
 		Assert.True(On(C + "Customize/Container/Dots/Dot(Clone)/On"));
 		Assert.Equal("750", Text(C + "Customize/Container/Info/Gems/Price"));
-		Assert.True(GameHost.Find(C + "Customize/Container/Preview").transform.Cast<Transform>().Count(t => t.name == "BallHolder(Clone)") >= 4);
+		// Each shot's four copies replace the last shot's.
+		GameHost.Run(5f);
+		Assert.Equal(4, GameHost.Find(C + "Customize/Container/Preview").transform.Cast<Transform>().Count(t => t.name == "BallHolder(Clone)"));
 
 		GameHost.Click(C + "Customize/Container/Info/Gems/Unlock");
 		GameHost.Run(1.5f);
@@ -175,6 +177,19 @@ public class ProgressTests
 		Assert.False(On(C + "LuckyBox"));
 		box.Show();
 		Assert.Equal(0.1f, box.data.rareChance, 3);
+
+		// The claim rolls on the chance built up so far: a chance of 2 always gives the rare prize.
+		box.data.rareChance = 2f;
+		GameHost.Click(C + "LuckyBox/InvisibleClaim");
+		GameHost.Run(3f);
+		Assert.True((bool)typeof(LuckyBox).GetField("rare", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box));
+		// The level after the test level gives a ball.
+		StaticHelper.levelController.data.levelIndex = UIDirector.LUCKY_BOX_TEST + 1;
+		box.Show();
+		box.data.rareChance = 0f;
+		GameHost.Click(C + "LuckyBox/InvisibleClaim");
+		GameHost.Run(3f);
+		Assert.True(On(C + "LuckyBox/Second/BallSkin"));
 	}
 
 	// Due when the level plus delay_min (3) passes the scheduled level; always on the test level (4).
@@ -202,6 +217,7 @@ public class ProgressTests
 		Until(() => D.challengeRoom.IsInteractable());
 		Assert.False(On(C + "BossTransition/Canvas/Background"));
 		Assert.Equal(new[] { 1, 0 }, new[] { CC.data.setsCompleted, CC.data.indexInSet });
+		Assert.Equal(1, CC.bosses.First(b => b.id == "Boss1").completedAmount);
 		Assert.Equal(2, CC.data.currentSetBosses.Count);
 		Assert.Equal(2, GameHost.Find(C + "GameWin/ChallengeProgressBar/Blobs").transform.childCount);
 		Assert.Equal(2, GameHost.Find(C + "ChallengeRoom/Bosses").transform.GetComponentsInChildren<BossBlock>().Length);
@@ -233,6 +249,11 @@ public class ProgressTests
 		Until(() => On(C + "GameWin/ChallengeProgressBar"));
 		Func<Transform, string> lamps = blob => string.Join("+", new[] { "On", "Off" }.Where(n => blob.Find(n).gameObject.activeSelf));
 		Assert.Equal("On|On|Off", string.Join("|", GameHost.Find(C + "GameWin/ChallengeProgressBar/Blobs").transform.Cast<Transform>().Select(lamps)));
+		// With every boss of the set seen, showing the bar stops at the last blob.
+		var bar = GameHost.Find(C + "GameWin/ChallengeProgressBar").GetComponent<ChallengeProgressBar>();
+		CC.data.indexInSet = 3;
+		bar.Init();
+		bar.Show(true);
 	}
 
 	[Fact]

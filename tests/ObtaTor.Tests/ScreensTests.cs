@@ -247,6 +247,8 @@ public class ScreensTests
 		GameHost.Run(0.1f);
 		Assert.Equal("10", GameHost.Find(C + "HeaderCoins/Value").GetComponent<Text>().text);
 		Assert.NotEqual(Vector3.one, pile.localScale);
+		D.headerCoins.AddAmount(5);
+		Assert.Equal("15", GameHost.Find(C + "HeaderCoins/Value").GetComponent<Text>().text);
 		StaticHelper.gameController.AddCoins(-10);
 		var coin = pile.GetChild(index);
 		StaticHelper.gameController.AddCoins(coins, false);
@@ -255,10 +257,10 @@ public class ScreensTests
 		Assert.Equal(coin, pile.GetChild(5));
 	}
 
-	// Slot i shows the full key only below amount - 1.
+	// Slot i shows the full key below the amount; a key reaching the header bounces even at none.
 	[Theory]
 	[InlineData(0, 0)]
-	[InlineData(3, 2)]
+	[InlineData(3, 3)]
 	public void KeySlotsFillFromTheKeyCount(int keys, int full)
 	{
 		Menu();
@@ -267,6 +269,7 @@ public class ScreensTests
 		var slots = D.keysHeader.container;
 		Assert.Equal(full, Enumerable.Range(0, 5).Count(i => slots.GetChild(i).GetChild(0).gameObject.activeSelf));
 		Assert.Equal(5 - full, Enumerable.Range(0, 5).Count(i => slots.GetChild(i).GetChild(1).gameObject.activeSelf));
+		D.keysHeader.OnKeyReachedUI();
 	}
 
 	[Theory]
@@ -282,6 +285,12 @@ public class ScreensTests
 		Assert.Equal(label, GameHost.Find(C + "HeaderLevel/Level").GetComponent<Text>().text);
 		Assert.Equal(StaticHelper.gameController.localizedFont, GameHost.Find(C + "HeaderLevel/Level").GetComponent<Text>().font);
 		Assert.Equal(3f, D.headerLevel.GetComponentInChildren<StarUI>(true).pActualFullValue);
+		// A flying star with no target drifts up and is gone.
+		StarUI drifting = GameBuilder.FlyingStarTemplate(D.transform);
+		drifting.gameObject.SetActive(true);
+		drifting.AnimateSpawnUI();
+		GameHost.Run(10f);
+		Assert.True(drifting == null);
 	}
 
 	[Fact]

@@ -1,5 +1,5 @@
 // Stand-in for DOTween's TweenSettingsExtensions (DG.Tweening): chained settings (SetEase, SetDelay, SetLoops,
-// SetRelative, SetAutoKill, SetUpdate, SetLink), callbacks (OnPlay, OnComplete) and Sequence building (Append, Join,
+// SetRelative, SetAutoKill, SetUpdate, SetLink, SetTarget), callbacks (OnPlay, OnComplete) and Sequence building (Append, Join,
 // Insert, intervals and callbacks). A null tween is handed back unchanged.
 using UnityEngine;
 
@@ -82,6 +82,13 @@ namespace DG.Tweening
 			if (t == null || ReferenceEquals(gameObject, null)) return t;
 			t.link = gameObject;
 			t.hasLink = true;
+			return t;
+		}
+
+		/// <summary>Makes the object the tween's target, so DOKill / DOTween.Kill on it find the tween.</summary>
+		public static T SetTarget<T>(this T t, object target) where T : Tween
+		{
+			if (t != null) t.target = target;
 			return t;
 		}
 
