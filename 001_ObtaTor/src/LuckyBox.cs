@@ -207,6 +207,8 @@ public class LuckyBox : UIPanel
 
 		invisibleClaimButton.gameObject.SetActive(true);
 		claimButton.gameObject.SetActive(true);
+		// The last claim disabled it.
+		claimButton.interactable = true;
 		noThanksButton.gameObject.SetActive(true);
 		noThanksButton.alpha = 0f;
 

@@ -180,7 +180,7 @@ public class ProgressTests
 
 		// The claim rolls on the chance built up so far: a chance of 2 always gives the rare prize.
 		box.data.rareChance = 2f;
-		GameHost.Click(C + "LuckyBox/InvisibleClaim");
+		Assert.Null(GameHost.Click(C + "LuckyBox/Claim"));
 		GameHost.Run(3f);
 		Assert.True((bool)typeof(LuckyBox).GetField("rare", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box));
 		// The level after the test level gives a ball.
