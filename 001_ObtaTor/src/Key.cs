@@ -22,8 +22,6 @@ public class Key : MonoBehaviour {
 
         // Kept so that OnDestroy can unsubscribe it.
         onLevelLoaded = () => {
-            // A destroyed key has nothing left to show or hide.
-            if(this == null) return;
             gameObject.SetActive(StaticHelper.keyController.keySpawned);
             // When no key is spawned the key is hidden and counted as picked up.
             if(gameObject.activeSelf == false)

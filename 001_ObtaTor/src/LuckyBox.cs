@@ -254,7 +254,6 @@ public class LuckyBox : UIPanel
 				this.rarePrcLbl.text = ((int)(curPrc * 100)) + "%";
 				float aval = rarePrcBar.rect.width - 43f; // 43 is the width of label
 				this.rarePrcLbl.rectTransform.anchoredPosition = new Vector2(aval * curPrc, this.rarePrcLbl.rectTransform.anchoredPosition.y);
-				xlast = x;
 			});
 		}
 
